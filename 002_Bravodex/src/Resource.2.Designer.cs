@@ -5,6 +5,9 @@ namespace Bravodex {
 		
 		public partial class String {
 			
+			// aapt resource value: 0x7f0e02c3
+			public const int AA_btnUp = 2131624643;
+			
 			// aapt resource value: 0x7f0d01fd
 			public const int abc_action_bar_home_description = 2131624445;
 			
@@ -131,6 +134,9 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0002
 			public const int About_HelpTips = 2131623938;
 			
+			// aapt resource value: 0x7f0e02c4
+			public const int about_label = 2131624644;
+			
 			// aapt resource value: 0x7f0d0003
 			public const int About_PrivacyPolicy = 2131623939;
 			
@@ -139,6 +145,21 @@ namespace Bravodex {
 			
 			// aapt resource value: 0x7f0d0005
 			public const int About_Version = 2131623941;
+			
+			// aapt resource value: 0x7f0e02c5
+			public const int accelerometerbad = 2131624645;
+			
+			// aapt resource value: 0x7f0e02c6
+			public const int accelerometermissing = 2131624646;
+			
+			// aapt resource value: 0x7f0e02c7
+			public const int accelerometerpresent = 2131624647;
+			
+			// aapt resource value: 0x7f0e02c8
+			public const int accessory_label = 2131624648;
+			
+			// aapt resource value: 0x7f0e02c9
+			public const int achieve_title = 2131624649;
 			
 			// aapt resource value: 0x7f0d0074
 			public const int Achievements_Update = 2131624052;
@@ -473,11 +494,44 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0073
 			public const int AchieveURL90 = 2131624051;
 			
+			// aapt resource value: 0x7f0e02ca
+			public const int ActLoginRegister_NoAccount = 2131624650;
+			
+			// aapt resource value: 0x7f0e02cb
+			public const int ActMeasureMain_MMO = 2131624651;
+			
+			// aapt resource value: 0x7f0e02cc
+			public const int ActSettingsMain_ResetDone = 2131624652;
+			
+			// aapt resource value: 0x7f0e02cd
+			public const int ActSettingsMain_ResetMsg = 2131624653;
+			
+			// aapt resource value: 0x7f0e02ce
+			public const int ActSettingsMain_ResetTitle = 2131624654;
+			
+			// aapt resource value: 0x7f0e02cf
+			public const int ActSettingsMain_Title = 2131624655;
+			
 			// aapt resource value: 0x7f0d0075
 			public const int Advert_FindOutMore = 2131624053;
 			
+			// aapt resource value: 0x7f0e02d0
+			public const int aligned_msg = 2131624656;
+			
+			// aapt resource value: 0x7f0e02d1
+			public const int angle_units = 2131624657;
+			
 			// aapt resource value: 0x7f0d0076
 			public const int AnyMode = 2131624054;
+			
+			// aapt resource value: 0x7f0e02d2
+			public const int App_Error_RegEmailFormat = 2131624658;
+			
+			// aapt resource value: 0x7f0e02d3
+			public const int App_Error_RegPasswordResetEmail = 2131624659;
+			
+			// aapt resource value: 0x7f0e02d4
+			public const int App_Error_RegPWFormat = 2131624660;
 			
 			// aapt resource value: 0x7f0d0224
 			public const int appbar_scrolling_view_behavior = 2131624484;
@@ -491,17 +545,182 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0078
 			public const int AreYouSure = 2131624056;
 			
+			// aapt resource value: 0x7f0e02d5
+			public const int auto_finish_label = 2131624661;
+			
+			// aapt resource value: 0x7f0e02d6
+			public const int Average_label = 2131624662;
+			
 			// aapt resource value: 0x7f0d007a
 			public const int Back = 2131624058;
 			
+			// aapt resource value: 0x7f0e02d7
+			public const int back = 2131624663;
+			
+			// aapt resource value: 0x7f0e02d8
+			public const int back_text = 2131624664;
+			
+			// aapt resource value: 0x7f0e02d9
+			public const int Bluetooth5_Warning = 2131624665;
+			
+			// aapt resource value: 0x7f0e02da
+			public const int Body_SentVerification = 2131624666;
+			
 			// aapt resource value: 0x7f0d0226
 			public const int bottom_sheet_behavior = 2131624486;
+			
+			// aapt resource value: 0x7f0e02db
+			public const int bravodex_dlg_title_confirm_delete = 2131624667;
+			
+			// aapt resource value: 0x7f0e02dc
+			public const int bravodex_dont_tell_me_again = 2131624668;
+			
+			// aapt resource value: 0x7f0e02dd
+			public const int Bravodex_Finish = 2131624669;
+			
+			// aapt resource value: 0x7f0e02de
+			public const int Bravodex_Governor_Use_url = 2131624670;
+			
+			// aapt resource value: 0x7f0e02df
+			public const int bravodex_ok = 2131624671;
+			
+			// aapt resource value: 0x7f0e02e0
+			public const int Bravodex_Start = 2131624672;
+			
+			// aapt resource value: 0x7f0e02e1
+			public const int bravodex_wakeup_text = 2131624673;
+			
+			// aapt resource value: 0x7f0e02e2
+			public const int bravodex_warning_newDeviceCancel = 2131624674;
+			
+			// aapt resource value: 0x7f0e02e3
+			public const int bravodex_warning_newDeviceContinue = 2131624675;
+			
+			// aapt resource value: 0x7f0e02e4
+			public const int bravodex_warning_newDeviceDesc = 2131624676;
+			
+			// aapt resource value: 0x7f0e02e5
+			public const int bravodex_warning_newDeviceTitle = 2131624677;
+			
+			// aapt resource value: 0x7f0e02e6
+			public const int bravodexhelpurl = 2131624678;
+			
+			// aapt resource value: 0x7f0e02e7
+			public const int bravodexlib_Tut_m1_AvgGood = 2131624679;
+			
+			// aapt resource value: 0x7f0e02e8
+			public const int bravodexlib_Tut_m1_AvgWhite_b = 2131624680;
+			
+			// aapt resource value: 0x7f0e02e9
+			public const int bravodexlib_Tut_m1_AvgYellow_b = 2131624681;
+			
+			// aapt resource value: 0x7f0e02ea
+			public const int bravodexlib_Tut_m1_resultBad = 2131624682;
+			
+			// aapt resource value: 0x7f0e02eb
+			public const int bravodexlib_Tut_m1_resultBad_adjust = 2131624683;
+			
+			// aapt resource value: 0x7f0e02ec
+			public const int bravodexlib_Tut_m1_resultBad_auto = 2131624684;
+			
+			// aapt resource value: 0x7f0e02ed
+			public const int bravodexlib_Tut_m1_resultBad_hold = 2131624685;
+			
+			// aapt resource value: 0x7f0e02ee
+			public const int bravodexlib_Tut_m1_resultBad_moveTime = 2131624686;
+			
+			// aapt resource value: 0x7f0e02ef
+			public const int bravodexlib_Tut_m1_resultBad_poor = 2131624687;
+			
+			// aapt resource value: 0x7f0e02f0
+			public const int bravodexlib_Tut_m1_resultBad_stepAdjust = 2131624688;
+			
+			// aapt resource value: 0x7f0e02f1
+			public const int bravodexlib_Tut_m1_resultBad_stepTime = 2131624689;
+			
+			// aapt resource value: 0x7f0e02f2
+			public const int bravodexlib_Tut_m1_resultClear = 2131624690;
+			
+			// aapt resource value: 0x7f0e02f3
+			public const int bravodexlib_Tut_m1_resultGood = 2131624691;
+			
+			// aapt resource value: 0x7f0e02f4
+			public const int bravodexlib_Tut_m1_resultInfo = 2131624692;
+			
+			// aapt resource value: 0x7f0e02f5
+			public const int bravodexlib_Tut_m1_resultWhite_b = 2131624693;
+			
+			// aapt resource value: 0x7f0e02f6
+			public const int bravodexlib_Tut_m1_resultWhite_c = 2131624694;
+			
+			// aapt resource value: 0x7f0e02f7
+			public const int bravodexlib_Tut_m1_start1 = 2131624695;
+			
+			// aapt resource value: 0x7f0e02f8
+			public const int bravodexlib_Tut_m1_start2 = 2131624696;
+			
+			// aapt resource value: 0x7f0e02f9
+			public const int bravodexsupported_notsupported = 2131624697;
+			
+			// aapt resource value: 0x7f0e02fa
+			public const int bravodexsupported_supported = 2131624698;
 			
 			// aapt resource value: 0x7f0d0079
 			public const int BT5SupportCheck = 2131624057;
 			
 			// aapt resource value: 0x7f0d007b
 			public const int BusySuppPrep = 2131624059;
+			
+			// aapt resource value: 0x7f0e02fb
+			public const int but_back = 2131624699;
+			
+			// aapt resource value: 0x7f0e02fc
+			public const int but_prev = 2131624700;
+			
+			// aapt resource value: 0x7f0e02fd
+			public const int but_update_measurement_2 = 2131624701;
+			
+			// aapt resource value: 0x7f0e02fe
+			public const int Button_Close = 2131624702;
+			
+			// aapt resource value: 0x7f0e02ff
+			public const int button_reset = 2131624703;
+			
+			// aapt resource value: 0x7f0e0300
+			public const int Button_Text_AlreadyRegisteredLogin = 2131624704;
+			
+			// aapt resource value: 0x7f0e0301
+			public const int Button_Text_Back = 2131624705;
+			
+			// aapt resource value: 0x7f0e0302
+			public const int Button_Text_Cancel = 2131624706;
+			
+			// aapt resource value: 0x7f0e0303
+			public const int Button_Text_EditAccount = 2131624707;
+			
+			// aapt resource value: 0x7f0e0304
+			public const int Button_Text_Next = 2131624708;
+			
+			// aapt resource value: 0x7f0e0305
+			public const int Button_Text_PasswordReset = 2131624709;
+			
+			// aapt resource value: 0x7f0e0306
+			public const int Button_Text_Register = 2131624710;
+			
+			// aapt resource value: 0x7f0e0307
+			public const int Button_Text_RegisterLogin = 2131624711;
+			
+			// aapt resource value: 0x7f0e0308
+			public const int Button_Text_ResendVerification = 2131624712;
+			
+			// aapt resource value: 0x7f0e0309
+			public const int Button_Text_SignOut = 2131624713;
+			
+			// aapt resource value: 0x7f0e030a
+			public const int buy_link = 2131624714;
+			
+			// aapt resource value: 0x7f0e030b
+			public const int calc_settings = 2131624715;
 			
 			// aapt resource value: 0x7f0d0092
 			public const int Calculating = 2131624082;
@@ -572,8 +791,26 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0091
 			public const int Cal_WrongSide1 = 2131624081;
 			
+			// aapt resource value: 0x7f0e030c
+			public const int calibrate_device = 2131624716;
+			
+			// aapt resource value: 0x7f0e030d
+			public const int calibrate_label = 2131624717;
+			
+			// aapt resource value: 0x7f0e030e
+			public const int calibration_complete = 2131624718;
+			
 			// aapt resource value: 0x7f0d0093
 			public const int Cancel = 2131624083;
+			
+			// aapt resource value: 0x7f0e030f
+			public const int cancel = 2131624719;
+			
+			// aapt resource value: 0x7f0e0310
+			public const int Cancel_button = 2131624720;
+			
+			// aapt resource value: 0x7f0e0311
+			public const int cancel_button_title = 2131624721;
 			
 			// aapt resource value: 0x7f0d0094
 			public const int CaseDim_Question1 = 2131624084;
@@ -704,6 +941,15 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0240
 			public const int com_facebook_tooltip_default = 2131624512;
 			
+			// aapt resource value: 0x7f0e0312
+			public const int coming_soon = 2131624722;
+			
+			// aapt resource value: 0x7f0e0313
+			public const int continue_capital = 2131624723;
+			
+			// aapt resource value: 0x7f0e0314
+			public const int continue_text = 2131624724;
+			
 			// aapt resource value: 0x7f0d00a6
 			public const int Critique_1 = 2131624102;
 			
@@ -758,6 +1004,15 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d00b7
 			public const int Critique_9 = 2131624119;
 			
+			// aapt resource value: 0x7f0e0315
+			public const int critique_Custom_Warning_Title = 2131624725;
+			
+			// aapt resource value: 0x7f0e0316
+			public const int critique_Custom_WarningBad_Text = 2131624726;
+			
+			// aapt resource value: 0x7f0e0317
+			public const int critique_Custom_WarningGood_Text = 2131624727;
+			
 			// aapt resource value: 0x7f0d00b8
 			public const int Critique_MeasuringTip = 2131624120;
 			
@@ -770,6 +1025,12 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d00bb
 			public const int Critique_XofY = 2131624123;
 			
+			// aapt resource value: 0x7f0e0318
+			public const int CritiqueDone = 2131624728;
+			
+			// aapt resource value: 0x7f0e0319
+			public const int CritiqueNumOf = 2131624729;
+			
 			// aapt resource value: 0x7f0d00bc
 			public const int Delete = 2131624124;
 			
@@ -778,6 +1039,30 @@ namespace Bravodex {
 			
 			// aapt resource value: 0x7f0d00be
 			public const int Depth = 2131624126;
+			
+			// aapt resource value: 0x7f0e031a
+			public const int desc_featurestest_back = 2131624730;
+			
+			// aapt resource value: 0x7f0e031b
+			public const int desc_featurestest_cancel = 2131624731;
+			
+			// aapt resource value: 0x7f0e031c
+			public const int desc_featurestest_help = 2131624732;
+			
+			// aapt resource value: 0x7f0e031d
+			public const int desc_user_settings = 2131624733;
+			
+			// aapt resource value: 0x7f0e031e
+			public const int desensitized_msg = 2131624734;
+			
+			// aapt resource value: 0x7f0e031f
+			public const int dialog_cancel = 2131624735;
+			
+			// aapt resource value: 0x7f0e0320
+			public const int dialogFPTitle = 2131624736;
+			
+			// aapt resource value: 0x7f0e0321
+			public const int dialogue_new_achievement = 2131624737;
 			
 			// aapt resource value: 0x7f0d00bf
 			public const int Dims = 2131624127;
@@ -797,8 +1082,50 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d00c3
 			public const int Edit = 2131624131;
 			
+			// aapt resource value: 0x7f0e0322
+			public const int email_support_address = 2131624738;
+			
+			// aapt resource value: 0x7f0e0323
+			public const int email_support_content_debug = 2131624739;
+			
+			// aapt resource value: 0x7f0e0324
+			public const int email_support_subject_debug = 2131624740;
+			
+			// aapt resource value: 0x7f0e0325
+			public const int email_using = 2131624741;
+			
+			// aapt resource value: 0x7f0e0326
+			public const int Error_Check_Connection = 2131624742;
+			
+			// aapt resource value: 0x7f0e0327
+			public const int error_page_load_fail = 2131624743;
+			
+			// aapt resource value: 0x7f0e0328
+			public const int error_title = 2131624744;
+			
 			// aapt resource value: 0x7f0d0242
 			public const int expert = 2131624514;
+			
+			// aapt resource value: 0x7f0e0329
+			public const int Export_CSV = 2131624745;
+			
+			// aapt resource value: 0x7f0e032a
+			public const int Export_DXF_Line_Points = 2131624746;
+			
+			// aapt resource value: 0x7f0e032b
+			public const int Export_DXF_Lines = 2131624747;
+			
+			// aapt resource value: 0x7f0e032c
+			public const int Export_Measurement = 2131624748;
+			
+			// aapt resource value: 0x7f0e032d
+			public const int Export_PDF = 2131624749;
+			
+			// aapt resource value: 0x7f0e032e
+			public const int Export_PNG = 2131624750;
+			
+			// aapt resource value: 0x7f0e032f
+			public const int ExportUnits = 2131624751;
 			
 			// aapt resource value: 0x7f0d0243
 			public const int fab_transformation_scrim_behavior = 2131624515;
@@ -817,6 +1144,24 @@ namespace Bravodex {
 			
 			// aapt resource value: 0x7f0d00c6
 			public const int FreeTrialGranted = 2131624134;
+			
+			// aapt resource value: 0x7f0e0330
+			public const int Full_Label = 2131624752;
+			
+			// aapt resource value: 0x7f0e0331
+			public const int gathering_debug_data = 2131624753;
+			
+			// aapt resource value: 0x7f0e0332
+			public const int Generic_Back = 2131624754;
+			
+			// aapt resource value: 0x7f0e0333
+			public const int Generic_Cancel = 2131624755;
+			
+			// aapt resource value: 0x7f0e0334
+			public const int global_cancel = 2131624756;
+			
+			// aapt resource value: 0x7f0e0335
+			public const int global_continue = 2131624757;
 			
 			// aapt resource value: 0x7f0d00c7
 			public const int GoNow = 2131624135;
@@ -848,6 +1193,69 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d00c8
 			public const int GotIt = 2131624136;
 			
+			// aapt resource value: 0x7f0e0336
+			public const int gradient_units = 2131624758;
+			
+			// aapt resource value: 0x7f0e0337
+			public const int guide_avg_clear = 2131624759;
+			
+			// aapt resource value: 0x7f0e0338
+			public const int guide_avg_save = 2131624760;
+			
+			// aapt resource value: 0x7f0e0339
+			public const int guide_avg_white = 2131624761;
+			
+			// aapt resource value: 0x7f0e033a
+			public const int guide_avg_yellow_pop = 2131624762;
+			
+			// aapt resource value: 0x7f0e033b
+			public const int guide_back = 2131624763;
+			
+			// aapt resource value: 0x7f0e033c
+			public const int guide_result_bar = 2131624764;
+			
+			// aapt resource value: 0x7f0e033d
+			public const int guide_result_clear = 2131624765;
+			
+			// aapt resource value: 0x7f0e033e
+			public const int guide_result_empty = 2131624766;
+			
+			// aapt resource value: 0x7f0e033f
+			public const int guide_settings = 2131624767;
+			
+			// aapt resource value: 0x7f0e0340
+			public const int guide_start = 2131624768;
+			
+			// aapt resource value: 0x7f0e0341
+			public const int guide_swap = 2131624769;
+			
+			// aapt resource value: 0x7f0e0342
+			public const int guide_video = 2131624770;
+			
+			// aapt resource value: 0x7f0e0343
+			public const int guide_yellow_pop = 2131624771;
+			
+			// aapt resource value: 0x7f0e0344
+			public const int gyroscopebad = 2131624772;
+			
+			// aapt resource value: 0x7f0e0345
+			public const int gyroscopemissing = 2131624773;
+			
+			// aapt resource value: 0x7f0e0346
+			public const int gyroscopepresent = 2131624774;
+			
+			// aapt resource value: 0x7f0e0347
+			public const int happy_Meh = 2131624775;
+			
+			// aapt resource value: 0x7f0e0348
+			public const int happy_No = 2131624776;
+			
+			// aapt resource value: 0x7f0e0349
+			public const int happy_RateBravodex = 2131624777;
+			
+			// aapt resource value: 0x7f0e034a
+			public const int happy_Yes = 2131624778;
+			
 			// aapt resource value: 0x7f0d00c9
 			public const int HappyConfused = 2131624137;
 			
@@ -860,11 +1268,56 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d00cc
 			public const int HappyUnhappy = 2131624140;
 			
+			// aapt resource value: 0x7f0e034b
+			public const int help_link_youtube = 2131624779;
+			
 			// aapt resource value: 0x7f0d00cd
 			public const int Help_UIGuide = 2131624141;
 			
 			// aapt resource value: 0x7f0d024e
 			public const int hide_bottom_view_on_scroll_behavior = 2131624526;
+			
+			// aapt resource value: 0x7f0e034c
+			public const int HL_FL = 2131624780;
+			
+			// aapt resource value: 0x7f0e034d
+			public const int hl_FT = 2131624781;
+			
+			// aapt resource value: 0x7f0e034e
+			public const int HL_FTIN = 2131624782;
+			
+			// aapt resource value: 0x7f0e034f
+			public const int HL_G = 2131624783;
+			
+			// aapt resource value: 0x7f0e0350
+			public const int hl_IN = 2131624784;
+			
+			// aapt resource value: 0x7f0e0351
+			public const int HL_LostMovementSignal = 2131624785;
+			
+			// aapt resource value: 0x7f0e0352
+			public const int HL_MM = 2131624786;
+			
+			// aapt resource value: 0x7f0e0353
+			public const int HL_NoBLESignal = 2131624787;
+			
+			// aapt resource value: 0x7f0e0354
+			public const int HL_OkButton = 2131624788;
+			
+			// aapt resource value: 0x7f0e0355
+			public const int HL_PlaceStill = 2131624789;
+			
+			// aapt resource value: 0x7f0e0356
+			public const int HL_Tot = 2131624790;
+			
+			// aapt resource value: 0x7f0e0357
+			public const int HL_VoltageLow_2 = 2131624791;
+			
+			// aapt resource value: 0x7f0e0358
+			public const int HL_VolumeWarning = 2131624792;
+			
+			// aapt resource value: 0x7f0e0359
+			public const int hold_string = 2131624793;
 			
 			// aapt resource value: 0x7f0d00ce
 			public const int HoldStill = 2131624142;
@@ -872,14 +1325,134 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d00cf
 			public const int HowToWakeUp = 2131624143;
 			
+			// aapt resource value: 0x7f0e035a
+			public const int HowWorks_MessageText = 2131624794;
+			
+			// aapt resource value: 0x7f0e035b
+			public const int HowWorks_TitleText = 2131624795;
+			
 			// aapt resource value: 0x7f0d024f
 			public const int image_credit = 2131624527;
+			
+			// aapt resource value: 0x7f0e035c
+			public const int info_for_permissions = 2131624796;
+			
+			// aapt resource value: 0x7f0e035d
+			public const int info_free_trial = 2131624797;
+			
+			// aapt resource value: 0x7f0e035e
+			public const int inquiry_email_address = 2131624798;
+			
+			// aapt resource value: 0x7f0e035f
+			public const int inquiry_message = 2131624799;
+			
+			// aapt resource value: 0x7f0e0360
+			public const int inquiry_subject = 2131624800;
+			
+			// aapt resource value: 0x7f0e0361
+			public const int inST_01 = 2131624801;
+			
+			// aapt resource value: 0x7f0e0362
+			public const int inST_02 = 2131624802;
+			
+			// aapt resource value: 0x7f0e0363
+			public const int inST_03 = 2131624803;
+			
+			// aapt resource value: 0x7f0e0364
+			public const int inST_04 = 2131624804;
+			
+			// aapt resource value: 0x7f0e0365
+			public const int instructionCal1 = 2131624805;
+			
+			// aapt resource value: 0x7f0e0366
+			public const int instructionCal2 = 2131624806;
+			
+			// aapt resource value: 0x7f0e0367
+			public const int instructionCal5 = 2131624807;
+			
+			// aapt resource value: 0x7f0e0368
+			public const int instructionCal6 = 2131624808;
 			
 			// aapt resource value: 0x7f0d00d0
 			public const int IntroBravodex = 2131624144;
 			
 			// aapt resource value: 0x7f0d00d1
 			public const int Invalid = 2131624145;
+			
+			// aapt resource value: 0x7f0e0369
+			public const int item_3dpoints = 2131624809;
+			
+			// aapt resource value: 0x7f0e036a
+			public const int item_angle = 2131624810;
+			
+			// aapt resource value: 0x7f0e036b
+			public const int item_area = 2131624811;
+			
+			// aapt resource value: 0x7f0e036c
+			public const int item_averagepoints = 2131624812;
+			
+			// aapt resource value: 0x7f0e036d
+			public const int item_canopy_depth = 2131624813;
+			
+			// aapt resource value: 0x7f0e036e
+			public const int item_collectpoints = 2131624814;
+			
+			// aapt resource value: 0x7f0e036f
+			public const int item_corridor = 2131624815;
+			
+			// aapt resource value: 0x7f0e0370
+			public const int item_declining_angle = 2131624816;
+			
+			// aapt resource value: 0x7f0e0371
+			public const int item_distance = 2131624817;
+			
+			// aapt resource value: 0x7f0e0372
+			public const int item_elevation_angle = 2131624818;
+			
+			// aapt resource value: 0x7f0e0373
+			public const int item_flightpoints = 2131624819;
+			
+			// aapt resource value: 0x7f0e0374
+			public const int item_gradient = 2131624820;
+			
+			// aapt resource value: 0x7f0e0375
+			public const int item_height = 2131624821;
+			
+			// aapt resource value: 0x7f0e0376
+			public const int item_height_at_sloped_distance = 2131624822;
+			
+			// aapt resource value: 0x7f0e0377
+			public const int item_horn_height_difference = 2131624823;
+			
+			// aapt resource value: 0x7f0e0378
+			public const int item_level_plane = 2131624824;
+			
+			// aapt resource value: 0x7f0e0379
+			public const int item_level_point = 2131624825;
+			
+			// aapt resource value: 0x7f0e037a
+			public const int item_level_point_point = 2131624826;
+			
+			// aapt resource value: 0x7f0e037b
+			public const int item_parallel_line = 2131624827;
+			
+			// aapt resource value: 0x7f0e037c
+			public const int item_path = 2131624828;
+			
+			// aapt resource value: 0x7f0e037d
+			public const int item_recline_angle = 2131624829;
+			
+			// aapt resource value: 0x7f0e037e
+			public const int item_scale = 2131624830;
+			
+			// aapt resource value: 0x7f0e037f
+			public const int item_selectpoints = 2131624831;
+			
+			// aapt resource value: 0x7f0e0380
+			public const int item_slope_parallel_line = 2131624832;
+			
+			// aapt resource value: 0x7f0e0381
+			public const int item_volume = 2131624833;
 			
 			// aapt resource value: 0x7f0d0250
 			public const int journeyman = 2131624528;
@@ -893,6 +1466,9 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d00d3
 			public const int Later = 2131624147;
 			
+			// aapt resource value: 0x7f0e0382
+			public const int Learn_More = 2131624834;
+			
 			// aapt resource value: 0x7f0d00d4
 			public const int LearnMore = 2131624148;
 			
@@ -901,6 +1477,9 @@ namespace Bravodex {
 			
 			// aapt resource value: 0x7f0d00d6
 			public const int Level = 2131624150;
+			
+			// aapt resource value: 0x7f0e0383
+			public const int LinearUnits = 2131624835;
 			
 			// aapt resource value: 0x7f0d00d7
 			public const int Login = 2131624151;
@@ -914,11 +1493,185 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d00da
 			public const int LowerSensitivity = 2131624154;
 			
+			// aapt resource value: 0x7f0e0384
+			public const int m_n_AerialPhotography = 2131624836;
+			
+			// aapt resource value: 0x7f0e0385
+			public const int m_n_CrossSection = 2131624837;
+			
+			// aapt resource value: 0x7f0e0386
+			public const int m_n_DataExchange = 2131624838;
+			
+			// aapt resource value: 0x7f0e0387
+			public const int m_n_DigitalLevel = 2131624839;
+			
+			// aapt resource value: 0x7f0e0388
+			public const int m_n_Feedback = 2131624840;
+			
+			// aapt resource value: 0x7f0e0389
+			public const int m_n_GradientDegree = 2131624841;
+			
+			// aapt resource value: 0x7f0e038a
+			public const int m_n_Height = 2131624842;
+			
+			// aapt resource value: 0x7f0e038b
+			public const int m_n_Level = 2131624843;
+			
+			// aapt resource value: 0x7f0e038c
+			public const int m_n_lineMeasure = 2131624844;
+			
+			// aapt resource value: 0x7f0e038d
+			public const int m_n_MapMeasure = 2131624845;
+			
+			// aapt resource value: 0x7f0e038e
+			public const int m_n_OpenAngle = 2131624846;
+			
+			// aapt resource value: 0x7f0e038f
+			public const int m_n_OpenAngle3D = 2131624847;
+			
+			// aapt resource value: 0x7f0e0390
+			public const int m_n_PondVolume = 2131624848;
+			
+			// aapt resource value: 0x7f0e0391
+			public const int m_n_Protractor = 2131624849;
+			
+			// aapt resource value: 0x7f0e0392
+			public const int m_n_Protractor3D = 2131624850;
+			
+			// aapt resource value: 0x7f0e0393
+			public const int m_n_SurfaceArea = 2131624851;
+			
+			// aapt resource value: 0x7f0e0394
+			public const int m_n_Wheel = 2131624852;
+			
+			// aapt resource value: 0x7f0e0395
+			public const int MA_btnEnd = 2131624853;
+			
+			// aapt resource value: 0x7f0e0396
+			public const int MA_fault = 2131624854;
+			
+			// aapt resource value: 0x7f0e0397
+			public const int MA_L1 = 2131624855;
+			
+			// aapt resource value: 0x7f0e0398
+			public const int MA_L2 = 2131624856;
+			
+			// aapt resource value: 0x7f0e0399
+			public const int MA_LBLE = 2131624857;
+			
+			// aapt resource value: 0x7f0e039a
+			public const int marketing_please_use_again = 2131624858;
+			
+			// aapt resource value: 0x7f0e039b
+			public const int marketing_with_decimal = 2131624859;
+			
+			// aapt resource value: 0x7f0e039c
+			public const int marketing_with_fraction = 2131624860;
+			
 			// aapt resource value: 0x7f0d0252
 			public const int master = 2131624530;
 			
 			// aapt resource value: 0x7f0d00fa
 			public const int MaxSensitivity = 2131624186;
+			
+			// aapt resource value: 0x7f0e039d
+			public const int meas_tips_label = 2131624861;
+			
+			// aapt resource value: 0x7f0e039e
+			public const int Measurement_Polygon_Each = 2131624862;
+			
+			// aapt resource value: 0x7f0e039f
+			public const int MeasurementCritique_ExceededRotation = 2131624863;
+			
+			// aapt resource value: 0x7f0e03a0
+			public const int MeasurementCritique_GeneralCritiqueCaption = 2131624864;
+			
+			// aapt resource value: 0x7f0e03a1
+			public const int MeasurementCritique_GeneralCritiqueImpossible = 2131624865;
+			
+			// aapt resource value: 0x7f0e03a2
+			public const int MeasurementCritique_GeneralCritiqueImpossibleCaption = 2131624866;
+			
+			// aapt resource value: 0x7f0e03a3
+			public const int MeasurementCritique_GeneralCritiqueJerkError = 2131624867;
+			
+			// aapt resource value: 0x7f0e03a4
+			public const int MeasurementCritique_GeneralCritiqueRotationTooFast = 2131624868;
+			
+			// aapt resource value: 0x7f0e03a5
+			public const int MeasurementCritique_GeneralCritiqueShapeInvalidError = 2131624869;
+			
+			// aapt resource value: 0x7f0e03a6
+			public const int MeasurementCritique_NotEnoughRotation = 2131624870;
+			
+			// aapt resource value: 0x7f0e03a7
+			public const int MeasurementCritique_TimeWarning = 2131624871;
+			
+			// aapt resource value: 0x7f0e03a8
+			public const int MeasurementCritique_TooMuchMovement = 2131624872;
+			
+			// aapt resource value: 0x7f0e03a9
+			public const int MeasurementCritique_TransmissionFailed = 2131624873;
+			
+			// aapt resource value: 0x7f0e03aa
+			public const int MEASUREPOINTS_GUIDE_3D = 2131624874;
+			
+			// aapt resource value: 0x7f0e03ab
+			public const int MEASUREPOINTS_GUIDE_BACK = 2131624875;
+			
+			// aapt resource value: 0x7f0e03ac
+			public const int MEASUREPOINTS_GUIDE_BESTFIT = 2131624876;
+			
+			// aapt resource value: 0x7f0e03ad
+			public const int MEASUREPOINTS_GUIDE_DRAWING = 2131624877;
+			
+			// aapt resource value: 0x7f0e03ae
+			public const int MEASUREPOINTS_GUIDE_DRAWING_2 = 2131624878;
+			
+			// aapt resource value: 0x7f0e03af
+			public const int MEASUREPOINTS_GUIDE_DRAWING_3 = 2131624879;
+			
+			// aapt resource value: 0x7f0e03b0
+			public const int MEASUREPOINTS_GUIDE_DRAWING_4 = 2131624880;
+			
+			// aapt resource value: 0x7f0e03b1
+			public const int MEASUREPOINTS_GUIDE_DRAWING_5 = 2131624881;
+			
+			// aapt resource value: 0x7f0e03b2
+			public const int MEASUREPOINTS_GUIDE_DRAWING_6 = 2131624882;
+			
+			// aapt resource value: 0x7f0e03b3
+			public const int MEASUREPOINTS_GUIDE_DRAWING_7 = 2131624883;
+			
+			// aapt resource value: 0x7f0e03b4
+			public const int MEASUREPOINTS_GUIDE_EXPORT = 2131624884;
+			
+			// aapt resource value: 0x7f0e03b5
+			public const int MEASUREPOINTS_GUIDE_HELP = 2131624885;
+			
+			// aapt resource value: 0x7f0e03b6
+			public const int MEASUREPOINTS_GUIDE_MMO = 2131624886;
+			
+			// aapt resource value: 0x7f0e03b7
+			public const int MEASUREPOINTS_GUIDE_OPTIONS = 2131624887;
+			
+			// aapt resource value: 0x7f0e03b8
+			public const int MEASUREPOINTS_GUIDE_PLAN = 2131624888;
+			
+			// aapt resource value: 0x7f0e03b9
+			public const int MEASUREPOINTS_GUIDE_RESULT = 2131624889;
+			
+			// aapt resource value: 0x7f0e03ba
+			public const int MEASUREPOINTS_GUIDE_SAVE_NEW = 2131624890;
+			
+			// aapt resource value: 0x7f0e03bb
+			public const int MEASUREPOINTS_GUIDE_SAVED = 2131624891;
+			
+			// aapt resource value: 0x7f0e03bc
+			public const int MEASUREPOINTS_GUIDE_TARGET = 2131624892;
+			
+			// aapt resource value: 0x7f0e03bd
+			public const int MEASUREPOINTS_GUIDE_WARNING = 2131624893;
 			
 			// aapt resource value: 0x7f0d00fb
 			public const int MeasureUsing = 2131624187;
@@ -965,8 +1718,107 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0109
 			public const int Measure_Wait = 2131624201;
 			
+			// aapt resource value: 0x7f0e03be
+			public const int MEASURINGUNITS = 2131624894;
+			
+			// aapt resource value: 0x7f0e03bf
+			public const int menu_resources_link_create = 2131624895;
+			
+			// aapt resource value: 0x7f0e03c0
+			public const int menu_send_data_header = 2131624896;
+			
+			// aapt resource value: 0x7f0e03c1
+			public const int menu_upgrademeasurement = 2131624897;
+			
+			// aapt resource value: 0x7f0e03c2
+			public const int MenuMMO = 2131624898;
+			
+			// aapt resource value: 0x7f0e03c3
+			public const int message_free_trial = 2131624899;
+			
+			// aapt resource value: 0x7f0e03c4
+			public const int message_mode_requires_access = 2131624900;
+			
+			// aapt resource value: 0x7f0e03c5
+			public const int message_mode_requires_zigbee_non_phone = 2131624901;
+			
 			// aapt resource value: 0x7f0d0253
 			public const int messenger_send_button_text = 2131624531;
+			
+			// aapt resource value: 0x7f0e03c6
+			public const int mi_AerialPhotography = 2131624902;
+			
+			// aapt resource value: 0x7f0e03c7
+			public const int mi_Caliper = 2131624903;
+			
+			// aapt resource value: 0x7f0e03c8
+			public const int mi_CrossSection = 2131624904;
+			
+			// aapt resource value: 0x7f0e03c9
+			public const int mi_DataExport = 2131624905;
+			
+			// aapt resource value: 0x7f0e03ca
+			public const int mi_DigitalLevel = 2131624906;
+			
+			// aapt resource value: 0x7f0e03cb
+			public const int mi_Feedback = 2131624907;
+			
+			// aapt resource value: 0x7f0e03cc
+			public const int mi_GradientDegPM = 2131624908;
+			
+			// aapt resource value: 0x7f0e03cd
+			public const int mi_GradientDegrees = 2131624909;
+			
+			// aapt resource value: 0x7f0e03ce
+			public const int mi_Height = 2131624910;
+			
+			// aapt resource value: 0x7f0e03cf
+			public const int mi_IrregularArea = 2131624911;
+			
+			// aapt resource value: 0x7f0e03d0
+			public const int mi_Laser = 2131624912;
+			
+			// aapt resource value: 0x7f0e03d1
+			public const int mi_Level = 2131624913;
+			
+			// aapt resource value: 0x7f0e03d2
+			public const int mi_LineMeasure = 2131624914;
+			
+			// aapt resource value: 0x7f0e03d3
+			public const int mi_MapMeasure = 2131624915;
+			
+			// aapt resource value: 0x7f0e03d4
+			public const int mi_OpenAngle = 2131624916;
+			
+			// aapt resource value: 0x7f0e03d5
+			public const int mi_OpenAngle3D = 2131624917;
+			
+			// aapt resource value: 0x7f0e03d6
+			public const int mi_Pond = 2131624918;
+			
+			// aapt resource value: 0x7f0e03d7
+			public const int mi_Protractor = 2131624919;
+			
+			// aapt resource value: 0x7f0e03d8
+			public const int mi_Protractor3D = 2131624920;
+			
+			// aapt resource value: 0x7f0e03d9
+			public const int mi_RightAngle = 2131624921;
+			
+			// aapt resource value: 0x7f0e03da
+			public const int mi_Ruler = 2131624922;
+			
+			// aapt resource value: 0x7f0e03db
+			public const int mi_RulerTape = 2131624923;
+			
+			// aapt resource value: 0x7f0e03dc
+			public const int mi_SurfaceArea = 2131624924;
+			
+			// aapt resource value: 0x7f0e03dd
+			public const int mi_ThreadGauge = 2131624925;
+			
+			// aapt resource value: 0x7f0e03de
+			public const int mi_Wheel = 2131624926;
 			
 			// aapt resource value: 0x7f0d00db
 			public const int MMO_ArcChordLength = 2131624155;
@@ -1076,6 +1928,9 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d010e
 			public const int Bravodex_No_Data = 2131624206;
 			
+			// aapt resource value: 0x7f0e03df
+			public const int Mode_Requires_Subscription = 2131624927;
+			
 			// aapt resource value: 0x7f0d0125
 			public const int ModePrompt = 2131624229;
 			
@@ -1168,6 +2023,9 @@ namespace Bravodex {
 			
 			// aapt resource value: 0x7f0d0142
 			public const int Mode_WhatDoYouWant = 2131624258;
+			
+			// aapt resource value: 0x7f0e03e0
+			public const int Module_Battery_Low = 2131624928;
 			
 			// aapt resource value: 0x7f0d0143
 			public const int Module_BatteryVoltage = 2131624259;
@@ -1274,6 +2132,30 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0124
 			public const int Mod_Resend_Verify = 2131624228;
 			
+			// aapt resource value: 0x7f0e03e1
+			public const int more_help_question = 2131624929;
+			
+			// aapt resource value: 0x7f0e03e2
+			public const int MS_M_2 = 2131624930;
+			
+			// aapt resource value: 0x7f0e03e3
+			public const int MS_M_3 = 2131624931;
+			
+			// aapt resource value: 0x7f0e03e4
+			public const int MS_MOVE = 2131624932;
+			
+			// aapt resource value: 0x7f0e03e5
+			public const int MS_RESULT = 2131624933;
+			
+			// aapt resource value: 0x7f0e03e6
+			public const int MS_STOP = 2131624934;
+			
+			// aapt resource value: 0x7f0e03e7
+			public const int Msg_EmailAlreadyUsed = 2131624935;
+			
+			// aapt resource value: 0x7f0e03e8
+			public const int Msg_LoginFailed = 2131624936;
+			
 			// aapt resource value: 0x7f0d0255
 			public const int mtrl_chip_close_icon_content_description = 2131624533;
 			
@@ -1289,11 +2171,20 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0153
 			public const int Next = 2131624275;
 			
+			// aapt resource value: 0x7f0e03e9
+			public const int next = 2131624937;
+			
 			// aapt resource value: 0x7f0d0154
 			public const int Next_Dim = 2131624276;
 			
+			// aapt resource value: 0x7f0e03ea
+			public const int next_text = 2131624938;
+			
 			// aapt resource value: 0x7f0d0155
 			public const int No = 2131624277;
+			
+			// aapt resource value: 0x7f0e03eb
+			public const int no_capital = 2131624939;
 			
 			// aapt resource value: 0x7f0d0156
 			public const int NoFilter = 2131624278;
@@ -1303,6 +2194,9 @@ namespace Bravodex {
 			
 			// aapt resource value: 0x7f0d0158
 			public const int NormalSensitivity = 2131624280;
+			
+			// aapt resource value: 0x7f0e03ec
+			public const int not_aplet_label = 2131624940;
 			
 			// aapt resource value: 0x7f0d0159
 			public const int NotAvailable = 2131624281;
@@ -1319,8 +2213,41 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d015b
 			public const int Ok = 2131624283;
 			
+			// aapt resource value: 0x7f0e03ed
+			public const int OK = 2131624941;
+			
+			// aapt resource value: 0x7f0e03ee
+			public const int ok = 2131624942;
+			
+			// aapt resource value: 0x7f0e03ef
+			public const int ok_button_title = 2131624943;
+			
+			// aapt resource value: 0x7f0e03f0
+			public const int ok_label = 2131624944;
+			
 			// aapt resource value: 0x7f0d015c
 			public const int Oops_that_didnt_work = 2131624284;
+			
+			// aapt resource value: 0x7f0e03f1
+			public const int option_cancel = 2131624945;
+			
+			// aapt resource value: 0x7f0e03f2
+			public const int option_free_trial = 2131624946;
+			
+			// aapt resource value: 0x7f0e03f3
+			public const int option_later = 2131624947;
+			
+			// aapt resource value: 0x7f0e03f4
+			public const int option_learnmore = 2131624948;
+			
+			// aapt resource value: 0x7f0e03f5
+			public const int option_ok = 2131624949;
+			
+			// aapt resource value: 0x7f0e03f6
+			public const int option_zigbee_have = 2131624950;
+			
+			// aapt resource value: 0x7f0e03f7
+			public const int option_zigbee_none = 2131624951;
 			
 			// aapt resource value: 0x7f0d0258
 			public const int overlay_univ_avgclear = 2131624536;
@@ -1451,11 +2378,89 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0163
 			public const int Phone = 2131624291;
 			
+			// aapt resource value: 0x7f0e03f8
+			public const int phone_dims_title = 2131624952;
+			
+			// aapt resource value: 0x7f0e03f9
+			public const int Phone_Not_Supported_Message = 2131624953;
+			
+			// aapt resource value: 0x7f0e03fa
+			public const int Phone_Not_Supported_Title = 2131624954;
+			
+			// aapt resource value: 0x7f0e03fb
+			public const int PhoneNumber_Support = 2131624955;
+			
 			// aapt resource value: 0x7f0d0164
 			public const int Play = 2131624292;
 			
+			// aapt resource value: 0x7f0e03fc
+			public const int please_be_advised_this_will_override_the_selected_arc_length = 2131624956;
+			
 			// aapt resource value: 0x7f0d0165
 			public const int PleaseSelect = 2131624293;
+			
+			// aapt resource value: 0x7f0e03fd
+			public const int plug_all_lc = 2131624957;
+			
+			// aapt resource value: 0x7f0e03fe
+			public const int preparingfiles = 2131624958;
+			
+			// aapt resource value: 0x7f0e03ff
+			public const int proceed = 2131624959;
+			
+			// aapt resource value: 0x7f0e0400
+			public const int PRODUCTAREA = 2131624960;
+			
+			// aapt resource value: 0x7f0e0401
+			public const int PRODUCTAVERAGEPOINTS = 2131624961;
+			
+			// aapt resource value: 0x7f0e0402
+			public const int PRODUCTCANOPYDEPTH = 2131624962;
+			
+			// aapt resource value: 0x7f0e0403
+			public const int PRODUCTDECLININGANGLE = 2131624963;
+			
+			// aapt resource value: 0x7f0e0404
+			public const int PRODUCTELEVATIONANGLE = 2131624964;
+			
+			// aapt resource value: 0x7f0e0405
+			public const int PRODUCTFLIGHTPOINTSPROFESSIONAL = 2131624965;
+			
+			// aapt resource value: 0x7f0e0406
+			public const int PRODUCTHEIGHTATSLOPEDDISTANCE = 2131624966;
+			
+			// aapt resource value: 0x7f0e0407
+			public const int PRODUCTLEVELGRADIENT = 2131624967;
+			
+			// aapt resource value: 0x7f0e0408
+			public const int PRODUCTLEVELPLANE = 2131624968;
+			
+			// aapt resource value: 0x7f0e0409
+			public const int PRODUCTLEVELPOINTPOINT = 2131624969;
+			
+			// aapt resource value: 0x7f0e040a
+			public const int PRODUCTLHIGHTDIFF = 2131624970;
+			
+			// aapt resource value: 0x7f0e040b
+			public const int PRODUCTLINKLARGE = 2131624971;
+			
+			// aapt resource value: 0x7f0e040c
+			public const int PRODUCTOBJECTSCALE = 2131624972;
+			
+			// aapt resource value: 0x7f0e040d
+			public const int PRODUCTPARALLELLINE = 2131624973;
+			
+			// aapt resource value: 0x7f0e040e
+			public const int PRODUCTPROFESSIONALFEATURES = 2131624974;
+			
+			// aapt resource value: 0x7f0e040f
+			public const int PRODUCTRECLINEANGLE = 2131624975;
+			
+			// aapt resource value: 0x7f0e0410
+			public const int PRODUCTSELECTPOINTS = 2131624976;
+			
+			// aapt resource value: 0x7f0e0411
+			public const int PRODUCTSLOPEPARALLELLINE = 2131624977;
 			
 			// aapt resource value: 0x7f0d027c
 			public const int promoCheckEmail = 2131624572;
@@ -1481,8 +2486,14 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0283
 			public const int promoTextMain = 2131624579;
 			
+			// aapt resource value: 0x7f0e0412
+			public const int rate_its_great = 2131624978;
+			
 			// aapt resource value: 0x7f0d0166
 			public const int Rate_Rate = 2131624294;
+			
+			// aapt resource value: 0x7f0e0413
+			public const int rate_shout_praises = 2131624979;
 			
 			// aapt resource value: 0x7f0d0167
 			public const int Rate_Text = 2131624295;
@@ -1511,6 +2522,9 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0284
 			public const int read_on_wikipedia = 2131624580;
 			
+			// aapt resource value: 0x7f0e0414
+			public const int ready_to_measure = 2131624980;
+			
 			// aapt resource value: 0x7f0d016f
 			public const int Register = 2131624303;
 			
@@ -1532,11 +2546,26 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0175
 			public const int Reset = 2131624309;
 			
+			// aapt resource value: 0x7f0e0415
+			public const int reset_defaults_message = 2131624981;
+			
+			// aapt resource value: 0x7f0e0416
+			public const int reset_defaults_title = 2131624982;
+			
+			// aapt resource value: 0x7f0e0417
+			public const int reset_defaults_toast = 2131624983;
+			
 			// aapt resource value: 0x7f0d0176
 			public const int Result = 2131624310;
 			
 			// aapt resource value: 0x7f0d0179
 			public const int Save = 2131624313;
+			
+			// aapt resource value: 0x7f0e0418
+			public const int saved = 2131624984;
+			
+			// aapt resource value: 0x7f0e0419
+			public const int saved_meas_options_label = 2131624985;
 			
 			// aapt resource value: 0x7f0d0188
 			public const int SavedFile = 2131624328;
@@ -1583,8 +2612,41 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0187
 			public const int Save_TitleHint = 2131624327;
 			
+			// aapt resource value: 0x7f0e041a
+			public const int SavedMeasurementsActivity = 2131624986;
+			
 			// aapt resource value: 0x7f0d0285
 			public const int search_menu_title = 2131624581;
+			
+			// aapt resource value: 0x7f0e041b
+			public const int Select_Module = 2131624987;
+			
+			// aapt resource value: 0x7f0e041c
+			public const int selected_device = 2131624988;
+			
+			// aapt resource value: 0x7f0e041d
+			public const int send_email_message = 2131624989;
+			
+			// aapt resource value: 0x7f0e041e
+			public const int send_email_support_report = 2131624990;
+			
+			// aapt resource value: 0x7f0e041f
+			public const int sendData = 2131624991;
+			
+			// aapt resource value: 0x7f0e0420
+			public const int sensitivity_high_label = 2131624992;
+			
+			// aapt resource value: 0x7f0e0421
+			public const int sensitivity_label = 2131624993;
+			
+			// aapt resource value: 0x7f0e0422
+			public const int sensitivity_low_label = 2131624994;
+			
+			// aapt resource value: 0x7f0e0423
+			public const int sensitivity_medium_label = 2131624995;
+			
+			// aapt resource value: 0x7f0e0424
+			public const int sensitivity_override_msg = 2131624996;
 			
 			// aapt resource value: 0x7f0d0189
 			public const int SensitivityCheck = 2131624329;
@@ -1592,8 +2654,20 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d018a
 			public const int SensitivityWarning = 2131624330;
 			
+			// aapt resource value: 0x7f0e0425
+			public const int sensor_stat_good = 2131624997;
+			
+			// aapt resource value: 0x7f0e0426
+			public const int sensor_stat_move = 2131624998;
+			
+			// aapt resource value: 0x7f0e0427
+			public const int serial_no = 2131624999;
+			
 			// aapt resource value: 0x7f0d018b
 			public const int Settings = 2131624331;
+			
+			// aapt resource value: 0x7f0e0428
+			public const int settings_menu_title = 2131625000;
 			
 			// aapt resource value: 0x7f0d0191
 			public const int SettingsCircleResultMode = 2131624337;
@@ -1697,6 +2771,9 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d01ad
 			public const int ShowMeasurementsForMode = 2131624365;
 			
+			// aapt resource value: 0x7f0e0429
+			public const int SITECLASSIC = 2131625001;
+			
 			// aapt resource value: 0x7f0d0286
 			public const int skill_level = 2131624582;
 			
@@ -1712,11 +2789,197 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0178
 			public const int SM_LegacyFind = 2131624312;
 			
+			// aapt resource value: 0x7f0e042a
+			public const int smf_confirm = 2131625002;
+			
+			// aapt resource value: 0x7f0e042b
+			public const int smf_delete_n_entries = 2131625003;
+			
+			// aapt resource value: 0x7f0e042c
+			public const int smf_edit_title = 2131625004;
+			
+			// aapt resource value: 0x7f0e042d
+			public const int smf_filter_all = 2131625005;
+			
+			// aapt resource value: 0x7f0e042e
+			public const int smf_filter_mode = 2131625006;
+			
+			// aapt resource value: 0x7f0e042f
+			public const int smf_filter_mode_title = 2131625007;
+			
+			// aapt resource value: 0x7f0e0430
+			public const int smf_filter_name = 2131625008;
+			
+			// aapt resource value: 0x7f0e0431
+			public const int smf_msg_ex = 2131625009;
+			
+			// aapt resource value: 0x7f0e0432
+			public const int smf_msg_info = 2131625010;
+			
+			// aapt resource value: 0x7f0e0433
+			public const int smf_share_pre = 2131625011;
+			
+			// aapt resource value: 0x7f0e0434
+			public const int smf_share_tagline = 2131625012;
+			
+			// aapt resource value: 0x7f0e0435
+			public const int smf_share_website = 2131625013;
+			
+			// aapt resource value: 0x7f0e0436
+			public const int smf_title = 2131625014;
+			
+			// aapt resource value: 0x7f0e0437
+			public const int sounds_label = 2131625015;
+			
+			// aapt resource value: 0x7f0e0438
+			public const int specify_different_arc = 2131625016;
+			
+			// aapt resource value: 0x7f0e0439
+			public const int Start_button = 2131625017;
+			
+			// aapt resource value: 0x7f0e043a
+			public const int Start_Free_Trial = 2131625018;
+			
+			// aapt resource value: 0x7f0e043b
+			public const int Start_Free_Trial_Failed_Message = 2131625019;
+			
+			// aapt resource value: 0x7f0e043c
+			public const int Start_Free_Trial_Succeed = 2131625020;
+			
 			// aapt resource value: 0x7f0d0288
 			public const int start_moasuring = 2131624584;
 			
+			// aapt resource value: 0x7f0e043d
+			public const int Starting_leg_apparently_not_flat = 2131625021;
+			
+			// aapt resource value: 0x7f0e043e
+			public const int Starting_leg_did_you_move_too_long = 2131625022;
+			
+			// aapt resource value: 0x7f0e043f
+			public const int Starting_leg_each_step_of_the_measurement_allow = 2131625023;
+			
+			// aapt resource value: 0x7f0e0440
+			public const int Starting_leg_errors_detected = 2131625024;
+			
+			// aapt resource value: 0x7f0e0441
+			public const int Starting_leg_fix_level = 2131625025;
+			
+			// aapt resource value: 0x7f0e0442
+			public const int Starting_leg_measured_vertical = 2131625026;
+			
+			// aapt resource value: 0x7f0e0443
+			public const int Starting_leg_moved_too_long = 2131625027;
+			
+			// aapt resource value: 0x7f0e0444
+			public const int Starting_leg_no_errors_detected = 2131625028;
+			
+			// aapt resource value: 0x7f0e0445
+			public const int Starting_leg_not_touching_the_ceiling = 2131625029;
+			
+			// aapt resource value: 0x7f0e0446
+			public const int Starting_leg_required_to_hold_with_iphone_home_button = 2131625030;
+			
+			// aapt resource value: 0x7f0e0447
+			public const int Starting_leg_wait_until_prompted_before_starting = 2131625031;
+			
 			// aapt resource value: 0x7f0d0289
 			public const int status_bar_notification_info_overflow = 2131624585;
+			
+			// aapt resource value: 0x7f0e0448
+			public const int str__detailsbattvolt = 2131625032;
+			
+			// aapt resource value: 0x7f0e0449
+			public const int str__detailsconnected = 2131625033;
+			
+			// aapt resource value: 0x7f0e044a
+			public const int str__detailsdisconnected = 2131625034;
+			
+			// aapt resource value: 0x7f0e044b
+			public const int str__detailsfirmwareversion = 2131625035;
+			
+			// aapt resource value: 0x7f0e044c
+			public const int str__detailsname = 2131625036;
+			
+			// aapt resource value: 0x7f0e044d
+			public const int str__detailspassword = 2131625037;
+			
+			// aapt resource value: 0x7f0e044e
+			public const int str__detailsserialnumber = 2131625038;
+			
+			// aapt resource value: 0x7f0e044f
+			public const int str__optionsaboutsupportqa = 2131625039;
+			
+			// aapt resource value: 0x7f0e0450
+			public const int str__optionspolicyviabrowser = 2131625040;
+			
+			// aapt resource value: 0x7f0e0451
+			public const int str__quitcancel = 2131625041;
+			
+			// aapt resource value: 0x7f0e0452
+			public const int str__quitconfirm = 2131625042;
+			
+			// aapt resource value: 0x7f0e0453
+			public const int str__removemoduleqmsg = 2131625043;
+			
+			// aapt resource value: 0x7f0e0454
+			public const int str__sharemodulemessage = 2131625044;
+			
+			// aapt resource value: 0x7f0e0455
+			public const int str_Cancel = 2131625045;
+			
+			// aapt resource value: 0x7f0e0456
+			public const int str_CircleModeBothCircle = 2131625046;
+			
+			// aapt resource value: 0x7f0e0457
+			public const int str_CircleModeBothPoints = 2131625047;
+			
+			// aapt resource value: 0x7f0e0458
+			public const int str_CircleModeCirclePointDiameter = 2131625048;
+			
+			// aapt resource value: 0x7f0e0459
+			public const int str_CircleModeInsideOutside = 2131625049;
+			
+			// aapt resource value: 0x7f0e045a
+			public const int str_CircleModeOutsideInside = 2131625050;
+			
+			// aapt resource value: 0x7f0e045b
+			public const int str_CircleModePointDiameter = 2131625051;
+			
+			// aapt resource value: 0x7f0e045c
+			public const int str_Error = 2131625052;
+			
+			// aapt resource value: 0x7f0e045d
+			public const int str_MeasureCircleModeDesc = 2131625053;
+			
+			// aapt resource value: 0x7f0e045e
+			public const int str_Ok = 2131625054;
+			
+			// aapt resource value: 0x7f0e045f
+			public const int str_Sensitivity = 2131625055;
+			
+			// aapt resource value: 0x7f0e0460
+			public const int str_SensitivityElit = 2131625056;
+			
+			// aapt resource value: 0x7f0e0461
+			public const int str_SensitivityLow = 2131625057;
+			
+			// aapt resource value: 0x7f0e0462
+			public const int str_SensitivityMedium = 2131625058;
+			
+			// aapt resource value: 0x7f0e0463
+			public const int str_Yes = 2131625059;
+			
+			// aapt resource value: 0x7f0e0464
+			public const int string_1801_AccessoryPromoTitle = 2131625060;
+			
+			// aapt resource value: 0x7f0e0465
+			public const int string_1809_NameRequired = 2131625061;
+			
+			// aapt resource value: 0x7f0e0466
+			public const int string_1810_EmailRequired = 2131625062;
+			
+			// aapt resource value: 0x7f0e0467
+			public const int string_1811_EmailSubmitted = 2131625063;
 			
 			// aapt resource value: 0x7f0d01af
 			public const int Submit = 2131624367;
@@ -1727,11 +2990,32 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d028a
 			public const int support_anonID = 2131624586;
 			
+			// aapt resource value: 0x7f0e0468
+			public const int support_body = 2131625064;
+			
+			// aapt resource value: 0x7f0e0469
+			public const int support_button = 2131625065;
+			
+			// aapt resource value: 0x7f0e046a
+			public const int support_email = 2131625066;
+			
+			// aapt resource value: 0x7f0e046b
+			public const int support_label = 2131625067;
+			
 			// aapt resource value: 0x7f0d028b
 			public const int support_last_calibration = 2131624587;
 			
 			// aapt resource value: 0x7f0d028c
 			public const int support_last_measurement = 2131624588;
+			
+			// aapt resource value: 0x7f0e046c
+			public const int support_need_ideas = 2131625068;
+			
+			// aapt resource value: 0x7f0e046d
+			public const int support_oh_no = 2131625069;
+			
+			// aapt resource value: 0x7f0e046e
+			public const int support_select = 2131625070;
 			
 			// aapt resource value: 0x7f0d028d
 			public const int support_select_data = 2131624589;
@@ -1742,8 +3026,23 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d028f
 			public const int support_subject = 2131624591;
 			
+			// aapt resource value: 0x7f0e046f
+			public const int support_SupportBravodex = 2131625071;
+			
 			// aapt resource value: 0x7f0d0290
 			public const int support_text = 2131624592;
+			
+			// aapt resource value: 0x7f0e0470
+			public const int support_user = 2131625072;
+			
+			// aapt resource value: 0x7f0e0471
+			public const int surface_units = 2131625073;
+			
+			// aapt resource value: 0x7f0e0472
+			public const int tap_set_first = 2131625074;
+			
+			// aapt resource value: 0x7f0e0473
+			public const int tell_friend_button_title = 2131625075;
 			
 			// aapt resource value: 0x7f0d01b1
 			public const int TellFriend_FollowTw = 2131624369;
@@ -1759,6 +3058,42 @@ namespace Bravodex {
 			
 			// aapt resource value: 0x7f0d01b5
 			public const int TellFriend_ShareText = 2131624373;
+			
+			// aapt resource value: 0x7f0e0474
+			public const int this_feature_is_planned_to_work_object_only = 2131625076;
+			
+			// aapt resource value: 0x7f0e0475
+			public const int title_achievements = 2131625077;
+			
+			// aapt resource value: 0x7f0e0476
+			public const int Title_EditAccount = 2131625078;
+			
+			// aapt resource value: 0x7f0e0477
+			public const int title_HappyQuestion = 2131625079;
+			
+			// aapt resource value: 0x7f0e0478
+			public const int Title_Login = 2131625080;
+			
+			// aapt resource value: 0x7f0e0479
+			public const int title_mode_requires_access = 2131625081;
+			
+			// aapt resource value: 0x7f0e047a
+			public const int title_mode_requires_zigbee = 2131625082;
+			
+			// aapt resource value: 0x7f0e047b
+			public const int Title_Register = 2131625083;
+			
+			// aapt resource value: 0x7f0e047c
+			public const int Title_RegisterLogin = 2131625084;
+			
+			// aapt resource value: 0x7f0e047d
+			public const int Title_Registration = 2131625085;
+			
+			// aapt resource value: 0x7f0e047e
+			public const int title_whatsnew = 2131625086;
+			
+			// aapt resource value: 0x7f0e047f
+			public const int To_access_this_mode_you_need_a_subscription = 2131625087;
 			
 			// aapt resource value: 0x7f0d01b6
 			public const int TutIntroBravodexDevice = 2131624374;
@@ -1777,6 +3112,12 @@ namespace Bravodex {
 			
 			// aapt resource value: 0x7f0d01bb
 			public const int TutObjectOnly = 2131624379;
+			
+			// aapt resource value: 0x7f0e0480
+			public const int Tutorial = 2131625088;
+			
+			// aapt resource value: 0x7f0e0481
+			public const int tutorial_label = 2131625089;
 			
 			// aapt resource value: 0x7f0d01bc
 			public const int TutRGM_AutoFinish = 2131624380;
@@ -1913,6 +3254,9 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d01e7
 			public const int Units_HPWarn = 2131624423;
 			
+			// aapt resource value: 0x7f0e0482
+			public const int units_label = 2131625090;
+			
 			// aapt resource value: 0x7f0d01e8
 			public const int Units_Linear = 2131624424;
 			
@@ -1946,8 +3290,17 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d01f2
 			public const int Units_WarnVolume = 2131624434;
 			
+			// aapt resource value: 0x7f0e0483
+			public const int UnitsCurrUnit = 2131625091;
+			
 			// aapt resource value: 0x7f0d01f3
 			public const int UnlockCode = 2131624435;
+			
+			// aapt resource value: 0x7f0e0484
+			public const int upgrade_legacy_measurements_300 = 2131625092;
+			
+			// aapt resource value: 0x7f0e0485
+			public const int upgrade_measurement_title = 2131625093;
 			
 			// aapt resource value: 0x7f0d0292
 			public const int url_adBravodexONE = 2131624594;
@@ -1970,14 +3323,23 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0298
 			public const int url_help = 2131624600;
 			
+			// aapt resource value: 0x7f0e0486
+			public const int URL_Help = 2131625094;
+			
 			// aapt resource value: 0x7f0d0299
 			public const int url_help_borrow = 2131624601;
 			
 			// aapt resource value: 0x7f0d029a
 			public const int url_help_cal = 2131624602;
 			
+			// aapt resource value: 0x7f0e0487
+			public const int URL_info_1 = 2131625095;
+			
 			// aapt resource value: 0x7f0d029b
 			public const int url_intro_bravodex_video = 2131624603;
+			
+			// aapt resource value: 0x7f0e0488
+			public const int URL_learnmore = 2131625096;
 			
 			// aapt resource value: 0x7f0d029c
 			public const int url_measuring_modes_with_bravodex_device = 2131624604;
@@ -2042,6 +3404,15 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d02b0
 			public const int url_privacy = 2131624624;
 			
+			// aapt resource value: 0x7f0e0489
+			public const int url_privacypolicy = 2131625097;
+			
+			// aapt resource value: 0x7f0e048a
+			public const int URL_review = 2131625098;
+			
+			// aapt resource value: 0x7f0e048b
+			public const int URL_Subscriptions = 2131625099;
+			
 			// aapt resource value: 0x7f0d02b1
 			public const int url_support_email = 2131624625;
 			
@@ -2087,8 +3458,113 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d02bf
 			public const int url_whatsnew = 2131624639;
 			
+			// aapt resource value: 0x7f0e048c
+			public const int URL_youtubeSessions = 2131625100;
+			
+			// aapt resource value: 0x7f0e048d
+			public const int USER_PLEASE_TURN_ON_TUTORIAL_MODE = 2131625101;
+			
+			// aapt resource value: 0x7f0e048e
+			public const int userid = 2131625102;
+			
+			// aapt resource value: 0x7f0e048f
+			public const int video_stabilier = 2131625103;
+			
+			// aapt resource value: 0x7f0e0490
+			public const int vids_move_tap = 2131625104;
+			
+			// aapt resource value: 0x7f0e0491
+			public const int vids_phonemove_move = 2131625105;
+			
+			// aapt resource value: 0x7f0e0492
+			public const int vids_phonemove_obj = 2131625106;
+			
+			// aapt resource value: 0x7f0e0493
+			public const int vids_phonemove_p2p = 2131625107;
+			
+			// aapt resource value: 0x7f0e0494
+			public const int vids_phonemove_space = 2131625108;
+			
+			// aapt resource value: 0x7f0e0495
+			public const int volume_units = 2131625109;
+			
 			// aapt resource value: 0x7f0d01f4
 			public const int VolumeCheck = 2131624436;
+			
+			// aapt resource value: 0x7f0e0496
+			public const int warn_take_phone_out_of_case = 2131625110;
+			
+			// aapt resource value: 0x7f0e0497
+			public const int warn_wrong_side_up = 2131625111;
+			
+			// aapt resource value: 0x7f0e0498
+			public const int warning_distance = 2131625112;
+			
+			// aapt resource value: 0x7f0e0499
+			public const int warning_measurement_retry = 2131625113;
+			
+			// aapt resource value: 0x7f0e049a
+			public const int warning_measurement_title = 2131625114;
+			
+			// aapt resource value: 0x7f0e049b
+			public const int warning_sensors = 2131625115;
+			
+			// aapt resource value: 0x7f0e049c
+			public const int warning_setup_a = 2131625116;
+			
+			// aapt resource value: 0x7f0e049d
+			public const int warning_setup_al_bl = 2131625117;
+			
+			// aapt resource value: 0x7f0e049e
+			public const int warning_setup_amr = 2131625118;
+			
+			// aapt resource value: 0x7f0e049f
+			public const int warning_setup_ar = 2131625119;
+			
+			// aapt resource value: 0x7f0e04a0
+			public const int warning_setup_ar_br = 2131625120;
+			
+			// aapt resource value: 0x7f0e04a1
+			public const int warning_setup_br = 2131625121;
+			
+			// aapt resource value: 0x7f0e04a2
+			public const int warning_setup_cr = 2131625122;
+			
+			// aapt resource value: 0x7f0e04a3
+			public const int warning_setup_el = 2131625123;
+			
+			// aapt resource value: 0x7f0e04a4
+			public const int warning_setup_er = 2131625124;
+			
+			// aapt resource value: 0x7f0e04a5
+			public const int warning_setup_title = 2131625125;
+			
+			// aapt resource value: 0x7f0e04a6
+			public const int Warning_Title = 2131625126;
+			
+			// aapt resource value: 0x7f0e04a7
+			public const int warning_title = 2131625127;
+			
+			// aapt resource value: 0x7f0e04a8
+			public const int Warning_TutUserTurn = 2131625128;
+			
+			// aapt resource value: 0x7f0e04a9
+			public const int warning_volta = 2131625129;
+			
+			// aapt resource value: 0x7f0e04aa
+			public const int WarningHPOnly = 2131625130;
+			
+			// aapt resource value: 0x7f0e04ab
+			public const int WarningHPOnlyArea = 2131625131;
+			
+			// aapt resource value: 0x7f0e04ac
+			public const int WarningHPOnlySlope = 2131625132;
+			
+			// aapt resource value: 0x7f0e04ad
+			public const int WarningHPOnlyVolume = 2131625133;
+			
+			// aapt resource value: 0x7f0e04ae
+			public const int website_faq = 2131625134;
 			
 			// aapt resource value: 0x7f0d01f5
 			public const int Welcome_HowWorks = 2131624437;
@@ -2114,11 +3590,17 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d02c1
 			public const int whatsnew2 = 2131624641;
 			
+			// aapt resource value: 0x7f0e04af
+			public const int whatsnew_message = 2131625135;
+			
 			// aapt resource value: 0x7f0d01fb
 			public const int Width = 2131624443;
 			
 			// aapt resource value: 0x7f0d01fc
 			public const int Yes = 2131624444;
+			
+			// aapt resource value: 0x7f0e04b0
+			public const int yes_capital = 2131625136;
 			
 			// aapt resource value: 0x7f0d02c2
 			public const int your_skill_level = 2131624642;

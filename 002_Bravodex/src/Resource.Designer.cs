@@ -6,8 +6,64 @@ namespace Bravodex
 	public partial class Resource
 	{
 		
+		public partial class Color
+		{
+			
+			public const int blue = 2130968576;
+			
+			public const int bravodex_cyan = 2130968577;
+			
+			public const int bravodex_darkMidBlue = 2130968578;
+			
+			public const int bravodexGreen = 2130968579;
+			
+			public const int bravodexRed = 2130968580;
+			
+			public const int bravodexWhiteSmoke = 2130968581;
+			
+			public const int BUTTON_SELECTED = 2130968582;
+			
+			public const int CellBackground = 2130968583;
+			
+			public const int colorGaugeBright = 2130968584;
+			
+			public const int colorRoundRects = 2130968585;
+			
+			public const int colorTextOffWhite = 2130968586;
+			
+			public const int colorTicks = 2130968587;
+			
+			public const int colorTickText = 2130968588;
+			
+			public const int dr_gold = 2130968589;
+			
+			public const int dr_goldflash = 2130968590;
+			
+			public const int dr_green = 2130968591;
+			
+			public const int dr_greenflash = 2130968592;
+			
+			public const int earthAzure = 2130968593;
+			
+			public const int GRAY = 2130968594;
+			
+			public const int light_green = 2130968595;
+			
+			public const int red = 2130968596;
+			
+			public const int text_colour_blue = 2130968597;
+			
+			public const int textmedium = 2130968598;
+		}
+		
 		public partial class Id
 		{
+			
+			public const int aboutButton = 2131231658;
+			
+			public const int accessoryButton = 2131231659;
+			
+			public const int achieveButton = 2131231660;
 			
 			public const int action0 = 2131230726;
 			
@@ -49,6 +105,10 @@ namespace Bravodex
 			
 			public const int activity_chooser_view_content = 2131230745;
 			
+			public const int activity_logobanner = 2131231661;
+			
+			public const int ad_bravodex_one_layout = 2131231662;
+			
 			public const int add = 2131230747;
 			
 			public const int adLayout1 = 2131230746;
@@ -65,7 +125,47 @@ namespace Bravodex
 			
 			public const int auto = 2131230752;
 			
+			public const int autoFinToggle = 2131231663;
+			
 			public const int automatic = 2131230753;
+			
+			public const int B_Angle = 2131231664;
+			
+			public const int B_Area = 2131231665;
+			
+			public const int B_Export = 2131231666;
+			
+			public const int B_Gradient = 2131231667;
+			
+			public const int B_ICFP = 2131231668;
+			
+			public const int B_ISFP = 2131231669;
+			
+			public const int B_left1 = 2131231670;
+			
+			public const int B_left2 = 2131231671;
+			
+			public const int B_left3 = 2131231672;
+			
+			public const int B_left4 = 2131231673;
+			
+			public const int B_Linear = 2131231674;
+			
+			public const int B_MeasureUsingThis = 2131231675;
+			
+			public const int B_navleft = 2131231676;
+			
+			public const int B_navright = 2131231677;
+			
+			public const int b_part_bt_instructions = 2131231678;
+			
+			public const int B_Remove = 2131231679;
+			
+			public const int B_Share = 2131231680;
+			
+			public const int B_Traj3DFP = 2131231681;
+			
+			public const int B_Volume = 2131231682;
 			
 			public const int bANext = 2131230754;
 			
@@ -82,6 +182,8 @@ namespace Bravodex
 			public const int bCBack = 2131230759;
 			
 			public const int bCGotIt = 2131230760;
+			
+			public const int BCheckForUpdate = 2131231683;
 			
 			public const int bCNext = 2131230761;
 			
@@ -101,6 +203,8 @@ namespace Bravodex
 			
 			public const int box_count = 2131230782;
 			
+			public const int BPrintInfo = 2131231684;
+			
 			public const int browser_actions_header_text = 2131230783;
 			
 			public const int browser_actions_menu_items = 2131230786;
@@ -114,6 +218,8 @@ namespace Bravodex
 			public const int bSDHelpTips = 2131230766;
 			
 			public const int bSDStartConversation = 2131230767;
+			
+			public const int BSendEmail = 2131231685;
 			
 			public const int bSMAllTutsDone = 2131230768;
 			
@@ -129,9 +235,41 @@ namespace Bravodex
 			
 			public const int bSMVHS2Mode = 2131230774;
 			
+			public const int btn_next = 2131231686;
+			
+			public const int btn_useBravodex = 2131231687;
+			
+			public const int btnAdBravodexOneClose = 2131231688;
+			
+			public const int btnAdBravodexOneWebPrem = 2131231689;
+			
+			public const int BTutAllDone = 2131231690;
+			
+			public const int BTutAllReset = 2131231691;
+			
+			public const int BTutFilterType = 2131231692;
+			
 			public const int bTutMenuGotIt = 2131230775;
 			
 			public const int bTutMenuHelpTips = 2131230776;
+			
+			public const int BTutQHS2Mode = 2131231693;
+			
+			public const int BTutVErrMode = 2131231694;
+			
+			public const int BTutVHS2Mode = 2131231695;
+			
+			public const int but1 = 2131231696;
+			
+			public const int but2 = 2131231697;
+			
+			public const int but3 = 2131231698;
+			
+			public const int but_back = 2131231699;
+			
+			public const int but_next = 2131231700;
+			
+			public const int but_skip = 2131231701;
 			
 			public const int butAdd = 2131230788;
 			
@@ -149,6 +287,10 @@ namespace Bravodex
 			
 			public const int butIrrShapeFP = 2131230795;
 			
+			public const int butLeft = 2131231702;
+			
+			public const int butNext = 2131231703;
+			
 			public const int butPlanView = 2131230796;
 			
 			public const int butRenew = 2131230797;
@@ -157,19 +299,41 @@ namespace Bravodex
 			
 			public const int button = 2131230801;
 			
+			public const int button0 = 2131231704;
+			
 			public const int button1 = 2131230802;
 			
 			public const int buttonAnyMode = 2131230803;
+			
+			public const int buttonAvgClear = 2131231705;
+			
+			public const int buttonAvgSave = 2131231706;
+			
+			public const int buttonAvgSaved = 2131231707;
+			
+			public const int buttonAvgWarn = 2131231708;
+			
+			public const int buttonBestFit = 2131231709;
 			
 			public const int buttonClear = 2131230804;
 			
 			public const int buttonClearAvg = 2131230805;
 			
+			public const int buttonClearFilter = 2131231710;
+			
 			public const int buttonDelete = 2131230806;
+			
+			public const int ButtonDelete = 2131231711;
 			
 			public const int buttonExport = 2131230807;
 			
+			public const int ButtonFilterMode = 2131231712;
+			
+			public const int ButtonFilterName = 2131231713;
+			
 			public const int buttonFinish = 2131230808;
+			
+			public const int buttonFree3D = 2131231714;
 			
 			public const int buttonHandSwap = 2131230809;
 			
@@ -191,13 +355,19 @@ namespace Bravodex
 			
 			public const int buttonBravodexIntro = 2131230818;
 			
+			public const int buttonModeBack = 2131231715;
+			
 			public const int buttonModeFilter = 2131230819;
 			
 			public const int buttonNameFilter = 2131230820;
 			
 			public const int buttonOpen = 2131230821;
 			
+			public const int ButtonOpen = 2131231716;
+			
 			public const int buttonPanel = 2131230822;
+			
+			public const int buttonPlanView = 2131231717;
 			
 			public const int buttonPlay = 2131230823;
 			
@@ -211,9 +381,13 @@ namespace Bravodex
 			
 			public const int buttonSaved = 2131230829;
 			
+			public const int buttonSavedMeasurements = 2131231718;
+			
 			public const int buttonSaveNew = 2131230828;
 			
 			public const int buttonShare = 2131230830;
+			
+			public const int ButtonShare = 2131231719;
 			
 			public const int buttonSkip = 2131230831;
 			
@@ -221,9 +395,13 @@ namespace Bravodex
 			
 			public const int buttonStartMeasurement = 2131230832;
 			
+			public const int buttonSubmit = 2131231720;
+			
 			public const int buttonVideoLink = 2131230833;
 			
 			public const int buttonWarnAvg = 2131230834;
+			
+			public const int buttonWarnings = 2131231721;
 			
 			public const int butTraj3DFP = 2131230799;
 			
@@ -231,9 +409,29 @@ namespace Bravodex
 			
 			public const int bVolume = 2131230777;
 			
+			public const int calibrate = 2131231722;
+			
+			public const int CalibrateTitle = 2131231723;
+			
 			public const int cancel_action = 2131230836;
 			
 			public const int cancel_button = 2131230837;
+			
+			public const int card_visible_2d = 2131231724;
+			
+			public const int card_visible_3d = 2131231725;
+			
+			public const int card_visible_angle = 2131231726;
+			
+			public const int card_visible_distance = 2131231727;
+			
+			public const int card_visible_gradient = 2131231728;
+			
+			public const int card_visible_level = 2131231729;
+			
+			public const int CB_ArcShowConfidence = 2131231730;
+			
+			public const int CB_CircleShowConfidence = 2131231731;
 			
 			public const int cbAM_Confidence = 2131230838;
 			
@@ -244,6 +442,12 @@ namespace Bravodex
 			public const int cbSDMeasurement = 2131230841;
 			
 			public const int cbSDSettings = 2131230842;
+			
+			public const int CBSendDataCalibration = 2131231732;
+			
+			public const int CBSendDataMeasurement = 2131231733;
+			
+			public const int CBSendDataSettings = 2131231734;
 			
 			public const int cbSMAllCritique = 2131230843;
 			
@@ -347,17 +551,23 @@ namespace Bravodex
 			
 			public const int coordinator = 2131230893;
 			
+			public const int critImages = 2131231735;
+			
 			public const int CTRL = 2131230721;
 			
 			public const int custom = 2131230894;
 			
 			public const int customPanel = 2131230895;
 			
+			public const int cv2D = 2131231736;
+			
 			public const int cv2DAreaMode = 2131230896;
 			
 			public const int cv2DAreaOption = 2131230897;
 			
 			public const int cv2DModes = 2131230898;
+			
+			public const int cv3D = 2131231737;
 			
 			public const int cv3DDataOptions = 2131230899;
 			
@@ -387,11 +597,115 @@ namespace Bravodex
 			
 			public const int cv3DVolumeMode = 2131230912;
 			
+			public const int CV_3DDataOptions = 2131231738;
+			
+			public const int CV_3DTraj = 2131231739;
+			
+			public const int CV_About = 2131231740;
+			
+			public const int CV_Achievements = 2131231741;
+			
+			public const int CV_ArcMode = 2131231742;
+			
+			public const int CV_Area = 2131231743;
+			
+			public const int CV_AutoFinish = 2131231744;
+			
+			public const int CV_BravodexAccount = 2131231745;
+			
+			public const int CV_CalibrationPhone = 2131231746;
+			
+			public const int CV_CircleMode = 2131231747;
+			
+			public const int CV_Developer = 2131231748;
+			
+			public const int CV_DigitalLevel = 2131231749;
+			
+			public const int CV_Help3DTraj = 2131231750;
+			
+			public const int CV_HelpArc = 2131231751;
+			
+			public const int CV_HelpArea2D = 2131231752;
+			
+			public const int CV_HelpCircle = 2131231753;
+			
+			public const int CV_HelpDigitalLevel = 2131231754;
+			
+			public const int CV_HelpIrregularCurve = 2131231755;
+			
+			public const int CV_HelpIS = 2131231756;
+			
+			public const int CV_HelpISOutput = 2131231757;
+			
+			public const int CV_HelpObject = 2131231758;
+			
+			public const int CV_HelpP3DDimsLabels = 2131231759;
+			
+			public const int CV_HelpP3DShowError = 2131231760;
+			
+			public const int CV_HelpP3DShowLastLeg = 2131231761;
+			
+			public const int CV_HelpPoints3D = 2131231762;
+			
+			public const int CV_HelpPolygonDimsLabels = 2131231763;
+			
+			public const int CV_HelpPolygonMode = 2131231764;
+			
+			public const int CV_HelpPolygonShowLastLeg = 2131231765;
+			
+			public const int CV_HelpSpace = 2131231766;
+			
+			public const int CV_HelpVolume3D = 2131231767;
+			
+			public const int CV_IrregularCurve = 2131231768;
+			
+			public const int CV_IrregularShape = 2131231769;
+			
+			public const int CV_KeepData = 2131231770;
+			
+			public const int CV_MeasurementTips = 2131231771;
+			
+			public const int CV_MeasurementUnits = 2131231772;
+			
+			public const int CV_MeasureUsing = 2131231773;
+			
+			public const int CV_MMO = 2131231774;
+			
+			public const int CV_ObjectMode = 2131231775;
+			
+			public const int CV_ObjectModeP2P = 2131231776;
+			
+			public const int CV_PhoneDimensions = 2131231777;
+			
+			public const int CV_Points3D = 2131231778;
+			
+			public const int CV_PolygonMode = 2131231779;
+			
+			public const int CV_ResetDefaults = 2131231780;
+			
+			public const int CV_SavedMeasurementOptions = 2131231781;
+			
+			public const int CV_Sensitivity = 2131231782;
+			
+			public const int CV_Sounds = 2131231783;
+			
+			public const int CV_SpaceMode = 2131231784;
+			
+			public const int CV_Support = 2131231785;
+			
+			public const int CV_TellFriend = 2131231786;
+			
+			public const int CV_Tutorial = 2131231787;
+			
+			public const int CV_Volume = 2131231788;
+			
 			public const int cvAbout = 2131230914;
 			
 			public const int cvAchievements = 2131230915;
 			
 			public const int cvAMOutputOption = 2131230913;
+			
+			public const int cvAngle = 2131231789;
 			
 			public const int cvAngleModes = 2131230916;
 			
@@ -411,7 +725,11 @@ namespace Bravodex
 			
 			public const int cvDigitalLevelOption = 2131230924;
 			
+			public const int cvDistance = 2131231790;
+			
 			public const int cvDistanceModes = 2131230925;
+			
+			public const int cvGradient = 2131231791;
 			
 			public const int cvGradientModes = 2131230926;
 			
@@ -426,6 +744,8 @@ namespace Bravodex
 			public const int cvIrShapeOutput = 2131230929;
 			
 			public const int cvKeepData = 2131230932;
+			
+			public const int cvLevel = 2131231792;
 			
 			public const int cvLevelModes = 2131230933;
 			
@@ -491,6 +811,8 @@ namespace Bravodex
 			
 			public const int deviceLayout = 2131230964;
 			
+			public const int deviceRecyclerView = 2131231793;
+			
 			public const int dimensions = 2131230965;
 			
 			public const int direct = 2131230966;
@@ -498,6 +820,40 @@ namespace Bravodex
 			public const int disableHome = 2131230967;
 			
 			public const int display_always = 2131230968;
+			
+			public const int EditAlgNum = 2131231794;
+			
+			public const int EditDialogTest = 2131231795;
+			
+			public const int EditDimLineFactor = 2131231796;
+			
+			public const int EditMaxMoveTime = 2131231797;
+			
+			public const int EditMinBatteryVoltageThreshold = 2131231798;
+			
+			public const int EditMinDurFL = 2131231799;
+			
+			public const int EditMinDurPL = 2131231800;
+			
+			public const int EditMinDurSL = 2131231801;
+			
+			public const int EditNoJerkWindow = 2131231802;
+			
+			public const int EditParam1 = 2131231803;
+			
+			public const int EditParam2 = 2131231804;
+			
+			public const int EditParam3 = 2131231805;
+			
+			public const int EditParam4 = 2131231806;
+			
+			public const int EditRefPtX = 2131231807;
+			
+			public const int EditRefPtY = 2131231808;
+			
+			public const int EditRefPtZ = 2131231809;
+			
+			public const int EditSampFreq = 2131231810;
 			
 			public const int editText1 = 2131230969;
 			
@@ -537,9 +893,23 @@ namespace Bravodex
 			
 			public const int editText6 = 2131230987;
 			
+			public const int editTextConfirmEmail = 2131231811;
+			
 			public const int editTextDialogTest = 2131230988;
 			
 			public const int edit_query = 2131230989;
+			
+			public const int editTextEmail = 2131231812;
+			
+			public const int editTextFirstName = 2131231813;
+			
+			public const int editTextLastName = 2131231814;
+			
+			public const int EditThJerk = 2131231815;
+			
+			public const int EditThStaticAcc = 2131231816;
+			
+			public const int EditThStaticGyr = 2131231817;
 			
 			public const int end = 2131230990;
 			
@@ -550,6 +920,18 @@ namespace Bravodex
 			public const int enterAlwaysCollapsed = 2131230993;
 			
 			public const int et3DPEmail = 2131230994;
+			
+			public const int ET_FPDistance = 2131231818;
+			
+			public const int ET_FPTime = 2131231819;
+			
+			public const int ET_Password = 2131231820;
+			
+			public const int ET_Smaltz_Product_Line = 2131231821;
+			
+			public const int ET_Smaltz_SKU = 2131231822;
+			
+			public const int ET_Username = 2131231823;
 			
 			public const int etMAPConfirmEmail = 2131230995;
 			
@@ -585,13 +967,19 @@ namespace Bravodex
 			
 			public const int fill_vertical = 2131231010;
 			
+			public const int finishButton = 2131231824;
+			
 			public const int @fixed = 2131231012;
+			
+			public const int fl_Timer = 2131231825;
 			
 			public const int flTimer = 2131231013;
 			
 			public const int forever = 2131231014;
 			
 			public const int frameAverageResult = 2131231015;
+			
+			public const int frameAvgResult = 2131231826;
 			
 			public const int frameLayout1 = 2131231016;
 			
@@ -607,13 +995,19 @@ namespace Bravodex
 			
 			public const int frameResultsTable = 2131231022;
 			
+			public const int frameVideo = 2131231827;
+			
 			public const int FUNCTION = 2131230722;
 			
 			public const int ghost_view = 2131231023;
 			
+			public const int gifImageView = 2131231828;
+			
 			public const int gone = 2131231024;
 			
 			public const int group_divider = 2131231025;
+			
+			public const int guideView = 2131231829;
 			
 			public const int guideView1 = 2131231026;
 			
@@ -627,6 +1021,8 @@ namespace Bravodex
 			
 			public const int guidelineH = 2131231031;
 			
+			public const int HelpImage = 2131231830;
+			
 			public const int home = 2131231032;
 			
 			public const int homeAsUp = 2131231033;
@@ -636,6 +1032,8 @@ namespace Bravodex
 			public const int hsvPDLength = 2131231035;
 			
 			public const int hsvPDWidth = 2131231036;
+			
+			public const int IB_GenPassword = 2131231831;
 			
 			public const int ibASkillInfo = 2131231037;
 			
@@ -683,15 +1081,57 @@ namespace Bravodex
 			
 			public const int imageViewPhone = 2131231058;
 			
+			public const int imgCalibrate = 2131231832;
+			
+			public const int imgCalibrateConf1 = 2131231833;
+			
+			public const int imgCalibrateConf2 = 2131231834;
+			
+			public const int imgCalibrateConf3 = 2131231835;
+			
+			public const int imgCalibrateConf4 = 2131231836;
+			
+			public const int imgCalibrateConf5 = 2131231837;
+			
+			public const int imgCalibrateConf6 = 2131231838;
+			
 			public const int info = 2131231060;
 			
 			public const int inline = 2131231061;
+			
+			public const int instruction = 2131231839;
 			
 			public const int invisible = 2131231062;
 			
 			public const int italic = 2131231063;
 			
 			public const int item_touch_helper_previous_elevation = 2131231064;
+			
+			public const int IV_CalibratedPhone = 2131231840;
+			
+			public const int iv_device = 2131231841;
+			
+			public const int iv_device1 = 2131231842;
+			
+			public const int iv_GreenMan = 2131231843;
+			
+			public const int IV_HPWarn = 2131231844;
+			
+			public const int IV_HPWarnArea = 2131231845;
+			
+			public const int IV_HPWarnGradient = 2131231846;
+			
+			public const int IV_HPWarnVolume = 2131231847;
+			
+			public const int iv_RedMan = 2131231848;
+			
+			public const int iv_SignalImage = 2131231849;
+			
+			public const int iv_TB_Foreground = 2131231850;
+			
+			public const int IV_Tick = 2131231851;
+			
+			public const int IV_Warn = 2131231852;
 			
 			public const int ivAAchieveImage = 2131231065;
 			
@@ -743,6 +1183,8 @@ namespace Bravodex
 			
 			public const int largeLabel = 2131231089;
 			
+			public const int layout_Logo_Banner = 2131231853;
+			
 			public const int layoutA = 2131231090;
 			
 			public const int layoutArrow = 2131231091;
@@ -783,15 +1225,77 @@ namespace Bravodex
 			
 			public const int list_item = 2131231109;
 			
+			public const int ll_Button_List = 2131231854;
+			
+			public const int ll_content_2d = 2131231855;
+			
+			public const int ll_content_3d = 2131231856;
+			
+			public const int ll_content_angle = 2131231857;
+			
+			public const int ll_content_distance = 2131231858;
+			
+			public const int ll_content_gradient = 2131231859;
+			
+			public const int ll_content_level = 2131231860;
+			
+			public const int LL_SummaryOverview2DA = 2131231861;
+			
+			public const int LL_SummaryOverview3DP = 2131231862;
+			
+			public const int LL_SummaryOverview3DT = 2131231863;
+			
+			public const int LL_SummaryOverview3DV = 2131231864;
+			
+			public const int LL_SummaryOverviewArc = 2131231865;
+			
+			public const int LL_SummaryOverviewCircle = 2131231866;
+			
+			public const int LL_SummaryOverviewDigitalLevel = 2131231867;
+			
+			public const int LL_SummaryOverviewIC = 2131231868;
+			
+			public const int LL_SummaryOverviewIS = 2131231869;
+			
+			public const int LL_SummaryOverviewObject = 2131231870;
+			
+			public const int LL_SummaryOverviewPolygon = 2131231871;
+			
+			public const int LL_SummaryOverviewSpace = 2131231872;
+			
 			public const int llBottomButtons = 2131231110;
 			
 			public const int llBravodexButton = 2131231111;
+			
+			public const int llExpandableContainer01 = 2131231873;
+			
+			public const int llExpandableContainer02 = 2131231874;
+			
+			public const int llExpandableContainer03 = 2131231875;
+			
+			public const int llExpandableContainer04 = 2131231876;
+			
+			public const int llExpandableContainer05 = 2131231877;
+			
+			public const int llExpandableContainer06 = 2131231878;
 			
 			public const int llResultInfo = 2131231112;
 			
 			public const int llTutRGM = 2131231113;
 			
 			public const int loadingIndicator = 2131231114;
+			
+			public const int LoadingIndicator = 2131231879;
+			
+			public const int logo_banner = 2131231880;
+			
+			public const int logoAnimation = 2131231881;
+			
+			public const int LogoBanner = 2131231882;
+			
+			public const int logoBanner = 2131231883;
+			
+			public const int logobanner_tutmenu = 2131231884;
 			
 			public const int logoBannerAnimation = 2131231115;
 			
@@ -801,6 +1305,8 @@ namespace Bravodex
 			
 			public const int logoBannerView1 = 2131231118;
 			
+			public const int logobview = 2131231885;
+			
 			public const int m3dClose3DPath = 2131231119;
 			
 			public const int m3dDataFormat = 2131231120;
@@ -809,7 +1315,21 @@ namespace Bravodex
 			
 			public const int m3dOutputMode = 2131231122;
 			
+			public const int main_logobanner = 2131231886;
+			
 			public const int mainFrameLayout1 = 2131231123;
+			
+			public const int MainHelpRadioButtonGuide = 2131231887;
+			
+			public const int MainHelpRadioButtonSendData = 2131231888;
+			
+			public const int MainHelpRadioButtonTutorial = 2131231889;
+			
+			public const int MainHelpRadioButtonYoutube = 2131231890;
+			
+			public const int MainText = 2131231891;
+			
+			public const int mainText = 2131231892;
 			
 			public const int masked = 2131231124;
 			
@@ -818,6 +1338,8 @@ namespace Bravodex
 			public const int mbvPDLength = 2131231126;
 			
 			public const int mbvPDWidth = 2131231127;
+			
+			public const int measTipToggle = 2131231893;
 			
 			public const int media_actions = 2131231128;
 			
@@ -829,13 +1351,131 @@ namespace Bravodex
 			
 			public const int META = 2131230723;
 			
+			public const int miAerialPhoto = 2131231894;
+			
+			public const int miCaliper = 2131231895;
+			
+			public const int miCrossSection = 2131231896;
+			
+			public const int miDataExchange = 2131231897;
+			
 			public const int middle = 2131231132;
 			
+			public const int miDigitalLevel = 2131231898;
+			
+			public const int miGradientDegPerMeter = 2131231899;
+			
+			public const int miGradientDegrees = 2131231900;
+			
+			public const int miHeight = 2131231901;
+			
+			public const int miIrregularArea = 2131231902;
+			
+			public const int miLaserLevel = 2131231903;
+			
+			public const int miLevel = 2131231904;
+			
+			public const int miLineMeasure = 2131231905;
+			
+			public const int miMapMeasure = 2131231906;
+			
+			public const int miMeasuringWheel = 2131231907;
+			
 			public const int mini = 2131231133;
+			
+			public const int miOpenAngle = 2131231908;
+			
+			public const int miOpenAngle3D = 2131231909;
+			
+			public const int miPondVolume = 2131231910;
+			
+			public const int miProtractor = 2131231911;
+			
+			public const int miProtractor3D = 2131231912;
+			
+			public const int miRulerRigid = 2131231913;
+			
+			public const int miRulerTape = 2131231914;
+			
+			public const int miSendFeedback = 2131231915;
+			
+			public const int miSep01 = 2131231916;
+			
+			public const int miSep02 = 2131231917;
+			
+			public const int miSep03 = 2131231918;
+			
+			public const int miSquare = 2131231919;
+			
+			public const int miSurfaceArea = 2131231920;
+			
+			public const int miThreadGauge = 2131231921;
+			
+			public const int mmi_3dpoints_r3 = 2131231922;
+			
+			public const int mmi_angle_r4 = 2131231923;
+			
+			public const int mmi_averagepoints_r3 = 2131231924;
+			
+			public const int mmi_canopydepth_r3 = 2131231925;
+			
+			public const int mmi_classicbravodex_r3 = 2131231926;
+			
+			public const int mmi_collect3dpoints_r3 = 2131231927;
+			
+			public const int mmi_collectflightpoints_r3 = 2131231928;
+			
+			public const int mmi_collectpoints_r3 = 2131231929;
+			
+			public const int mmi_collectpoints_r3_area = 2131231930;
+			
+			public const int mmi_collectpoints_r3_path = 2131231931;
+			
+			public const int mmi_collectpoints_r3_volume = 2131231932;
+			
+			public const int mmi_corridor_r3 = 2131231933;
+			
+			public const int mmi_decliningangle_r3 = 2131231934;
+			
+			public const int mmi_distance_r3 = 2131231935;
+			
+			public const int mmi_elevationangle_r3 = 2131231936;
+			
+			public const int mmi_gradient_r3 = 2131231937;
+			
+			public const int mmi_height_r3 = 2131231938;
+			
+			public const int mmi_heightatslopedistance_r3 = 2131231939;
+			
+			public const int mmi_hornheightdifference_r3 = 2131231940;
+			
+			public const int mmi_levelplane_r3 = 2131231941;
+			
+			public const int mmi_levelpoint_r3 = 2131231942;
+			
+			public const int mmi_levelpointpoint_r3 = 2131231943;
+			
+			public const int mmi_measurewheel_r3 = 2131231944;
+			
+			public const int mmi_parallelline_r3 = 2131231945;
+			
+			public const int mmi_reclineangle_r3 = 2131231946;
+			
+			public const int mmi_scale_r3 = 2131231947;
+			
+			public const int mmi_selectpoints_r3 = 2131231948;
+			
+			public const int mmi_slopeparallelline_r3 = 2131231949;
 			
 			public const int modeAnimation = 2131231134;
 			
 			public const int modeBackButton = 2131231135;
+			
+			public const int modeBravodex = 2131231950;
+			
+			public const int modeClickOverlay = 2131231951;
+			
+			public const int modeImage = 2131231952;
 			
 			public const int modeMenuItem1 = 2131231136;
 			
@@ -897,11 +1537,15 @@ namespace Bravodex
 			
 			public const int modeStillImage = 2131231165;
 			
+			public const int MoveStat = 2131231953;
+			
 			public const int mtrl_child_content_container = 2131231166;
 			
 			public const int mtrl_internal_children_alpha_tag = 2131231167;
 			
 			public const int multiply = 2131231168;
+			
+			public const int my_logo_banner = 2131231954;
 			
 			public const int navigation_header_container = 2131231169;
 			
@@ -921,9 +1565,13 @@ namespace Bravodex
 			
 			public const int numberPicker1 = 2131231177;
 			
+			public const int numberPickerModeList = 2131231955;
+			
 			public const int open_graph = 2131231178;
 			
 			public const int outline = 2131231179;
+			
+			public const int overlayGuide = 2131231956;
 			
 			public const int packed = 2131231180;
 			
@@ -939,9 +1587,13 @@ namespace Bravodex
 			
 			public const int pauseImage = 2131231186;
 			
+			public const int PB_Connecting = 2131231957;
+			
 			public const int pbBusySpinner = 2131231187;
 			
 			public const int percent = 2131231188;
+			
+			public const int phoneDimensions = 2131231958;
 			
 			public const int pin = 2131231189;
 			
@@ -955,6 +1607,22 @@ namespace Bravodex
 			
 			public const int radio = 2131231194;
 			
+			public const int radio_feedback = 2131231959;
+			
+			public const int radio_generate_pdf = 2131231960;
+			
+			public const int radio_help = 2131231961;
+			
+			public const int radio_overlay = 2131231962;
+			
+			public const int radio_sensitivity_high = 2131231963;
+			
+			public const int radio_sensitivity_low = 2131231964;
+			
+			public const int radio_sensitivity_medium = 2131231965;
+			
+			public const int radio_tutorial = 2131231966;
+			
 			public const int radioButton1 = 2131231195;
 			
 			public const int radioButton2 = 2131231196;
@@ -963,7 +1631,19 @@ namespace Bravodex
 			
 			public const int radioButton4 = 2131231198;
 			
+			public const int RadioButtonEmail = 2131231967;
+			
+			public const int RadioButtonFAQ = 2131231968;
+			
+			public const int RadioButtonVideo = 2131231969;
+			
 			public const int radioGroup1 = 2131231199;
+			
+			public const int RadModeElit = 2131231970;
+			
+			public const int RadModeLow = 2131231971;
+			
+			public const int RadModeMedium = 2131231972;
 			
 			public const int rb1 = 2131231200;
 			
@@ -993,6 +1673,78 @@ namespace Bravodex
 			
 			public const int rb5 = 2131231213;
 			
+			public const int RB_ArcMode = 2131231973;
+			
+			public const int RB_ArcMode3Point = 2131231974;
+			
+			public const int RB_ArcMode4Point = 2131231975;
+			
+			public const int RB_ArcMode5Point = 2131231976;
+			
+			public const int RB_ArcModeMOP_ARC_MODE_I = 2131231977;
+			
+			public const int RB_ArcModeMOP_ARC_MODE_II = 2131231978;
+			
+			public const int RB_CircleMode = 2131231979;
+			
+			public const int RB_CircleMode3Point = 2131231980;
+			
+			public const int RB_CircleMode4Point = 2131231981;
+			
+			public const int RB_CircleMode5Point = 2131231982;
+			
+			public const int RB_CircleModeFit = 2131231983;
+			
+			public const int RB_DigitalLevel = 2131231984;
+			
+			public const int RB_DigitalLevelIndisMasl = 2131231985;
+			
+			public const int RB_DigitalLevelIndisNm = 2131231986;
+			
+			public const int RB_DimsLabelsDist = 2131231987;
+			
+			public const int RB_DimsLabelsLabels = 2131231988;
+			
+			public const int RB_DimsLabelsNone = 2131231989;
+			
+			public const int RB_FPDistance = 2131231990;
+			
+			public const int RB_FPTime = 2131231991;
+			
+			public const int RB_ISMode = 2131231992;
+			
+			public const int RB_ISModeContinuous = 2131231993;
+			
+			public const int RB_ISModeFlightPoints = 2131231994;
+			
+			public const int RB_ISModeMerged = 2131231995;
+			
+			public const int RB_ISModeSeperate = 2131231996;
+			
+			public const int RB_ISOutput = 2131231997;
+			
+			public const int RB_ObjectMode = 2131231998;
+			
+			public const int RB_ObjectP2P = 2131231999;
+			
+			public const int RB_ObjectP2Pts = 2131232000;
+			
+			public const int RB_P3DDimsLabels = 2131232001;
+			
+			public const int RB_PolygonDimsLabels = 2131232002;
+			
+			public const int RB_PolygonDimsLabelsDist = 2131232003;
+			
+			public const int RB_PolygonDimsLabelsLabels = 2131232004;
+			
+			public const int RB_PolygonDimsLabelsNone = 2131232005;
+			
+			public const int RB_SpaceMode = 2131232006;
+			
+			public const int RB_SpaceP2P = 2131232007;
+			
+			public const int RB_SpacePts = 2131232008;
+			
 			public const int rbAM_ArcAngle = 2131231214;
 			
 			public const int rbAM_ArcArea = 2131231215;
@@ -1016,6 +1768,12 @@ namespace Bravodex
 			public const int rbDL_FlatHorizon = 2131231223;
 			
 			public const int rbDL_NotchHorizon = 2131231224;
+			
+			public const int rbHelp1 = 2131232009;
+			
+			public const int rbHelp2 = 2131232010;
+			
+			public const int rbHelp3 = 2131232011;
 			
 			public const int rbIrShapeArea = 2131231226;
 			
@@ -1047,6 +1805,8 @@ namespace Bravodex
 			
 			public const int redGreenManView1 = 2131231240;
 			
+			public const int relative_lyt = 2131232012;
+			
 			public const int relLayoutCal = 2131231241;
 			
 			public const int relLayoutCalSideImages = 2131231242;
@@ -1067,6 +1827,18 @@ namespace Bravodex
 			
 			public const int relativeLayoutW2 = 2131231250;
 			
+			public const int resetDefaultsButton = 2131232013;
+			
+			public const int ResultCell1 = 2131232014;
+			
+			public const int ResultCell2 = 2131232015;
+			
+			public const int ResultCell3 = 2131232016;
+			
+			public const int ResultCell4 = 2131232017;
+			
+			public const int ResultCell5 = 2131232018;
+			
 			public const int resultCellView1 = 2131231251;
 			
 			public const int resultCellView2 = 2131231252;
@@ -1082,6 +1854,8 @@ namespace Bravodex
 			public const int rg3DPFormat = 2131231257;
 			
 			public const int rg3DPOutputMode = 2131231258;
+			
+			public const int RG_FP = 2131232019;
 			
 			public const int rgAMOutput = 2131231259;
 			
@@ -1109,15 +1883,21 @@ namespace Bravodex
 			
 			public const int rl0 = 2131231271;
 			
+			public const int RV_List = 2131232020;
+			
 			public const int rvMenu = 2131231272;
 			
 			public const int rvModList = 2131231273;
+			
+			public const int rvRecyclerView = 2131232021;
 			
 			public const int save_image_matrix = 2131231274;
 			
 			public const int save_non_transition_alpha = 2131231275;
 			
 			public const int save_scale_type = 2131231276;
+			
+			public const int savedMeasOpt = 2131232022;
 			
 			public const int sbSMOEraseAll = 2131231277;
 			
@@ -1136,6 +1916,8 @@ namespace Bravodex
 			public const int screen = 2131231284;
 			
 			public const int scroll = 2131231285;
+			
+			public const int scroll_tutmenu = 2131232023;
 			
 			public const int scrollIndicatorDown = 2131231286;
 			
@@ -1169,9 +1951,13 @@ namespace Bravodex
 			
 			public const int search_voice_btn = 2131231301;
 			
+			public const int secret = 2131232024;
+			
 			public const int select_dialog_listview = 2131231302;
 			
 			public const int selected = 2131231303;
+			
+			public const int sensitivity = 2131232025;
 			
 			public const int separator = 2131231304;
 			
@@ -1207,6 +1993,8 @@ namespace Bravodex
 			
 			public const int skiacanvas = 2131231319;
 			
+			public const int skiaview = 2131232026;
+			
 			public const int skillBarView1 = 2131231320;
 			
 			public const int small = 2131231321;
@@ -1223,11 +2011,19 @@ namespace Bravodex
 			
 			public const int sofSMOShowDateTime = 2131231327;
 			
+			public const int soundToggle = 2131232027;
+			
 			public const int space1 = 2131231328;
+			
+			public const int Space1 = 2131232028;
 			
 			public const int space2 = 2131231329;
 			
+			public const int Space2 = 2131232029;
+			
 			public const int space3 = 2131231330;
+			
+			public const int Space3 = 2131232030;
 			
 			public const int spaceB1 = 2131231331;
 			
@@ -1249,6 +2045,10 @@ namespace Bravodex
 			
 			public const int start = 2131231340;
 			
+			public const int statDot1 = 2131232031;
+			
+			public const int statDot2 = 2131232032;
+			
 			public const int status_bar_latest_event_content = 2131231341;
 			
 			public const int stretch = 2131231342;
@@ -1258,6 +2058,12 @@ namespace Bravodex
 			public const int submenuarrow = 2131231344;
 			
 			public const int submit_area = 2131231345;
+			
+			public const int SubTitle = 2131232033;
+			
+			public const int supportButton = 2131232034;
+			
+			public const int SV_MMO = 2131232035;
 			
 			public const int svCardViews = 2131231346;
 			
@@ -1273,7 +2079,47 @@ namespace Bravodex
 			
 			public const int sw3DVAutoMode = 2131231352;
 			
+			public const int SW_Auto2DA = 2131232036;
+			
+			public const int SW_Auto3DV = 2131232037;
+			
+			public const int SW_AutoFinish = 2131232038;
+			
+			public const int SW_MeasurementTips = 2131232039;
+			
+			public const int SW_ObjectModeP2P = 2131232040;
+			
+			public const int SW_P3DClosePath = 2131232041;
+			
+			public const int SW_P3DShowError = 2131232042;
+			
+			public const int SW_P3DShowLastLeg = 2131232043;
+			
+			public const int SW_PolygonClosePath = 2131232044;
+			
+			public const int SW_PolygonShowLastLeg = 2131232045;
+			
+			public const int SW_Sounds = 2131232046;
+			
+			public const int SW_Traj3DClosePath = 2131232047;
+			
 			public const int swAutoFinish = 2131231353;
+			
+			public const int SwitchAllCritiques = 2131232048;
+			
+			public const int SwitchAllowRate = 2131232049;
+			
+			public const int SwitchDebugMode = 2131232050;
+			
+			public const int SwitchFloatData = 2131232051;
+			
+			public const int SwitchHappy = 2131232052;
+			
+			public const int SwitchHightPrecision = 2131232053;
+			
+			public const int SwitchOverrideRefPt = 2131232054;
+			
+			public const int SwitchRate = 2131232055;
 			
 			public const int swMeasurementTips = 2131231354;
 			
@@ -1365,6 +2211,8 @@ namespace Bravodex
 			
 			public const int tag_unhandled_key_listeners = 2131231397;
 			
+			public const int tellFriendButton = 2131232056;
+			
 			public const int text = 2131231398;
 			
 			public const int text2 = 2131231399;
@@ -1378,6 +2226,8 @@ namespace Bravodex
 			public const int textPatents = 2131231403;
 			
 			public const int textResult = 2131231404;
+			
+			public const int textResultTextView = 2131232057;
 			
 			public const int textRightArrow = 2131231405;
 			
@@ -1395,6 +2245,8 @@ namespace Bravodex
 			
 			public const int textView1 = 2131231412;
 			
+			public const int TextView1 = 2131232058;
+			
 			public const int textView16b = 2131231413;
 			
 			public const int textView1701 = 2131231414;
@@ -1404,6 +2256,8 @@ namespace Bravodex
 			public const int textView19 = 2131231416;
 			
 			public const int textView1901 = 2131231417;
+			
+			public const int TextView2 = 2131232059;
 			
 			public const int textView22 = 2131231418;
 			
@@ -1463,13 +2317,25 @@ namespace Bravodex
 			
 			public const int textViewAverageLabel = 2131231446;
 			
+			public const int textViewAvgLabel = 2131232060;
+			
+			public const int textViewAvgResult = 2131232061;
+			
 			public const int textViewCalibrate = 2131231447;
 			
 			public const int textViewDevName = 2131231448;
 			
 			public const int textViewDialogTest = 2131231449;
 			
+			public const int textViewHeader = 2131232062;
+			
 			public const int textViewInstruction = 2131231450;
+			
+			public const int textViewMAINMENUTOP1 = 2131232063;
+			
+			public const int textViewModeMenuItemText = 2131232064;
+			
+			public const int textViewModeMenuItemTitle = 2131232065;
 			
 			public const int textViewMoveStationary = 2131231451;
 			
@@ -1515,6 +2381,10 @@ namespace Bravodex
 			
 			public const int transition_transform = 2131231472;
 			
+			public const int tut_label = 2131232066;
+			
+			public const int tutorialButton = 2131232067;
+			
 			public const int tv2DAAutoMode = 2131231473;
 			
 			public const int tv2DAreaMode = 2131231474;
@@ -1544,6 +2414,102 @@ namespace Bravodex
 			public const int tv3DVAutoMode = 2131231486;
 			
 			public const int tv3DVolumeMode = 2131231487;
+			
+			public const int TV_BattVolt = 2131232068;
+			
+			public const int TV_BravodexAccount = 2131232069;
+			
+			public const int TV_ConnStatus = 2131232070;
+			
+			public const int tv_device = 2131232071;
+			
+			public const int tv_device1 = 2131232072;
+			
+			public const int tv_DeviceName = 2131232073;
+			
+			public const int TV_File_Name = 2131232074;
+			
+			public const int TV_FWVersion = 2131232075;
+			
+			public const int TV_HPWarn = 2131232076;
+			
+			public const int TV_KeepData = 2131232077;
+			
+			public const int tv_line1 = 2131232078;
+			
+			public const int tv_line2 = 2131232079;
+			
+			public const int TV_MACAddress = 2131232080;
+			
+			public const int TV_Measure_Roof_Ampere = 2131232081;
+			
+			public const int TV_Measure_Roof_Watts = 2131232082;
+			
+			public const int TV_MeasurementUnits = 2131232083;
+			
+			public const int TV_MeasureUsing = 2131232084;
+			
+			public const int TV_MenuItem = 2131232085;
+			
+			public const int TV_MenuSub = 2131232086;
+			
+			public const int TV_MenuTitle = 2131232087;
+			
+			public const int TV_ModName = 2131232088;
+			
+			public const int TV_PhoneDimensions = 2131232089;
+			
+			public const int tv_selectedDevice = 2131232090;
+			
+			public const int tv_SelectMode = 2131232091;
+			
+			public const int TV_Sensitivity = 2131232092;
+			
+			public const int TV_SerialNumber = 2131232093;
+			
+			public const int TV_Smaltz_HandDelta_Txt = 2131232094;
+			
+			public const int TV_SummaryExpander2DA = 2131232095;
+			
+			public const int TV_SummaryExpander3DP = 2131232096;
+			
+			public const int TV_SummaryExpander3DT = 2131232097;
+			
+			public const int TV_SummaryExpander3DV = 2131232098;
+			
+			public const int TV_SummaryExpanderArc = 2131232099;
+			
+			public const int TV_SummaryExpanderCircle = 2131232100;
+			
+			public const int TV_SummaryExpanderDigitalLevel = 2131232101;
+			
+			public const int TV_SummaryExpanderIC = 2131232102;
+			
+			public const int TV_SummaryExpanderIS = 2131232103;
+			
+			public const int TV_SummaryExpanderObject = 2131232104;
+			
+			public const int TV_SummaryExpanderPolygon = 2131232105;
+			
+			public const int TV_SummaryExpanderSpace = 2131232106;
+			
+			public const int TV_SummarySettingP3DClosePath = 2131232107;
+			
+			public const int TV_SummarySettingP3DShowError = 2131232108;
+			
+			public const int TV_SummarySettingP3DShowLastLeg = 2131232109;
+			
+			public const int TV_SummarySettingPolygonClosePath = 2131232110;
+			
+			public const int TV_SummarySettingPolygonShowLastLeg = 2131232111;
+			
+			public const int TV_SummarySettingT3DClosePath = 2131232112;
+			
+			public const int tv_tabletWarning = 2131232113;
+			
+			public const int tv_tabletWarning1 = 2131232114;
+			
+			public const int tv_tabletWarning1_1 = 2131232115;
 			
 			public const int tvADistanceMeasured = 2131231488;
 			
@@ -1604,6 +2570,18 @@ namespace Bravodex
 			public const int tvDot1 = 2131231516;
 			
 			public const int tvDot2 = 2131231517;
+			
+			public const int tvExpand01 = 2131232116;
+			
+			public const int tvExpand02 = 2131232117;
+			
+			public const int tvExpand03 = 2131232118;
+			
+			public const int tvExpand04 = 2131232119;
+			
+			public const int tvExpand05 = 2131232120;
+			
+			public const int tvExpand06 = 2131232121;
 			
 			public const int tvExpand2D = 2131231518;
 			
@@ -1807,6 +2785,8 @@ namespace Bravodex
 			
 			public const int tvTitleLevel = 2131231618;
 			
+			public const int tvTouchOnce = 2131232122;
+			
 			public const int tvTutMenuQuestion = 2131231619;
 			
 			public const int tvTutMenuTitle = 2131231620;
@@ -1814,6 +2794,8 @@ namespace Bravodex
 			public const int tvTutorial = 2131231621;
 			
 			public const int tvTutorialLabel = 2131231622;
+			
+			public const int TVUserID = 2131232123;
 			
 			public const int tvValue = 2131231623;
 			
@@ -1827,7 +2809,33 @@ namespace Bravodex
 			
 			public const int tvWhatMeasure = 2131231628;
 			
+			public const int txt_expand_2d = 2131232124;
+			
+			public const int txt_expand_3d = 2131232125;
+			
+			public const int txt_expand_angle = 2131232126;
+			
+			public const int txt_expand_distance = 2131232127;
+			
+			public const int txt_expand_gradient = 2131232128;
+			
+			public const int txt_expand_level = 2131232129;
+			
+			public const int txtCode = 2131232130;
+			
+			public const int txtMain = 2131232131;
+			
+			public const int txtMain2 = 2131232132;
+			
+			public const int txtMainText = 2131232133;
+			
+			public const int txtNum = 2131232134;
+			
+			public const int txtTitle = 2131232135;
+			
 			public const int uniform = 2131231629;
+			
+			public const int units = 2131232136;
 			
 			public const int unknown = 2131231630;
 			
@@ -1840,6 +2848,8 @@ namespace Bravodex
 			public const int vArrowDown = 2131231634;
 			
 			public const int vArrowUp = 2131231635;
+			
+			public const int videoView1 = 2131232137;
 			
 			public const int vLeftBackground = 2131231636;
 			
@@ -1875,6 +2885,12 @@ namespace Bravodex
 			
 			public const int visible = 2131231652;
 			
+			public const int vTutMenuArrowDown = 2131232138;
+			
+			public const int vTutMenuArrowUp = 2131232139;
+			
+			public const int warning = 2131232140;
+			
 			public const int webview = 2131231653;
 			
 			public const int webviewFader = 2131231654;
@@ -1884,6 +2900,240 @@ namespace Bravodex
 			public const int wrap = 2131231656;
 			
 			public const int wrap_content = 2131231657;
+		}
+		
+		public partial class Layout
+		{
+			
+			public const int AccessoryPromoContactForm = 2131361792;
+			
+			public const int activity_drawmeasurement = 2131361793;
+			
+			public const int activity_drawmeasurement_land = 2131361794;
+			
+			public const int activity_introwebview = 2131361795;
+			
+			public const int activity_login_register = 2131361796;
+			
+			public const int activity_main = 2131361797;
+			
+			public const int Activity_PhoneSupport = 2131361798;
+			
+			public const int activity_preferences_about_2020 = 2131361799;
+			
+			public const int ActivityMenu = 2131361800;
+			
+			public const int ActivityPairBravodexBLE = 2131361801;
+			
+			public const int ActivitySavedMeasurements = 2131361802;
+			
+			public const int bravodex_rowcell_lv_savedmeasurement = 2131361803;
+			
+			public const int calhelp = 2131361804;
+			
+			public const int calibrate = 2131361805;
+			
+			public const int caseDimensQuestion_layout = 2131361806;
+			
+			public const int cell_critique_image = 2131361807;
+			
+			public const int ConfirmHelpDialog = 2131361808;
+			
+			public const int critique_layout = 2131361809;
+			
+			public const int critique_layout_land = 2131361810;
+			
+			public const int dialog_flightpoints = 2131361811;
+			
+			public const int dialog_savedmeasurements_listmodefilter = 2131361812;
+			
+			public const int dialog_sensitivity = 2131361813;
+			
+			public const int howWorks_layout = 2131361814;
+			
+			public const int layout_MMO = 2131361815;
+			
+			public const int layout_tutmenu = 2131361816;
+			
+			public const int LayoutModuleDetail = 2131361817;
+			
+			public const int ListElementPairBravodex = 2131361818;
+			
+			public const int MainHelpView = 2131361819;
+			
+			public const int MeasuringGreyman = 2131361820;
+			
+			public const int MeasuringLeftLandscape = 2131361821;
+			
+			public const int MeasuringRightLandscape = 2131361822;
+			
+			public const int menu_item = 2131361823;
+			
+			public const int Menu_SecretMenu = 2131361824;
+			
+			public const int Menu_SendData = 2131361825;
+			
+			public const int select_mode_help = 2131361826;
+			
+			public const int SensitivityLayout = 2131361827;
+			
+			public const int SettingsLayout = 2131361828;
+			
+			public const int UniversalBravodex = 2131361829;
+			
+			public const int UniversalBravodexLandscape = 2131361830;
+			
+			public const int UniversalBravodexLandscape2 = 2131361831;
+			
+			public const int view_busy = 2131361832;
+			
+			public const int view_logobanner = 2131361833;
+			
+			public const int view_measuremodeitem = 2131361834;
+			
+			public const int view_resultcell = 2131361835;
+			
+			public const int Wait_Dialog = 2131361836;
+		}
+		
+		public partial class Raw
+		{
+			
+			public const int angle_iso = 2131492864;
+			
+			public const int angle_phone = 2131492865;
+			
+			public const int area2d_hold = 2131492866;
+			
+			public const int brett_hold = 2131492867;
+			
+			public const int brett_hold_hx = 2131492868;
+			
+			public const int brett_phone = 2131492869;
+			
+			public const int gradient_iso = 2131492870;
+			
+			public const int handle_phone = 2131492871;
+			
+			public const int hlevel_hold = 2131492872;
+			
+			public const int hlevel_iso = 2131492873;
+			
+			public const int hx_hold = 2131492874;
+			
+			public const int incline_iso = 2131492875;
+			
+			public const int Mode_Area_Archaeology_Sample = 2131492876;
+			
+			public const int Mode_Area_dBExposure_Sample = 2131492877;
+			
+			public const int Mode_Area_dBExposure_Simple = 2131492878;
+			
+			public const int Mode_Area_Perimeter = 2131492879;
+			
+			public const int Mode_Area_SoundLevel_Sample = 2131492880;
+			
+			public const int Mode_Area_SoundLevel_Simple = 2131492881;
+			
+			public const int Mode_Area_Wallpaper = 2131492882;
+			
+			public const int Mode_Area_Wallpaper_V2 = 2131492883;
+			
+			public const int Mode_Distance_HumanEyeHeight_Phone = 2131492884;
+			
+			public const int Mode_Distance_HumanEyeHeight_Phone2 = 2131492885;
+			
+			public const int Mode_Distance_HumanEyeHeight_Phone3 = 2131492886;
+			
+			public const int Mode_Distance_Manhole_Phone = 2131492887;
+			
+			public const int Mode_Distance_ShadowRatios_30 = 2131492888;
+			
+			public const int Mode_Distance_Slope_Phone = 2131492889;
+			
+			public const int Mode_GolfSlope_Sample = 2131492890;
+			
+			public const int Mode_Object_MetalDetecting = 2131492891;
+			
+			public const int Mode_Object_MetalDetecting_V2 = 2131492892;
+			
+			public const int Mode_Object_Pitch_Simple = 2131492893;
+			
+			public const int Mode_Slope_Downhill_Phone = 2131492894;
+			
+			public const int Mode_Slope_SubSurfaceDrain_Phone = 2131492895;
+			
+			public const int part_platform = 2131492896;
+			
+			public const int piperun_hold = 2131492897;
+			
+			public const int plumb_phone = 2131492898;
+			
+			public const int ramp_phone = 2131492899;
+			
+			public const int space_hold = 2131492900;
+			
+			public const int thickness_iso = 2131492901;
+			
+			public const int vid_move_angle_phone = 2131492902;
+			
+			public const int vid_move_angle_small_info_v2 = 2131492903;
+			
+			public const int vid_move_area2d_small_info_v2 = 2131492904;
+			
+			public const int vid_move_calibrations = 2131492905;
+			
+			public const int vid_move_gradient_large_info_v2 = 2131492906;
+			
+			public const int vid_move_gradient_small_info_v2 = 2131492907;
+			
+			public const int vid_move_height_large_info_v2 = 2131492908;
+			
+			public const int vid_move_height_phone = 2131492909;
+			
+			public const int vid_move_height_small_info_v2 = 2131492910;
+			
+			public const int vid_move_hlevel_dist_small_info_v2 = 2131492911;
+			
+			public const int vid_move_hlevel_small_info_v2 = 2131492912;
+			
+			public const int vid_move_incline_phone = 2131492913;
+			
+			public const int vid_move_incline_small_info_v2 = 2131492914;
+			
+			public const int vid_move_obj_large_info = 2131492915;
+			
+			public const int vid_move_obj_large_phone = 2131492916;
+			
+			public const int vid_move_obj_small_force = 2131492917;
+			
+			public const int vid_move_obj_small_force_hx = 2131492918;
+			
+			public const int vid_move_obj_small_phone = 2131492919;
+			
+			public const int vid_move_piperun_small_info_v2 = 2131492920;
+			
+			public const int vid_move_space_large_info_v2 = 2131492921;
+			
+			public const int vid_move_space_large_phone = 2131492922;
+			
+			public const int vid_move_space_small_info_v2 = 2131492923;
+			
+			public const int vid_move_space_small_phone = 2131492924;
+			
+			public const int vid_move_thickness_small_info_v2 = 2131492925;
+			
+			public const int vid_move_vlevel_small_info_v2 = 2131492926;
+			
+			public const int vid_move_volume3d_small_v2 = 2131492927;
+			
+			public const int vid_wakeup = 2131492928;
+			
+			public const int vlevel_hold = 2131492929;
+			
+			public const int vlevel_iso = 2131492930;
+			
+			public const int volume3d_hold = 2131492931;
 		}
 	}
 }

@@ -20,6 +20,12 @@ namespace Bravodex {
         /// </summary>
         public class Drawable {
             
+            // aapt resource value: 0x7f0701d2
+            public const int aaa_CalibrateData = 2131165650;
+            
+            // aapt resource value: 0x7f0701d3
+            public const int aaa_CalibrateDataReceived = 2131165651;
+            
             // aapt resource value: 0x7f050006
             public const int abc_ab_share_pack_mtrl_alpha = 2131165190;
             
@@ -431,17 +437,26 @@ namespace Bravodex {
             // aapt resource value: 0x7f05008e
             public const int achieve_Washington = 2131165326;
             
+            // aapt resource value: 0x7f0701d4
+            public const int angle_iso = 2131165652;
+            
             // aapt resource value: 0x7f05008f
             public const int ANGLE_LINES = 2131165327;
             
             // aapt resource value: 0x7f050090
             public const int angle_paused = 2131165328;
             
+            // aapt resource value: 0x7f0701d5
+            public const int angle_phone = 2131165653;
+            
             // aapt resource value: 0x7f050091
             public const int ANGLE_SURFACE = 2131165329;
             
             // aapt resource value: 0x7f050092
             public const int AREA2D = 2131165330;
+            
+            // aapt resource value: 0x7f0701d6
+            public const int area2d_hold = 2131165654;
             
             // aapt resource value: 0x7f050093
             public const int ArrowDown = 2131165331;
@@ -461,6 +476,18 @@ namespace Bravodex {
             // aapt resource value: 0x7f050098
             public const int BestFit = 2131165336;
             
+            // aapt resource value: 0x7f0701d7
+            public const int brett_hold = 2131165655;
+            
+            // aapt resource value: 0x7f0701d8
+            public const int brett_hold_hx = 2131165656;
+            
+            // aapt resource value: 0x7f0701d9
+            public const int brett_phone = 2131165657;
+            
+            // aapt resource value: 0x7f0701da
+            public const int button_pill_bg = 2131165658;
+            
             // aapt resource value: 0x7f050099
             public const int cal_arrow_down = 2131165337;
             
@@ -478,6 +505,42 @@ namespace Bravodex {
             
             // aapt resource value: 0x7f05009e
             public const int cal_faceup = 2131165342;
+            
+            // aapt resource value: 0x7f0701db
+            public const int check_a = 2131165659;
+            
+            // aapt resource value: 0x7f0701dc
+            public const int check_a0 = 2131165660;
+            
+            // aapt resource value: 0x7f0701dd
+            public const int check_b = 2131165661;
+            
+            // aapt resource value: 0x7f0701de
+            public const int check_b0 = 2131165662;
+            
+            // aapt resource value: 0x7f0701df
+            public const int check_c = 2131165663;
+            
+            // aapt resource value: 0x7f0701e0
+            public const int check_c0 = 2131165664;
+            
+            // aapt resource value: 0x7f0701e1
+            public const int check_d = 2131165665;
+            
+            // aapt resource value: 0x7f0701e2
+            public const int check_d0 = 2131165666;
+            
+            // aapt resource value: 0x7f0701e3
+            public const int check_e = 2131165667;
+            
+            // aapt resource value: 0x7f0701e4
+            public const int check_e0 = 2131165668;
+            
+            // aapt resource value: 0x7f0701e5
+            public const int check_f = 2131165669;
+            
+            // aapt resource value: 0x7f0701e6
+            public const int check_f0 = 2131165670;
             
             // aapt resource value: 0x7f05009f
             public const int com_facebook_auth_dialog_background = 2131165343;
@@ -665,6 +728,75 @@ namespace Bravodex {
             // aapt resource value: 0x7f0500dc
             public const int crit_time = 2131165404;
             
+            // aapt resource value: 0x7f0701e7
+            public const int CritiqueAngle90 = 2131165671;
+            
+            // aapt resource value: 0x7f0701e8
+            public const int CritiqueAngleBackToStart = 2131165672;
+            
+            // aapt resource value: 0x7f0701e9
+            public const int CritiqueAngleName = 2131165673;
+            
+            // aapt resource value: 0x7f0701ea
+            public const int CritiqueCircleArcFullRotation = 2131165674;
+            
+            // aapt resource value: 0x7f0701eb
+            public const int CritiqueCircleArcName = 2131165675;
+            
+            // aapt resource value: 0x7f0701ec
+            public const int CritiqueConstantSpeedAngle = 2131165676;
+            
+            // aapt resource value: 0x7f0701ed
+            public const int CritiqueDefault = 2131165677;
+            
+            // aapt resource value: 0x7f0701ee
+            public const int CritiqueDiameterCompleteCircle = 2131165678;
+            
+            // aapt resource value: 0x7f0701ef
+            public const int CritiqueDiameterHoldToParallel = 2131165679;
+            
+            // aapt resource value: 0x7f0701f0
+            public const int CritiqueDiameterHoldToParallelYourself = 2131165680;
+            
+            // aapt resource value: 0x7f0701f1
+            public const int CritiqueDiameterLikeOldPhone = 2131165681;
+            
+            // aapt resource value: 0x7f0701f2
+            public const int CritiqueDiameterName = 2131165682;
+            
+            // aapt resource value: 0x7f0701f3
+            public const int CritiqueFullRotationAngle = 2131165683;
+            
+            // aapt resource value: 0x7f0701f4
+            public const int CritiqueMax4SecsAngle = 2131165684;
+            
+            // aapt resource value: 0x7f0701f5
+            public const int CritiqueRadiusFullRotation = 2131165685;
+            
+            // aapt resource value: 0x7f0701f6
+            public const int CritiqueRadiusName = 2131165686;
+            
+            // aapt resource value: 0x7f0701f7
+            public const int CritiqueRadiusTransmissionSound = 2131165687;
+            
+            // aapt resource value: 0x7f0701f8
+            public const int CritiqueTiming = 2131165688;
+            
+            // aapt resource value: 0x7f0701f9
+            public const int CritiqueTimingName = 2131165689;
+            
+            // aapt resource value: 0x7f0701fa
+            public const int CritiqueTookOff = 2131165690;
+            
+            // aapt resource value: 0x7f0701fb
+            public const int CritiqueTransmissionAngleSound = 2131165691;
+            
+            // aapt resource value: 0x7f0701fc
+            public const int CritiqueTransmissionDiameterSound = 2131165692;
+            
+            // aapt resource value: 0x7f0701fd
+            public const int CritiqueVerticalAngleName = 2131165693;
+            
             // aapt resource value: 0x7f0500dd
             public const int CS1 = 2131165405;
             
@@ -731,6 +863,9 @@ namespace Bravodex {
             // aapt resource value: 0x7f0500f2
             public const int Export = 2131165426;
             
+            // aapt resource value: 0x7f0701fe
+            public const int fingers = 2131165694;
+            
             // aapt resource value: 0x7f0500f3
             public const int FinishButton = 2131165427;
             
@@ -743,17 +878,29 @@ namespace Bravodex {
             // aapt resource value: 0x7f0500f6
             public const int Free3D = 2131165430;
             
+            // aapt resource value: 0x7f0701ff
+            public const int GDS_AnimSR = 2131165695;
+            
             // aapt resource value: 0x7f0500f7
             public const int gradient = 2131165431;
             
+            // aapt resource value: 0x7f070200
+            public const int gradient_iso = 2131165696;
+            
             // aapt resource value: 0x7f0500f8
             public const int GRADIENT_still = 2131165432;
+            
+            // aapt resource value: 0x7f070201
+            public const int greencheckmark = 2131165697;
             
             // aapt resource value: 0x7f0500f9
             public const int GreenMan1 = 2131165433;
             
             // aapt resource value: 0x7f0500fa
             public const int GreenMan2 = 2131165434;
+            
+            // aapt resource value: 0x7f070202
+            public const int handle_phone = 2131165698;
             
             // aapt resource value: 0x7f0500fb
             public const int HEIGHT = 2131165435;
@@ -766,6 +913,105 @@ namespace Bravodex {
             
             // aapt resource value: 0x7f0500fe
             public const int HLEVEL_DIST = 2131165438;
+            
+            // aapt resource value: 0x7f070203
+            public const int hlevel_hold = 2131165699;
+            
+            // aapt resource value: 0x7f070204
+            public const int hlevel_iso = 2131165700;
+            
+            // aapt resource value: 0x7f070205
+            public const int hx_hold = 2131165701;
+            
+            // aapt resource value: 0x7f070206
+            public const int ic_computer = 2131165702;
+            
+            // aapt resource value: 0x7f070207
+            public const int ic_gray_3dpoints = 2131165703;
+            
+            // aapt resource value: 0x7f070208
+            public const int ic_gray_angle = 2131165704;
+            
+            // aapt resource value: 0x7f070209
+            public const int ic_gray_area = 2131165705;
+            
+            // aapt resource value: 0x7f07020a
+            public const int ic_gray_averagepoints = 2131165706;
+            
+            // aapt resource value: 0x7f07020b
+            public const int ic_gray_canopy_depth = 2131165707;
+            
+            // aapt resource value: 0x7f07020c
+            public const int ic_gray_collect_points = 2131165708;
+            
+            // aapt resource value: 0x7f07020d
+            public const int ic_gray_corridor = 2131165709;
+            
+            // aapt resource value: 0x7f07020e
+            public const int ic_gray_declining_angle = 2131165710;
+            
+            // aapt resource value: 0x7f07020f
+            public const int ic_gray_distance = 2131165711;
+            
+            // aapt resource value: 0x7f070210
+            public const int ic_gray_elevation_angle = 2131165712;
+            
+            // aapt resource value: 0x7f070211
+            public const int ic_gray_flightpoints = 2131165713;
+            
+            // aapt resource value: 0x7f070212
+            public const int ic_gray_gradient = 2131165714;
+            
+            // aapt resource value: 0x7f070213
+            public const int ic_gray_height = 2131165715;
+            
+            // aapt resource value: 0x7f070214
+            public const int ic_gray_height_at_sloped_distance = 2131165716;
+            
+            // aapt resource value: 0x7f070215
+            public const int ic_gray_height_difference = 2131165717;
+            
+            // aapt resource value: 0x7f070216
+            public const int ic_gray_level_plane = 2131165718;
+            
+            // aapt resource value: 0x7f070217
+            public const int ic_gray_level_point = 2131165719;
+            
+            // aapt resource value: 0x7f070218
+            public const int ic_gray_level_point_point = 2131165720;
+            
+            // aapt resource value: 0x7f070219
+            public const int ic_gray_parallel_line = 2131165721;
+            
+            // aapt resource value: 0x7f07021a
+            public const int ic_gray_path = 2131165722;
+            
+            // aapt resource value: 0x7f07021b
+            public const int ic_gray_recline_angle = 2131165723;
+            
+            // aapt resource value: 0x7f07021c
+            public const int ic_gray_scale = 2131165724;
+            
+            // aapt resource value: 0x7f07021d
+            public const int ic_gray_selectpoints = 2131165725;
+            
+            // aapt resource value: 0x7f07021e
+            public const int ic_gray_slope_parallel_line = 2131165726;
+            
+            // aapt resource value: 0x7f07021f
+            public const int ic_gray_volume = 2131165727;
+            
+            // aapt resource value: 0x7f070220
+            public const int ic_GreenManHoldDX = 2131165728;
+            
+            // aapt resource value: 0x7f070221
+            public const int ic_GreenManHoldNMX = 2131165729;
+            
+            // aapt resource value: 0x7f070222
+            public const int ic_RedManLeadLR = 2131165730;
+            
+            // aapt resource value: 0x7f070223
+            public const int ic_RedManLeadSR = 2131165731;
             
             // aapt resource value: 0x7f050102
             public const int icon_addMW320px = 2131165442;
@@ -829,6 +1075,81 @@ namespace Bravodex {
             
             // aapt resource value: 0x7f050101
             public const int ic_mtrl_chip_close_circle = 2131165441;
+            
+            // aapt resource value: 0x7f070224
+            public const int iconAerialPhotography50 = 2131165732;
+            
+            // aapt resource value: 0x7f070225
+            public const int iconAngle50 = 2131165733;
+            
+            // aapt resource value: 0x7f070226
+            public const int iconCaliper50 = 2131165734;
+            
+            // aapt resource value: 0x7f070227
+            public const int iconCrossSection50 = 2131165735;
+            
+            // aapt resource value: 0x7f070228
+            public const int iconDataExchange50 = 2131165736;
+            
+            // aapt resource value: 0x7f070229
+            public const int iconDigitalLevel50 = 2131165737;
+            
+            // aapt resource value: 0x7f07022a
+            public const int iconFeedback50 = 2131165738;
+            
+            // aapt resource value: 0x7f07022b
+            public const int iconGradientDegrees50 = 2131165739;
+            
+            // aapt resource value: 0x7f07022c
+            public const int iconGradientDegreesPM50 = 2131165740;
+            
+            // aapt resource value: 0x7f07022d
+            public const int iconHeight50 = 2131165741;
+            
+            // aapt resource value: 0x7f07022e
+            public const int iconIrregularArea50 = 2131165742;
+            
+            // aapt resource value: 0x7f07022f
+            public const int iconLaserLevel50 = 2131165743;
+            
+            // aapt resource value: 0x7f070230
+            public const int iconLevel50 = 2131165744;
+            
+            // aapt resource value: 0x7f070231
+            public const int iconLineMeasure50 = 2131165745;
+            
+            // aapt resource value: 0x7f070232
+            public const int iconMap50 = 2131165746;
+            
+            // aapt resource value: 0x7f070233
+            public const int iconOpenAngle50 = 2131165747;
+            
+            // aapt resource value: 0x7f070234
+            public const int iconPond50 = 2131165748;
+            
+            // aapt resource value: 0x7f070235
+            public const int iconProtractor350 = 2131165749;
+            
+            // aapt resource value: 0x7f070236
+            public const int iconProtractor50 = 2131165750;
+            
+            // aapt resource value: 0x7f070237
+            public const int iconRuler50 = 2131165751;
+            
+            // aapt resource value: 0x7f070238
+            public const int iconRulerTape50 = 2131165752;
+            
+            // aapt resource value: 0x7f070239
+            public const int iconSquare50 = 2131165753;
+            
+            // aapt resource value: 0x7f07023a
+            public const int iconSurfaceArea50 = 2131165754;
+            
+            // aapt resource value: 0x7f07023b
+            public const int iconThreadGuage50 = 2131165755;
+            
+            // aapt resource value: 0x7f07023c
+            public const int iconWheel50 = 2131165756;
             
             // aapt resource value: 0x7f050115
             public const int im_3D_draw_icon = 2131165461;
@@ -920,8 +1241,134 @@ namespace Bravodex {
             // aapt resource value: 0x7f050132
             public const int im_vlevel = 2131165490;
             
+            // aapt resource value: 0x7f07023d
+            public const int images0000 = 2131165757;
+            
+            // aapt resource value: 0x7f07023e
+            public const int imgAerialPhotography00 = 2131165758;
+            
+            // aapt resource value: 0x7f07023f
+            public const int imgAngle00 = 2131165759;
+            
+            // aapt resource value: 0x7f070240
+            public const int imgCaliper00 = 2131165760;
+            
+            // aapt resource value: 0x7f070241
+            public const int imgCaliper01 = 2131165761;
+            
+            // aapt resource value: 0x7f070242
+            public const int imgCaliper02 = 2131165762;
+            
+            // aapt resource value: 0x7f070243
+            public const int imgCrossSection00 = 2131165763;
+            
+            // aapt resource value: 0x7f070244
+            public const int imgDataExchange00 = 2131165764;
+            
+            // aapt resource value: 0x7f070245
+            public const int imgDigitalLevel00 = 2131165765;
+            
+            // aapt resource value: 0x7f070246
+            public const int imgFeedback00 = 2131165766;
+            
+            // aapt resource value: 0x7f070247
+            public const int imgGradDeg00 = 2131165767;
+            
+            // aapt resource value: 0x7f070248
+            public const int imgGradDegM00 = 2131165768;
+            
+            // aapt resource value: 0x7f070249
+            public const int imgHeight00 = 2131165769;
+            
+            // aapt resource value: 0x7f07024a
+            public const int imgIrregularArea00 = 2131165770;
+            
+            // aapt resource value: 0x7f07024b
+            public const int imgLaser00 = 2131165771;
+            
+            // aapt resource value: 0x7f07024c
+            public const int imgLaser01 = 2131165772;
+            
+            // aapt resource value: 0x7f07024d
+            public const int imgLaser02 = 2131165773;
+            
+            // aapt resource value: 0x7f07024e
+            public const int imgLevel00 = 2131165774;
+            
+            // aapt resource value: 0x7f07024f
+            public const int imgLineMeasure00 = 2131165775;
+            
+            // aapt resource value: 0x7f070250
+            public const int imgMapMeasure00 = 2131165776;
+            
+            // aapt resource value: 0x7f070251
+            public const int imgOpenAngle00 = 2131165777;
+            
+            // aapt resource value: 0x7f070252
+            public const int imgOpenAngle300 = 2131165778;
+            
+            // aapt resource value: 0x7f070253
+            public const int imgPondVolume00 = 2131165779;
+            
+            // aapt resource value: 0x7f070254
+            public const int imgProtractor00 = 2131165780;
+            
+            // aapt resource value: 0x7f070255
+            public const int imgRuler00 = 2131165781;
+            
+            // aapt resource value: 0x7f070256
+            public const int imgRuler01 = 2131165782;
+            
+            // aapt resource value: 0x7f070257
+            public const int imgRuler02 = 2131165783;
+            
+            // aapt resource value: 0x7f070258
+            public const int imgRulerA00 = 2131165784;
+            
+            // aapt resource value: 0x7f070259
+            public const int imgRulerA01 = 2131165785;
+            
+            // aapt resource value: 0x7f07025a
+            public const int imgRulerA02 = 2131165786;
+            
+            // aapt resource value: 0x7f07025b
+            public const int imgRulerTape00 = 2131165787;
+            
+            // aapt resource value: 0x7f07025c
+            public const int imgRulerTape01 = 2131165788;
+            
+            // aapt resource value: 0x7f07025d
+            public const int imgRulerTape02 = 2131165789;
+            
+            // aapt resource value: 0x7f07025e
+            public const int imgRulerTapeA00 = 2131165790;
+            
+            // aapt resource value: 0x7f07025f
+            public const int imgRulerTapeA01 = 2131165791;
+            
+            // aapt resource value: 0x7f070260
+            public const int imgRulerTapeA02 = 2131165792;
+            
+            // aapt resource value: 0x7f070261
+            public const int imgSquare00 = 2131165793;
+            
+            // aapt resource value: 0x7f070262
+            public const int imgSquare01 = 2131165794;
+            
+            // aapt resource value: 0x7f070263
+            public const int imgSurfaceArea00 = 2131165795;
+            
+            // aapt resource value: 0x7f070264
+            public const int imgThreadGauge00 = 2131165796;
+            
+            // aapt resource value: 0x7f070265
+            public const int imgWheel00 = 2131165797;
+            
             // aapt resource value: 0x7f050133
             public const int inAppAdvert = 2131165491;
+            
+            // aapt resource value: 0x7f070266
+            public const int incline_iso = 2131165798;
             
             // aapt resource value: 0x7f050134
             public const int incline_paused = 2131165492;
@@ -1055,11 +1502,137 @@ namespace Bravodex {
             // aapt resource value: 0x7f05015f
             public const int Open = 2131165535;
             
+            // aapt resource value: 0x7f070267
+            public const int pg_3dpolyline_r2 = 2131165799;
+            
+            // aapt resource value: 0x7f070268
+            public const int pg_angle_add_point_1_r5 = 2131165800;
+            
+            // aapt resource value: 0x7f070269
+            public const int pg_angle_add_point_2_r5 = 2131165801;
+            
+            // aapt resource value: 0x7f07026a
+            public const int pg_angle_add_point_3_r5 = 2131165802;
+            
+            // aapt resource value: 0x7f07026b
+            public const int pg_angle_add_point_4_r5 = 2131165803;
+            
+            // aapt resource value: 0x7f07026c
+            public const int pg_angle_add_point_5_r5 = 2131165804;
+            
+            // aapt resource value: 0x7f07026d
+            public const int pg_angle_add_point_6_r5 = 2131165805;
+            
+            // aapt resource value: 0x7f07026e
+            public const int pg_averagepoints_r5 = 2131165806;
+            
+            // aapt resource value: 0x7f07026f
+            public const int pg_canopydepth_add_point_1_r5 = 2131165807;
+            
+            // aapt resource value: 0x7f070270
+            public const int pg_collect_points_area_r5 = 2131165808;
+            
+            // aapt resource value: 0x7f070271
+            public const int pg_collect_points_line_2_r5 = 2131165809;
+            
+            // aapt resource value: 0x7f070272
+            public const int pg_collect_points_line_3_r5 = 2131165810;
+            
+            // aapt resource value: 0x7f070273
+            public const int pg_collect_points_line_r5 = 2131165811;
+            
+            // aapt resource value: 0x7f070274
+            public const int pg_collect_points_r5 = 2131165812;
+            
+            // aapt resource value: 0x7f070275
+            public const int pg_collect_points_volume_2_r5 = 2131165813;
+            
+            // aapt resource value: 0x7f070276
+            public const int pg_collect_points_volume_r5 = 2131165814;
+            
+            // aapt resource value: 0x7f070277
+            public const int pg_corrridor_r5 = 2131165815;
+            
+            // aapt resource value: 0x7f070278
+            public const int pg_decliningangle_add_point_1_r5 = 2131165816;
+            
+            // aapt resource value: 0x7f070279
+            public const int pg_distance_add_point_1_r5 = 2131165817;
+            
+            // aapt resource value: 0x7f07027a
+            public const int pg_distance_add_point_2_r5 = 2131165818;
+            
+            // aapt resource value: 0x7f07027b
+            public const int pg_distance_add_point_3_r5 = 2131165819;
+            
+            // aapt resource value: 0x7f07027c
+            public const int pg_distance_add_point_4_r5 = 2131165820;
+            
+            // aapt resource value: 0x7f07027d
+            public const int pg_distance_add_point_5_r5 = 2131165821;
+            
+            // aapt resource value: 0x7f07027e
+            public const int pg_distance_add_point_6_r5 = 2131165822;
+            
+            // aapt resource value: 0x7f07027f
+            public const int pg_dpointarea_3dpoints_r5 = 2131165823;
+            
+            // aapt resource value: 0x7f070280
+            public const int pg_elevationangle_add_point_1_r5 = 2131165824;
+            
+            // aapt resource value: 0x7f070281
+            public const int pg_gradient_add_point_1_r5 = 2131165825;
+            
+            // aapt resource value: 0x7f070282
+            public const int pg_height_set_point_1_r5 = 2131165826;
+            
+            // aapt resource value: 0x7f070283
+            public const int pg_height_set_point_2_r5 = 2131165827;
+            
+            // aapt resource value: 0x7f070284
+            public const int pg_height_set_point_3_r5 = 2131165828;
+            
+            // aapt resource value: 0x7f070285
+            public const int pg_heightatslopeddistance_1_r5 = 2131165829;
+            
+            // aapt resource value: 0x7f070286
+            public const int pg_hornheightdifference_1_r5 = 2131165830;
+            
+            // aapt resource value: 0x7f070287
+            public const int pg_levelplane_1_r5 = 2131165831;
+            
+            // aapt resource value: 0x7f070288
+            public const int pg_levelpoint_1_r5 = 2131165832;
+            
+            // aapt resource value: 0x7f070289
+            public const int pg_levelpointpoint_add_point_1_r5 = 2131165833;
+            
+            // aapt resource value: 0x7f07028a
+            public const int pg_parallelline_add_point_1_r5 = 2131165834;
+            
+            // aapt resource value: 0x7f07028b
+            public const int pg_reclineangle_add_point_1_r5 = 2131165835;
+            
+            // aapt resource value: 0x7f07028c
+            public const int pg_scalebyobject_add_point_1_r5 = 2131165836;
+            
+            // aapt resource value: 0x7f07028d
+            public const int pg_selectpoints_1_r5 = 2131165837;
+            
+            // aapt resource value: 0x7f07028e
+            public const int pg_slopeparallelline_1_r5 = 2131165838;
+            
             // aapt resource value: 0x7f050160
             public const int Phone = 2131165536;
             
+            // aapt resource value: 0x7f07028f
+            public const int phone1 = 2131165839;
+            
             // aapt resource value: 0x7f050161
             public const int PIPERUN = 2131165537;
+            
+            // aapt resource value: 0x7f070290
+            public const int piperun_hold = 2131165840;
             
             // aapt resource value: 0x7f050162
             public const int PlanView = 2131165538;
@@ -1067,11 +1640,23 @@ namespace Bravodex {
             // aapt resource value: 0x7f050163
             public const int Play = 2131165539;
             
+            // aapt resource value: 0x7f070291
+            public const int plumb_phone = 2131165841;
+            
+            // aapt resource value: 0x7f070292
+            public const int pt_total = 2131165842;
+            
+            // aapt resource value: 0x7f070293
+            public const int ramp_phone = 2131165843;
+            
             // aapt resource value: 0x7f050164
             public const int RedMan1 = 2131165540;
             
             // aapt resource value: 0x7f050165
             public const int RedMan2 = 2131165541;
+            
+            // aapt resource value: 0x7f070294
+            public const int redx = 2131165844;
             
             // aapt resource value: 0x7f050166
             public const int RGMBack = 2131165542;
@@ -1112,6 +1697,24 @@ namespace Bravodex {
             // aapt resource value: 0x7f050172
             public const int Share = 2131165554;
             
+            // aapt resource value: 0x7f070295
+            public const int sidefive = 2131165845;
+            
+            // aapt resource value: 0x7f070296
+            public const int sidefour = 2131165846;
+            
+            // aapt resource value: 0x7f070297
+            public const int sideone = 2131165847;
+            
+            // aapt resource value: 0x7f070298
+            public const int sidesix = 2131165848;
+            
+            // aapt resource value: 0x7f070299
+            public const int sidethree = 2131165849;
+            
+            // aapt resource value: 0x7f07029a
+            public const int sidetwo = 2131165850;
+            
             // aapt resource value: 0x7f050173
             public const int Signal_0 = 2131165555;
             
@@ -1151,6 +1754,9 @@ namespace Bravodex {
             // aapt resource value: 0x7f05017f
             public const int SPACE = 2131165567;
             
+            // aapt resource value: 0x7f07029b
+            public const int space_hold = 2131165851;
+            
             // aapt resource value: 0x7f050180
             public const int splash_screen = 2131165568;
             
@@ -1165,6 +1771,9 @@ namespace Bravodex {
             
             // aapt resource value: 0x7f050184
             public const int THICKNESS = 2131165572;
+            
+            // aapt resource value: 0x7f07029c
+            public const int thickness_iso = 2131165852;
             
             // aapt resource value: 0x7f050185
             public const int TimerBarClip = 2131165573;
@@ -1307,11 +1916,44 @@ namespace Bravodex {
             // aapt resource value: 0x7f0501b3
             public const int tooltip_frame_light = 2131165619;
             
+            // aapt resource value: 0x7f07029d
+            public const int top_back = 2131165853;
+            
+            // aapt resource value: 0x7f07029e
+            public const int top_cancel = 2131165854;
+            
+            // aapt resource value: 0x7f07029f
+            public const int top_help = 2131165855;
+            
+            // aapt resource value: 0x7f0702a0
+            public const int top_profile = 2131165856;
+            
             // aapt resource value: 0x7f0501b4
             public const int TouchIcon = 2131165620;
             
             // aapt resource value: 0x7f0501b5
             public const int Trash = 2131165621;
+            
+            // aapt resource value: 0x7f0702a1
+            public const int ts_four_lines = 2131165857;
+            
+            // aapt resource value: 0x7f0702a2
+            public const int ts_one_line = 2131165858;
+            
+            // aapt resource value: 0x7f0702a3
+            public const int ts_part_mobilephone = 2131165859;
+            
+            // aapt resource value: 0x7f0702a4
+            public const int ts_part_mobilephone_warning = 2131165860;
+            
+            // aapt resource value: 0x7f0702a5
+            public const int ts_three_lines = 2131165861;
+            
+            // aapt resource value: 0x7f0702a6
+            public const int ts_two_lines = 2131165862;
+            
+            // aapt resource value: 0x7f0702a7
+            public const int ts_zero_lines = 2131165863;
             
             // aapt resource value: 0x7f0501b6
             public const int Tut_Cal = 2131165622;
@@ -1385,14 +2027,104 @@ namespace Bravodex {
             // aapt resource value: 0x7f0501cd
             public const int Tut_M_WakeUp = 2131165645;
             
+            // aapt resource value: 0x7f0702a8
+            public const int vid_calibration = 2131165864;
+            
+            // aapt resource value: 0x7f0702a9
+            public const int vid_move_angle_phone = 2131165865;
+            
+            // aapt resource value: 0x7f0702aa
+            public const int vid_move_angle_small_info = 2131165866;
+            
+            // aapt resource value: 0x7f0702ab
+            public const int vid_move_area2d_small_info = 2131165867;
+            
+            // aapt resource value: 0x7f0702ac
+            public const int vid_move_gradient_large_info = 2131165868;
+            
+            // aapt resource value: 0x7f0702ad
+            public const int vid_move_gradient_small_info = 2131165869;
+            
+            // aapt resource value: 0x7f0702ae
+            public const int vid_move_height_large_info = 2131165870;
+            
+            // aapt resource value: 0x7f0702af
+            public const int vid_move_height_phone = 2131165871;
+            
+            // aapt resource value: 0x7f0702b0
+            public const int vid_move_height_small_info = 2131165872;
+            
+            // aapt resource value: 0x7f0702b1
+            public const int vid_move_hlevel_dist_small_info = 2131165873;
+            
+            // aapt resource value: 0x7f0702b2
+            public const int vid_move_hlevel_small_info = 2131165874;
+            
+            // aapt resource value: 0x7f0702b3
+            public const int vid_move_incline_phone = 2131165875;
+            
+            // aapt resource value: 0x7f0702b4
+            public const int vid_move_incline_small_info = 2131165876;
+            
+            // aapt resource value: 0x7f0702b5
+            public const int vid_move_obj_large_info = 2131165877;
+            
+            // aapt resource value: 0x7f0702b6
+            public const int vid_move_obj_large_phone = 2131165878;
+            
+            // aapt resource value: 0x7f0702b7
+            public const int vid_move_obj_small_force = 2131165879;
+            
+            // aapt resource value: 0x7f0702b8
+            public const int vid_move_obj_small_force_hx = 2131165880;
+            
+            // aapt resource value: 0x7f0702b9
+            public const int vid_move_obj_small_phone = 2131165881;
+            
+            // aapt resource value: 0x7f0702ba
+            public const int vid_move_piperun_small_info = 2131165882;
+            
+            // aapt resource value: 0x7f0702bb
+            public const int vid_move_space_large_info = 2131165883;
+            
+            // aapt resource value: 0x7f0702bc
+            public const int vid_move_space_large_phone = 2131165884;
+            
+            // aapt resource value: 0x7f0702bd
+            public const int vid_move_space_small_info = 2131165885;
+            
+            // aapt resource value: 0x7f0702be
+            public const int vid_move_space_small_phone = 2131165886;
+            
+            // aapt resource value: 0x7f0702bf
+            public const int vid_move_thickness_small_info = 2131165887;
+            
+            // aapt resource value: 0x7f0702c0
+            public const int vid_move_vlevel_small_info = 2131165888;
+            
+            // aapt resource value: 0x7f0702c1
+            public const int vid_move_volume3d_small = 2131165889;
+            
+            // aapt resource value: 0x7f0702c2
+            public const int vid_wakeup_info = 2131165890;
+            
             // aapt resource value: 0x7f0501ce
             public const int VLEVEL = 2131165646;
             
             // aapt resource value: 0x7f0501cf
             public const int VLEVEL_DIST = 2131165647;
             
+            // aapt resource value: 0x7f0702c3
+            public const int vlevel_hold = 2131165891;
+            
+            // aapt resource value: 0x7f0702c4
+            public const int vlevel_iso = 2131165892;
+            
             // aapt resource value: 0x7f0501d0
             public const int VOLUME3D = 2131165648;
+            
+            // aapt resource value: 0x7f0702c5
+            public const int volume3d_hold = 2131165893;
             
             // aapt resource value: 0x7f0501d1
             public const int WebFadeToBlack = 2131165649;
