@@ -102,7 +102,7 @@ namespace SyraVel
 			JObject jo = DecryptToJObject (json,uuid);
 			
 			mr.Stationary = (bool)jo["Stationary"];
-			mr.MeasurementStatus = (BravodexResult.StatusFlag)Enum.Parse(typeof(BravodexResult.StatusFlag),jo["MeasurementStatus"].ToString());
+			mr.MeasurementStatus = (StatusFlag)Enum.Parse(typeof(StatusFlag),jo["MeasurementStatus"].ToString());
 			mr.Timestamp = (double)jo["Timestamp"];
 			mr.MovementTime = (double)jo["MovementTime"];
 			mr.MaxStepTime = (double)jo["MaxStepTime"];

@@ -46,7 +46,10 @@ namespace SyraVel
 		public enum VHS2ModeEnum {
 			Linear = 0,
 			Jerk = 1,
-			AccelMagnitude = 2
+			AccelMagnitude = 2,
+			Mk1 = Linear,
+			Mk2 = Jerk,
+			Mk3 = AccelMagnitude
 		}
 
 		/// <summary>
@@ -54,7 +57,8 @@ namespace SyraVel
 		/// </summary>
 		public enum VErrModeEnum {
 			Deadband,
-			Pause
+			Pause,
+			Mk1 = Deadband
 		}
 
 		/// <summary>
@@ -106,7 +110,7 @@ namespace SyraVel
 		/// <summary>
 		/// Numbers are fixed at Time = 0 and Distance = 1, so a zeroed stepKind means Time.
 		/// </summary>
-		internal enum FlightPointStepKind { Time = 0, Distance = 1 }
+		internal enum FlightPointStepKind { Time = 0, Distance = 1, EndPoints = Distance, MiddlePoints = Time }
 
 		bool flagFlightPoints;
 		internal FlightPointStepKind stepKind;

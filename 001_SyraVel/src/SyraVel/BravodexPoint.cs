@@ -66,6 +66,8 @@ namespace SyraVel
             Default = 0,
             IgnorePoint = 1,
             FlightPoint = 2,
+            Meaurement = 3,
+            Contour = 4,
         }
     }
 

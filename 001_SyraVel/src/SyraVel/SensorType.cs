@@ -6,10 +6,12 @@ namespace SyraVel
     public enum SensorType : int
     {
         /// <summary>
-        /// Zero is the default, so an unset field reads as ACCEL.
+        /// Zero is the default, so an unset field reads as Accelerometer.
         /// </summary>
-        ACCEL = 0,
-        GYRO = 1,
-        MAG = 2
+        Accelerometer = 0,
+        Gyroscope = 1,
+        MAG = 2,
+        ACCEL = Accelerometer,
+        GYRO = Gyroscope
     }
 }

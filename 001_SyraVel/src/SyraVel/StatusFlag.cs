@@ -23,6 +23,13 @@ namespace SyraVel
         /// Calibration_data_complete.
         /// </summary>
         Error = 10,
-        Error_Missing_samples = 11
+        Error_Missing_samples = 11,
+        BadData = 12,
+        Measuring = 13,
+        Success = 14,
+        NotYet = 15,
+        Error_Horizontal_jump = 16,
+        Error_Device_Horizontal = 17,
+        Error_Device_Cylindrical_Partially_Calibrated = 18
     }
 }
