@@ -15,8 +15,9 @@ namespace PhoneAppWebService {
         public event EventHandler<string> NoInternet;
         private string PRODUCTIONWEBSERVICEURL;
         public PhoneAppWebService() {
-            // Set the production server URL
-            PRODUCTIONWEBSERVICEURL = "https://app.measuring-service.example/";
+            // Set the server URL: MEASURING_SERVICE_URL when set, else the production server
+            string url = Environment.GetEnvironmentVariable("MEASURING_SERVICE_URL");
+            PRODUCTIONWEBSERVICEURL = string.IsNullOrEmpty(url) ? "https://app.measuring-service.example/" : url.TrimEnd('/') + "/";
         }
         // Escape a value for use inside a JSON string literal
         private static string Escape(string value) {
