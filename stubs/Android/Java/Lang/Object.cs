@@ -31,5 +31,10 @@ namespace Java.Lang
 		{
 			Handle = IntPtr.Zero;
 		}
+
+		public static implicit operator Object(int value)
+		{
+			return new Integer(value);
+		}
 	}
 }
