@@ -353,7 +353,9 @@ namespace SyraVel
 		public enum AngleType:int
 		{
 			BetweenLines = 0x00,
-			BetweenPlanes = 0x01
+			BetweenPlanes = 0x01,
+			H = BetweenLines,
+			V = BetweenPlanes
 		}
 	}
 }

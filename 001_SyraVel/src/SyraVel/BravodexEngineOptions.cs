@@ -67,7 +67,8 @@ namespace SyraVel
 		public enum FilterTypeEnum { 
 			Standard = 0,
 			TypeB_25 = 1,
-			TypeB_100 = 2
+			TypeB_100 = 2,
+			UseFIF1 = 3
 		}
 
 		/// <summary>

@@ -68,6 +68,8 @@ namespace SyraVel
             FlightPoint = 2,
             Meaurement = 3,
             Contour = 4,
+            Pin = 5,
+            Connect = 6,
         }
     }
 

@@ -12,7 +12,8 @@ namespace SyraVel
         public enum ProjectionModeEnum         {
             PlanView,
             BestFitPlane,
-            Free3D
+            Free3D,
+            BestFit = BestFitPlane
         }
 
         #region variables

@@ -308,30 +308,22 @@ namespace SyraVel
 		}
 
 		/// <summary>
-		/// Flags a movement that took longer than maxMoveTime seconds.
+		/// Flags a step whose move took longer than maxMoveTime seconds.
 		/// </summary>
 		internal void TestMovement(double maxMoveTime)
 		{
-			if (MovementTime > maxMoveTime)
+			if (MaxStepTime > maxMoveTime)
 			{
 				AddWarning(BravodexWarnings.Time);
 			}
 		}
 
 		/// <summary>
-		/// Widens the envelope with the one of a step: even slots are minima, odd slots maxima.
+		/// Keeps the angle envelope of the last step.
 		/// </summary>
 		internal void UpdateEnvelope(double[] stepEnvelope)
 		{
-			if (NumSteps <= 1)
-			{
-				Envelope = (double[])stepEnvelope.Clone();
-				return;
-			}
-			for (int i = 0; i < stepEnvelope.Length && i < Envelope.Length; i++)
-			{
-				Envelope[i] = i % 2 == 0 ? Math.Min(Envelope[i], stepEnvelope[i]) : Math.Max(Envelope[i], stepEnvelope[i]);
-			}
+			Envelope = (double[])stepEnvelope.Clone();
 		}
 
 		private void AddWarning(BravodexWarnings warning)

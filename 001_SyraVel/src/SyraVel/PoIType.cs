@@ -9,6 +9,7 @@ namespace SyraVel
         /// Zero is the default, so an unset point reads as Corner.
         /// </summary>
         Corner = 0,
-        Other = 1
+        Other = 1,
+        EndOfMove = 2
     }
 }

@@ -30,6 +30,31 @@ namespace SyraVel
         NotYet = 15,
         Error_Horizontal_jump = 16,
         Error_Device_Horizontal = 17,
-        Error_Device_Cylindrical_Partially_Calibrated = 18
+        Error_Device_Cylindrical_Partially_Calibrated = 18,
+        CausalTransitionMoveToStill = 19,
+        DataOverrun = 20,
+        DURATION_FINAL = 21,
+        DURATION_INIT = 22,
+        EngineReset = 23,
+        FINAL_STILL = 24,
+        INITIAL_STILL = 25,
+        MeasurementCaptured = 26,
+        MeasurementFinished = 27,
+        MID_STILL = 28,
+        NoMeasurement = 29,
+        ReadyForMeasurement = 30,
+        RecordingMove = 31,
+        WAIT_EVENT_FINAL = 32,
+        WAIT_EVENT_INIT = 33,
+        WAIT_STILL_FINAL = 34,
+        WAIT_STILL_INIT = 35,
+        WaitForBiasReading = 36,
+        WaitForStationary = 37,
+        WaitMoveCompletion = 38,
+
+        // The same statuses under the names the app uses.
+        ERROR = Error,
+        COMPLETE = Measurement_complete,
+        OK = Success
     }
 }

@@ -142,11 +142,11 @@ namespace Bravodex.Classes
                 {
                     case SensorType.Accelerometer:
                     case SensorType.AccelerometerUncalibrated:
-                        s.type = SyraVel.SensorType.Accel;
+                        s.type = SyraVel.SensorType.Accelerometer;
                         break;
                     case SensorType.Gyroscope:
                     case SensorType.GyroscopeUncalibrated:
-                        s.type = SyraVel.SensorType.Gyro;
+                        s.type = SyraVel.SensorType.Gyroscope;
                         break;
                 }
 
