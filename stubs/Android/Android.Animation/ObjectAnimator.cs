@@ -49,7 +49,7 @@ namespace Android.Animation
 		{
 			if (value is Java.Lang.Number n)
 			{
-				return type == typeof(Color) ? new Color(n.IntValue()) : n.IntValue();
+				return type == typeof(Color) ? (object)new Color(n.IntValue()) : n.IntValue();
 			}
 			return value;
 		}
