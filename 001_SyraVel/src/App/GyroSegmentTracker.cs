@@ -284,7 +284,7 @@ namespace App
 		/// reference, and spreads the leftover attitude error back over the gap in the way QHS2Mode
 		/// selects.
 		/// </summary>
-		internal void ProcessInterval(double startTime, double stopTime, double[] reference)
+		internal void RegisterBias(double startTime, double stopTime, double[] reference)
 		{
 			int first = TimeToIndexBefore(startTime);
 			int last = TimeToIndex(stopTime);
@@ -515,7 +515,7 @@ namespace App
 
 			ModelParameters config = null;
 			SimulationState result = new SimulationState(parameterCount);
-			CurveFitter.Solve(new MPFitLib.mp_func(EvaluateModel), residualCount, parameterCount, parameters, limits, config, null, ref result, null);
+			CurveFitter.Fit(new MPFitLib.mp_func(EvaluateModel), residualCount, parameterCount, parameters, limits, config, null, ref result, null);
 
 			for (int i = EmbeddedResources.ReadInt(52793); i < EmbeddedResources.ReadInt(52801); i += EmbeddedResources.ReadInt(52797))
 			{
@@ -639,12 +639,12 @@ namespace App
 			}
 		}
 
-		internal int GetDoneCount()
+		internal int GetInterpolatedCount()
 		{
 			return _doneCount;
 		}
 
-		internal int CountFlagged()
+		internal int GetDroppedCount()
 		{
 			int count = EmbeddedResources.ReadInt(52997);
 			for (int i = _staticStopIndex + EmbeddedResources.ReadInt(53001); i < _rateStartIndex; i += EmbeddedResources.ReadInt(53009))
@@ -946,7 +946,7 @@ namespace App
 		/// are slerped toward the next frame, using that frame's Offset, which is the step between
 		/// the two. Times too near the end, where filters have not settled, return null.
 		/// </summary>
-		internal double[] InterpolateCorrectedAt(double time)
+		internal double[] GetOrientationAt(double time)
 		{
 			int index = TimeToIndex(time);
 			if (index >= EmbeddedResources.ReadInt(53417) && index < SegmentCount - _oriProfile_Gyro[EmbeddedResources.ReadInt(53421)].Delay - EmbeddedResources.ReadInt(53425))
@@ -1011,10 +1011,25 @@ namespace App
 		}
 
 		/// <summary>
+		/// Live attitude at a time, with the static verdict there as isClosed. Null while the frames
+		/// around the time have not settled, as for InterpolateRawAt.
+		/// </summary>
+		internal Polygon FindPolygonAt(double time)
+		{
+			double[] attitude = InterpolateRawAt(time);
+			if (attitude == null)
+			{
+				return null;
+			}
+			// CheckStaticAt answers 1 for a static time.
+			return new Polygon() { vertexCoordinates = attitude, isClosed = CheckStaticAt(time) == 1 };
+		}
+
+		/// <summary>
 		/// With flag set, marking starts at the frame at or before the time. When clearing, it
 		/// starts at the first frame at or after it. The newest frame is never changed.
 		/// </summary>
-		internal void MarkFlagsFrom(double time, bool flag)
+		internal void SetStationaryFrom(double time, bool flag)
 		{
 			int start = EmbeddedResources.ReadInt(53513);
 			if (flag)

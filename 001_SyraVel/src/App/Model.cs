@@ -1,58 +1,59 @@
 namespace App {
     internal class Model {
 
-        internal double[] Coefficients;
-        internal double[] Biases;
-        internal double[,] Matrix;
-        internal double[] Gains;
-        internal double[] Offsets;
-        internal double[] Scales;
-        internal double[] Thresholds;
+        internal double[] Orientation;
+        internal double[] EulerAngles;
+        internal double[,] RotationMatrix;
+        internal double[] Acceleration;
+        internal double[] WorldAcceleration;
+        internal double[] Velocity;
+        internal double[] Position;
 
-        internal double[] Labels;
+        internal double[] JerkSquared;
 
         /// <summary>
-        /// Coefficients are filled from the resource; every other array starts zeroed with its size
+        /// Orientation is filled from the resource; every other array starts zeroed with its size
         /// read from the buffer.
         /// </summary>
         public Model() {
             double[] coefficients = new double[App.EmbeddedResources.ReadInt(2892)];
             App.EmbeddedResources.CopyBlock(coefficients, 2896);
-            Coefficients = coefficients;
-            Biases = new double[App.EmbeddedResources.ReadInt(2929)];
-            Matrix = new double[App.EmbeddedResources.ReadInt(2933) , App.EmbeddedResources.ReadInt(2937)];
-            Gains = new double[App.EmbeddedResources.ReadInt(2941)];
-            Offsets = new double[App.EmbeddedResources.ReadInt(2945)];
-            Scales = new double[App.EmbeddedResources.ReadInt(2949)];
-            Thresholds = new double[App.EmbeddedResources.ReadInt(2953)];
-            Labels = new double[App.EmbeddedResources.ReadInt(2957)];
+            Orientation = coefficients;
+            EulerAngles = new double[App.EmbeddedResources.ReadInt(2929)];
+            RotationMatrix = new double[App.EmbeddedResources.ReadInt(2933) , App.EmbeddedResources.ReadInt(2937)];
+            Acceleration = new double[App.EmbeddedResources.ReadInt(2941)];
+            WorldAcceleration = new double[App.EmbeddedResources.ReadInt(2945)];
+            Velocity = new double[App.EmbeddedResources.ReadInt(2949)];
+            Position = new double[App.EmbeddedResources.ReadInt(2953)];
+            JerkSquared = new double[App.EmbeddedResources.ReadInt(2957)];
         }
 
 
         /// <summary>
-        /// Labels is kept, so ToLabelText still works after release.
+        /// JerkSquared is kept, so ToLabelText still works after release.
         /// </summary>
         internal void ReleaseArrays() {
-            Coefficients = null;
-            Biases = null;
-            Matrix = null;
-            Gains = null;
-            Offsets = null;
-            Scales = null;
-            Thresholds = null;
+            Orientation = null;
+            EulerAngles = null;
+            RotationMatrix = null;
+            Acceleration = null;
+            WorldAcceleration = null;
+            Velocity = null;
+            Position = null;
         }
 
 
         /// <summary>
-        /// Numbers are joined with no separator between arrays, and Matrix and Labels are left out.
+        /// Numbers are joined with no separator between arrays, and RotationMatrix and JerkSquared are
+        /// left out.
         /// </summary>
         internal string ToText() {
-            return string.Concat(string.Concat(string.Concat(string.Concat(string.Concat(string.Concat("", App.ArrayText.JoinNumbers(Coefficients, "")), App.ArrayText.JoinNumbers(Biases, "")), App.ArrayText.JoinNumbers(Gains, "")),App.ArrayText.JoinNumbers(Offsets, "")), App.ArrayText.JoinNumbers(Scales, "")), App.ArrayText.JoinNumbers(Thresholds, ""));
+            return string.Concat(string.Concat(string.Concat(string.Concat(string.Concat(string.Concat("", App.ArrayText.JoinNumbers(Orientation, "")), App.ArrayText.JoinNumbers(EulerAngles, "")), App.ArrayText.JoinNumbers(Acceleration, "")),App.ArrayText.JoinNumbers(WorldAcceleration, "")), App.ArrayText.JoinNumbers(Velocity, "")), App.ArrayText.JoinNumbers(Position, ""));
         }
 
 
         internal string ToLabelText() {
-            return string.Concat("", App.ArrayText.JoinNumbers(Labels, ""));
+            return string.Concat("", App.ArrayText.JoinNumbers(JerkSquared, ""));
         }
 
     }

@@ -1323,7 +1323,7 @@ namespace App {
         /// <param name="status">Current measurement status.</param>
         internal double GetMinDuration(StatusFlag status) {
             double tw = EmbeddedResources.ReadDouble(9925) * engine.Options.DeadBandTime;
-            if (engine.Options.MeasurementType == BravodexType.External) {
+            if (engine.Options.MeasurementType == BravodexModes.Calibration) {
                 tw += engine.Options.MinDurationCal;
             } else {
                 switch (status) {

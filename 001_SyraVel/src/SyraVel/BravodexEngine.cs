@@ -68,7 +68,7 @@ namespace SyraVel
 			{
 				// In calibration mode, cone measurements only report whether the device is still;
 				// other types refine the calibration.
-				if (this.Options.MeasurementType == MeasurementType.Cone)
+				if (this.Options.MeasurementType == BravodexModes.Cone)
 				{
 					this.Result.Stationary = this.PrimaryProcessor.CheckStationary();
 				}
@@ -265,10 +265,10 @@ namespace SyraVel
 
 		internal bool IsReadyForCalibration()
 		{
-			// Also true while the primary processor is in one of the three listed methodologies,
-			// even outside calibration mode.
+			// Also true while the primary processor waits still at a location (first, pause or
+			// second), even outside calibration mode.
 			bool result = this.CalibrationMode;
-			if (this.PrimaryProcessor.CurrentStatus == Methodology.UnweightedFlowRate || this.PrimaryProcessor.CurrentStatus == Methodology.Mk1_Linear || this.PrimaryProcessor.CurrentStatus == Methodology.Mk1_Quadratic)
+			if (this.PrimaryProcessor.CurrentStatus == StatusFlag.Waiting_for_valid_first_location || this.PrimaryProcessor.CurrentStatus == StatusFlag.Waiting_for_valid_pause_location || this.PrimaryProcessor.CurrentStatus == StatusFlag.Waiting_for_valid_second_location)
 			{
 				result = true;
 			}
@@ -284,12 +284,12 @@ namespace SyraVel
 			this.Result = new BravodexResult();
 			this.Result.MeasurementStatus = StatusFlag.BadData;
 			this.Result.Device2 = this.Options.DevModel;
-			if (this.Options.MeasurementType == MeasurementType.Pipe)
+			if (this.Options.MeasurementType == BravodexModes.Piperun)
 			{
 				this.CalibrationMode = false;
 				this.Result.MeasurementStatus = StatusFlag.Measuring;
 			}
-			if (this.Options.MeasurementType == MeasurementType.Cone)
+			if (this.Options.MeasurementType == BravodexModes.Cone)
 			{
 				this.CalibrationMode = false;
 				this.Result.MeasurementStatus = StatusFlag.Measuring;

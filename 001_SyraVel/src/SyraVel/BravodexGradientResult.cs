@@ -25,7 +25,7 @@ namespace SyraVel
 			// then only appends to whatever the copy leaves in place.
 			Reset();
 			mr.CopyTo(this);
-			double[] powerMean = AttitudeMath.QuaternionRelative(AttitudeMath.QuaternionRelative(new double[] { 1 }, Baseline, EmbeddedResources.ReadInt(58423) != 0), Device2.ImuBFCorrectQ, EmbeddedResources.ReadInt(58427) != 0);
+			double[] powerMean = AttitudeMath.QuaternionRelative(AttitudeMath.QuaternionRelative(new double[] { 1, 0, 0 }, Baseline, EmbeddedResources.ReadInt(58423) != 0), Device2.ImuBFCorrectQ, EmbeddedResources.ReadInt(58427) != 0);
 
 			#region Quality check
 			// A SmoothCheck below 1 marks the gradient as imperfect, unless the device reports

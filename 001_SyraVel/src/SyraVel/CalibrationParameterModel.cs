@@ -18,13 +18,13 @@ namespace SyraVel
             // The constructor loads a second set of embedded blocks, distinct from the ones
             // ResetToDefaults reads, so a freshly built model and a reset model can hold different
             // values.
-            m_arrdblCalDataAccel = new double[9];
-            // Each sensor gets its own nine-element block, read from its own offset into the
+            m_arrdblCalDataAccel = new double[12];
+            // Each sensor gets its own twelve-element block, read from its own offset into the
             // embedded resources; every array is allocated before its block is copied into it.
             EmbeddedResources.CopyBlock(m_arrdblCalDataAccel, 10768);
-            m_arrdblCalDataGyro = new double[9];
+            m_arrdblCalDataGyro = new double[12];
             EmbeddedResources.CopyBlock(m_arrdblCalDataGyro, 10869);
-            m_arrdblCalDataMag = new double[9];
+            m_arrdblCalDataMag = new double[12];
             EmbeddedResources.CopyBlock(m_arrdblCalDataMag, 10970);
             // The two static thresholds are read as single doubles, eight bytes apart, directly
             // after the magnetometer block.
@@ -57,11 +57,11 @@ namespace SyraVel
             /// <value>The calibration data vector of accelerometer.</value>
             set
             {
-                // Only the first nine elements are copied into the existing array, and the
-                // caller's array is never kept. A shorter array throws IndexOutOfRangeException
-                // partway through, leaving the earlier elements already overwritten. Any elements
-                // past nine are ignored.
-                for (int i = 0; i < 9; ++i)
+                // Only the first twelve elements (3x3 matrix, then 3 offsets) are copied into the
+                // existing array, and the caller's array is never kept. A shorter array throws
+                // IndexOutOfRangeException partway through, leaving the earlier elements already
+                // overwritten. Any elements past twelve are ignored.
+                for (int i = 0; i < 12; ++i)
                 {
                     m_arrdblCalDataAccel[i] = value[i];
                 }
@@ -91,9 +91,9 @@ namespace SyraVel
             /// <value>The calibration data vector of gyro.</value>
             set
             {
-                // This follows the same nine-element copy rule as the accelerometer setter, with
+                // This follows the same twelve-element copy rule as the accelerometer setter, with
                 // the same partial-write behaviour on a short input.
-                for (int i = 0; i < 9; ++i)
+                for (int i = 0; i < 12; ++i)
                 {
                     m_arrdblCalDataGyro[i] = value[i];
                 }
@@ -123,9 +123,9 @@ namespace SyraVel
             /// <value>The calibration data vector of magnetometer.</value>
             set
             {
-                // This follows the same nine-element copy rule as the accelerometer setter, with
+                // This follows the same twelve-element copy rule as the accelerometer setter, with
                 // the same partial-write behaviour on a short input.
-                for (int i = 0; i < 9; ++i)
+                for (int i = 0; i < 12; ++i)
                 {
                     m_arrdblCalDataMag[i] = value[i];
                 }
@@ -142,11 +142,11 @@ namespace SyraVel
             // New arrays replace the old ones here instead of being overwritten in place. Any
             // array reference a caller got earlier through a getter keeps the old values and is
             // cut off from the model.
-            m_arrdblCalDataAccel = new double[9];
+            m_arrdblCalDataAccel = new double[12];
             EmbeddedResources.CopyBlock(m_arrdblCalDataAccel, 10437);
-            m_arrdblCalDataGyro = new double[9];
+            m_arrdblCalDataGyro = new double[12];
             EmbeddedResources.CopyBlock(m_arrdblCalDataGyro, 10538);
-            m_arrdblCalDataMag = new double[9];
+            m_arrdblCalDataMag = new double[12];
             EmbeddedResources.CopyBlock(m_arrdblCalDataMag, 10639);
             // The threshold offsets follow the same layout as in the constructor: eight bytes
             // apart, directly after the magnetometer block.
@@ -172,18 +172,18 @@ namespace SyraVel
         /// <summary>
         /// Calibration data vector of accelerometer.
         /// </summary>
-        private double[] m_arrdblCalDataAccel = new double[9];
+        private double[] m_arrdblCalDataAccel = new double[12];
 
         //---------------------------------------------------------------------------------------------------------------------
         /// <summary>
         /// Calibration data vector of gyro.
         /// </summary>
-        private double[] m_arrdblCalDataGyro = new double[9];
+        private double[] m_arrdblCalDataGyro = new double[12];
 
         //---------------------------------------------------------------------------------------------------------------------
         /// <summary>
         /// Calibration data vector of magnetometer.
         /// </summary>
-        private double[] m_arrdblCalDataMag = new double[9];
+        private double[] m_arrdblCalDataMag = new double[12];
     }
 }

@@ -21,14 +21,14 @@ namespace SyraVel
                 Double[] Normal = CalcPlaneNormalFromMeanCenteredPoints(Points2MeanCenteredPoints(points));
                 if (Normal != null)
                 {
-                    // rotVec is built from the fitted normal and +Z. Each point is then turned by
-                    // it so the plane lies across X/Y and the circle fit can use only the first
-                    // two coordinates.
-                    Double[] rotVec = AttitudeMath.QuaternionLogarithmicMean(Normal, new Double[] { 0, 0, 1 });
+                    // matrixTR turns the fitted normal onto +Z. Each point is turned by it so the
+                    // plane lies across X/Y and the circle fit can use only the first two
+                    // coordinates.
+                    Double[] matrixTR = Matrix3x3.GetMatrixTrasposedRotationMatrixToAlignVectorToAnother(Normal, new Double[] { 0, 0, 1 });
                     List<Double[]> TwoDCoords = new List<double[]>();
                     foreach (Double[] point in points)
                     {
-                        TwoDCoords.Add(AttitudeMath.QuaternionRelative(point, rotVec, true));
+                        TwoDCoords.Add(Matrix3x3.MultiplyMatrixByVector(point, matrixTR, true));
                     }
                     Circle = Points2Circle(TwoDCoords);
                 } 
@@ -61,7 +61,7 @@ namespace SyraVel
             SimulationState udatapass = new SimulationState(numParams);
             udatapass.Weights = new double[numValues];
 
-            int status = CurveFitter.mpfit(CircleXYMinLimitedMP,
+            int status = CurveFitter.Fit(CircleXYMinLimitedMP,
                          numValues,
                          numParams,
                          guesses,
@@ -71,7 +71,7 @@ namespace SyraVel
                          ref udatapass,
                          null);
 
-            // guesses is read after mpfit as the fitted parameters. mag is the fitted centre's
+            // guesses is read after the fit as the fitted parameters. mag is the fitted centre's
             // distance from the origin, so with the circle passing through the origin it is also
             // the radius. For a centre of (3, 4), mag is 5.
             double mag = Math.Sqrt(guesses[0] * guesses[0] + guesses[1] * guesses[1]);
@@ -143,7 +143,7 @@ namespace SyraVel
             SimulationState udatapass = new SimulationState(numParams);
             udatapass.Weights = new double[numValues];
 
-            CurveFitter.mpfit(SphereXYMinLimitedMP,
+            CurveFitter.Fit(SphereXYMinLimitedMP,
                          numValues,
                          numParams,
                          guesses,
@@ -235,7 +235,7 @@ namespace SyraVel
             }
             foreach (Double[] point in points)
             {
-                Double[] newPoint = AttitudeMath.SubtractVectors(point, accum);
+                Double[] newPoint = Vector3D.Subtract(point, accum);
                 output.Add(newPoint);
             }
             return output;

@@ -81,6 +81,14 @@ namespace SyraVel
         }
 
         /// <summary>
+        /// Averages several traces with the tolerance the object length average uses: 5% of the
+        /// mean, at least 0.025.
+        /// </summary>
+        public ShapeDetail(List<ShapeDetail> listShapes) : this(listShapes, 0.05, 0.025, 0.025)
+        {
+        }
+
+        /// <summary>
         /// Constructor
         /// </summary>
         public ShapeDetail(List<ShapeDetail> listShapes, double avgThresh, double minThreshP, double minThreshA)
