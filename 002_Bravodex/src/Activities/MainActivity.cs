@@ -604,7 +604,7 @@ namespace Bravodex.Activities
             {
                 if (GlobalItems.eSavedMeasurementReturnTo != GlobalItems.MeasureUsingReturnTo.Main) //returning from universal or drawings in partial progress?
                 {
-                    if (GlobalItems.eSavedMeasurementReturnTo == GlobalItems.MeasureUsingReturnTo.UniversalMeasure)
+                    if (GlobalItems.eSavedMeasurementReturnTo == GlobalItems.MeasureUsingReturnTo.Universal)
                     {
                         StartActivity(typeof(UniversalBravodexActivity));
                         return;

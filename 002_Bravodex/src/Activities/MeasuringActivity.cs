@@ -650,7 +650,7 @@ namespace Bravodex.Activities
                         intTrap++;
                         Model.Measurement m = new Model.Measurement(this, results, GlobalItems.BravodexMode, GlobalItems.FlagTutorialMode, true);
                         m.FlagManualFinish = true;
-                        if (m.Status == Model.MeasurementStatus.Good)
+                        if (m.Status == Model.MeasurementStatus.OK)
                         {
                             if (GlobalItems.FlagTutorialMode)
                             {
@@ -1039,7 +1039,7 @@ namespace Bravodex.Activities
                                 // _buttonFinish_Click, so statistic changes must be made in both
                                 // places.
                                 Model.Measurement m1 = new Model.Measurement(this, e.EngineResult, GlobalItems.BravodexMode, GlobalItems.FlagTutorialMode, true);
-                                if (m1.Status == Model.MeasurementStatus.Good)
+                                if (m1.Status == Model.MeasurementStatus.OK)
                                 {
                                     if (GlobalItems.FlagTutorialMode)
                                     {

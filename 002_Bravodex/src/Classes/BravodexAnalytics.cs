@@ -41,6 +41,14 @@ namespace Bravodex.Classes
         //*****************************************************
         // Facebook events analytics
         //*****************************************************
+        /// <summary>
+        /// Identifies again with the country already found.
+        /// </summary>
+        public static void Identify()
+        {
+            Identify(GlobalItems.CountryCode);
+        }
+
         public static void Identify(string countryCode)
         {
             // Coordinates default to 0 so the event is still sent when no location is known; they

@@ -87,6 +87,11 @@ namespace Bravodex.Classes
     internal static int HeightDP = 640;
     internal static int WidthDP = 360;
     internal static double BatteryVoltageThreshold = 3.55;
+
+    // Sensitivity levels (BravodexSettings.SensitivityLevel), as the settings screen lists them.
+    internal const int SENSITIVITY_HIGH = 0;
+    internal const int SENSITIVITY_MEDIUM = 1;
+    internal const int SENSITIVITY_LOW = 2;
     internal static bool FlagFlashResult = false;
     internal static bool FlagShowCritique = false;
     internal static bool FlagShowAllCritiques = false;
@@ -317,7 +322,7 @@ namespace Bravodex.Classes
           double total = 0;
           foreach (Measurement m in Measurements)
           {
-            if (m.Status != MeasurementStatus.Good)
+            if (m.Status != MeasurementStatus.OK)
             {
               GlobalItems.FlagBadAverage = true;
               GlobalItems.FlagGoodAverage = false;

@@ -4,6 +4,14 @@ using System;
 
 namespace Bravodex.Classes
 {
+    public enum TapEventAction
+    {
+        Down,
+        SingleTapUp
+    }
+
+    public delegate void TapEventDelegate(TapEventArgs args);
+
     public class TapEventArgs : EventArgs
     {
         public TapEventAction Action;

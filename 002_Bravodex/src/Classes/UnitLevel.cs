@@ -20,7 +20,7 @@ namespace Bravodex.Classes
 
         public Android.Text.ISpanned Convert(double value, bool appendUnit = false)
         {
-            return UtilityClass.MakeISpanned(_Convert(value, appendUnit, true));
+            return UnitConvert.MakeISpanned(_Convert(value, appendUnit, true));
         }
 
 

@@ -23,7 +23,7 @@ namespace Bravodex.Classes
 
         public ISpanned Convert(double value, bool appendUnit = false)
         {
-            return UtilityClass.MakeISpanned(_Convert(value, appendUnit, true));
+            return UnitConvert.MakeISpanned(_Convert(value, appendUnit, true));
         }
 
 

@@ -177,6 +177,7 @@ namespace Bravodex.Model
         public List<VideoItem.VideoItemEnum> TutVideosSeen { get; set; } = new List<VideoItem.VideoItemEnum>();
 
         public int SensitivityLevel;                //0-3 (low-high)
+        public string Unit { get; set; } = "";      //unit string of the legacy settings screen, e.g. "m 99.99"
         private bool _flagRedGreenMan;
         private bool _flagTutStartM1 { get; set; }
         private bool _flagTutStartM2 { get; set; }

@@ -127,7 +127,7 @@ namespace Bravodex.Views
             {
                 _buttonClear.Visibility = ViewStates.Visible;
 
-                if(m.Status == BravodexStatus.Accurate)
+                if(m.Status == MeasurementStatus.OK)
                 {
                     _buttonInfo.Visibility = ViewStates.Invisible;
                     _textResult.SetTextColor(Android.Graphics.Color.White);

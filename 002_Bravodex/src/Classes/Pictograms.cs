@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Android.Graphics.Drawables;
+
+namespace Bravodex.Classes
+{
+    /// <summary>
+    /// The example images of one mode tile: the drawable ids to cycle through, the index of the
+    /// next one, and the drawable loaded ahead of its turn.
+    /// </summary>
+    public class Pictograms
+    {
+        public List<int> ImageResourceIds;
+        public int ImageCtr;
+        public bool FlagHasBeenDrawn;
+        public Drawable PreppedDrawable;
+    }
+}
