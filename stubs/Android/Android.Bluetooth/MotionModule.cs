@@ -13,7 +13,8 @@
 //   0x06 stop measuring, 0x07 keep alive, 0x08 colour flash: LED (no answer)
 // The samples are played in real time, looping, from the file named by MOTION_MODULE_SAMPLES (see
 // Android.Hardware.SampleFile), at 100 Hz. The settings MOTION_MODULE_NAME, _ADDRESS, _SERIAL,
-// _FIRMWARE, _BATTERY (V) and _RSSI (dBm) describe the module.
+// _FIRMWARE, _BATTERY (V) and _RSSI (dBm) describe the module; by default it is module 30 of the
+// measuring service's seed (stubs/MeasuringService/seed.json), firmware 2.16, 3.92 V, -58 dBm.
 using System;
 using System.Buffers.Binary;
 using System.Diagnostics;
@@ -56,7 +57,7 @@ namespace Android.Bluetooth
 
 		internal ScanResult Advertise()
 		{
-			var device = new BluetoothDevice(Setting("MOTION_MODULE_NAME", "Bravodex 7F3A"), Setting("MOTION_MODULE_ADDRESS", "C4:4F:33:7A:10:2B"));
+			var device = new BluetoothDevice(Setting("MOTION_MODULE_NAME", "Bravodex 030"), Setting("MOTION_MODULE_ADDRESS", "C8:4F:1A:30:00:30"));
 			return new ScanResult(device, int.Parse(Setting("MOTION_MODULE_RSSI", "-58"), CultureInfo.InvariantCulture));
 		}
 
@@ -91,7 +92,7 @@ namespace Android.Bluetooth
 			switch (command[0])
 			{
 				case 0x01:
-					byte[] serial = Encoding.ASCII.GetBytes(Setting("MOTION_MODULE_SERIAL", "BX2-004117"));
+					byte[] serial = Encoding.ASCII.GetBytes(Setting("MOTION_MODULE_SERIAL", "BDX1-000030"));
 					byte[] answer = new byte[serial.Length + 1];
 					answer[0] = 0x81;
 					serial.CopyTo(answer, 1);
