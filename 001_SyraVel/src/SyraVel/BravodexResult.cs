@@ -91,7 +91,8 @@ namespace SyraVel
 		public DeviceModel Device2 { get; set; }
 
 		/// <summary>
-		/// Copies every value of this result into target; lists and arrays are copied, not shared.
+		/// Copies every value of this result into target; lists and arrays are copied, not shared, and
+		/// a null one stays null (Area2D and Box3D set the points of interest of their source).
 		/// </summary>
 		public void CopyTo(BravodexResult target)
 		{
@@ -106,17 +107,17 @@ namespace SyraVel
 			target.SmoothCheck = SmoothCheck;
 			target.FlagWarning = FlagWarning;
 			target.IsRefined = IsRefined;
-			target.Warnings = new List<BravodexWarnings>(Warnings);
+			target.Warnings = Warnings?.ToList();
 			target.TimesFL = (double[])TimesFL?.Clone();
 			target.TimesPL = (double[])TimesPL?.Clone();
 			target.InterpCnt = (int[])InterpCnt?.Clone();
-			target.Points2 = new List<BravodexPoint>(Points2);
-			target.AccelTraces = AccelTraces.Select(a => (double[])a.Clone()).ToList();
-			target.GyroTraces = GyroTraces.Select(a => (double[])a.Clone()).ToList();
-			target.MagTraces = MagTraces.Select(a => (double[])a.Clone()).ToList();
+			target.Points2 = Points2?.ToList();
+			target.AccelTraces = AccelTraces?.Select(a => (double[])a.Clone()).ToList();
+			target.GyroTraces = GyroTraces?.Select(a => (double[])a.Clone()).ToList();
+			target.MagTraces = MagTraces?.Select(a => (double[])a.Clone()).ToList();
 			target.Baseline = (double[])Baseline?.Clone();
 			target.Envelope = (double[])Envelope?.Clone();
-			target.PointsOfInterest2 = new List<PointOfInterest>(PointsOfInterest2);
+			target.PointsOfInterest2 = PointsOfInterest2?.ToList();
 			target.Device2 = Device2;
 		}
 
