@@ -18,10 +18,6 @@ namespace SyraVel
         Calculating_measurement = 7,
         Measurement_complete = 8,
         Calibration_data_complete = 9,
-        /// <summary>
-        /// The two error values come last, so they are the only values above
-        /// Calibration_data_complete.
-        /// </summary>
         Error = 10,
         Error_Missing_samples = 11,
         BadData = 12,
