@@ -21,14 +21,14 @@ namespace SyraVel
                 Double[] Normal = CalcPlaneNormalFromMeanCenteredPoints(Points2MeanCenteredPoints(points));
                 if (Normal != null)
                 {
-                    // matrixTR turns the fitted normal onto +Z. Each point is turned by it so the
-                    // plane lies across X/Y and the circle fit can use only the first two
-                    // coordinates.
-                    Double[] matrixTR = Matrix3x3.GetMatrixTrasposedRotationMatrixToAlignVectorToAnother(Normal, new Double[] { 0, 0, 1 });
+                    // rotVec is built from the fitted normal and +Z. Each point is then turned by
+                    // it so the plane lies across X/Y and the circle fit can use only the first
+                    // two coordinates.
+                    Double[] rotVec = AttitudeMath.QuaternionLogarithmicMean(Normal, new Double[] { 0, 0, 1 });
                     List<Double[]> TwoDCoords = new List<double[]>();
                     foreach (Double[] point in points)
                     {
-                        TwoDCoords.Add(Matrix3x3.MultiplyMatrixByVector(point, matrixTR, true));
+                        TwoDCoords.Add(AttitudeMath.QuaternionRelative(point, rotVec, true));
                     }
                     Circle = Points2Circle(TwoDCoords);
                 } 
@@ -235,7 +235,7 @@ namespace SyraVel
             }
             foreach (Double[] point in points)
             {
-                Double[] newPoint = Vector3D.Subtract(point, accum);
+                Double[] newPoint = AttitudeMath.SubtractVectors(point, accum);
                 output.Add(newPoint);
             }
             return output;

@@ -1,20 +1,15 @@
-using System;
+using App;
 
 namespace SyraVel
 {
     /// <summary>
-    /// Plain vector arithmetic for the geometry classes.
+    /// The geometry classes' names for AttitudeMath's vector arithmetic.
     /// </summary>
     public static class Vector3D
     {
         public static double MagnitudeOf(double[] vector)
         {
-            double sum = 0.0;
-            foreach (double v in vector)
-            {
-                sum += v * v;
-            }
-            return Math.Sqrt(sum);
+            return AttitudeMath.Norm(vector);
         }
 
         /// <summary>
@@ -22,12 +17,7 @@ namespace SyraVel
         /// </summary>
         public static double[] Subtract(double[] a, double[] b)
         {
-            double[] result = new double[a.Length];
-            for (int i = 0; i < a.Length; i++)
-            {
-                result[i] = a[i] - b[i];
-            }
-            return result;
+            return AttitudeMath.SubtractVectors(a, b);
         }
     }
 }
