@@ -1,0 +1,26 @@
+// Stand-in of Android.Text.TextChangedEventArgs (Mono.Android binding): the change that a TextView's
+// TextChanged event reports.
+using System;
+using System.Collections.Generic;
+
+namespace Android.Text
+{
+	public partial class TextChangedEventArgs : EventArgs
+	{
+		public TextChangedEventArgs(IEnumerable<char> text, int start, int beforeCount, int afterCount)
+		{
+			Text = text;
+			Start = start;
+			BeforeCount = beforeCount;
+			AfterCount = afterCount;
+		}
+
+		public IEnumerable<char> Text { get; }
+
+		public int Start { get; }
+
+		public int BeforeCount { get; }
+
+		public int AfterCount { get; }
+	}
+}

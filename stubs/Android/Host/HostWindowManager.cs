@@ -1,0 +1,12 @@
+// The host's window manager (Context.WindowService): knows the host's one screen.
+using Android.Views;
+
+namespace Android.Host
+{
+	internal partial class HostWindowManager : Java.Lang.Object, IWindowManager
+	{
+		internal static readonly HostWindowManager Instance = new HostWindowManager();
+
+		public Display DefaultDisplay { get; } = new Display();
+	}
+}
