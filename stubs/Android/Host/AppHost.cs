@@ -90,12 +90,23 @@ namespace Android.Host
 		// UI thread; returns once the start has settled.
 		public static void Start(Assembly app)
 		{
+			Activities.Clear();
+			Dialogs.Clear();
+			Errors.Clear();
+			Snackbar = null;
+			TakeNotices();
 			AppAssembly = app;
 			AppDirectory = Path.GetDirectoryName(app.Location);
 			Looper.MainLooper.Thread = System.Threading.Thread.CurrentThread;
 			Type launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 			Post(() => Launch(new Intent(Application.Context, launcher)));
 			RunPending();
+		}
+
+		// An intent from another app of the device, such as a request to measure.
+		public static void Deliver(Intent intent)
+		{
+			Post(() => Launch(intent));
 		}
 
 		public static void Post(Action action)
