@@ -1,7 +1,7 @@
-// The host's screen: the action bar (title, Up arrow), the front activity's shown views, one a line (id name, type, text and state:
-// checked, disabled, value, hint), indented by nesting; then any dialog (title, message, items,
-// view, buttons) and the last snackbar. Views with no id, text or tap handler are left out, their
-// children not.
+// The host's screen: the action bar (title, Up arrow), the front activity's shown views, one a line
+// (id name, type, text and state: checked, disabled, value, hint, image), indented by nesting; then
+// any dialog (title, message, items, view, buttons) and the last snackbar. Views with no id, text or
+// tap handler are left out, their children not.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -68,6 +68,8 @@ namespace Android.Host
 				parts.Add("\"" + OneLine(text) + "\"");
 			if (view is EditText edit && string.IsNullOrEmpty(text) && edit.Hint != null)
 				parts.Add("hint \"" + OneLine(edit.Hint) + "\"");
+			if (view is ImageView image && image.ImageResource != 0)
+				parts.Add("image " + AppResources.Name("Drawable", image.ImageResource));
 			if (view is CompoundButton button)
 				parts.Add(button.Checked ? "[x]" : "[ ]");
 			if (view is NumberPicker picker)
