@@ -503,7 +503,7 @@ namespace Bravodex.Activities
                                 dialog.Cancel();
                                 dialog = null;
 
-                                StartActivity(typeof(SavedMeasurementsActivity));  // The modern "Create and Edit..."
+                                StartActivity(typeof(ActivitySavedMeasurements));  // The modern "Create and Edit..."
                             });
 
                             dialog = builder.Create();

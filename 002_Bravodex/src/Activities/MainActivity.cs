@@ -668,7 +668,7 @@ namespace Bravodex.Activities
                 {
                     GlobalItems.FlagModeBackTap = true;
 
-                    StartActivity(typeof(WelcomeActivity));
+                    StartActivity(typeof(HowWorksActivity));
                 }
                 else
                 {
