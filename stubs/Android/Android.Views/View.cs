@@ -243,6 +243,11 @@ namespace Android.Views
 		{
 		}
 
+		internal void Draw(Canvas canvas)
+		{
+			OnDraw(canvas);
+		}
+
 		protected virtual void OnDraw(Canvas canvas)
 		{
 		}

@@ -250,14 +250,19 @@ namespace Android.Host
 		}
 
 		// Gives every view of the screen the size of the screen or the size its layout sets, so views
-		// hear of their size as they do on a phone.
+		// hear of their size as they do on a phone, and has every shown view draw itself (on a canvas
+		// that keeps nothing). A fault there is reported and leaves the stack as it is.
 		static void LayoutScreen(Activity activity)
 		{
-			if (activity.Content != null)
+			if (activity.Content == null)
+				return;
+			Android.Util.DisplayMetrics metrics = activity.Resources.DisplayMetrics;
+			Run(() => LayoutView(activity.Content, metrics.WidthPixels, metrics.HeightPixels));
+			Run(() =>
 			{
-				Android.Util.DisplayMetrics metrics = activity.Resources.DisplayMetrics;
-				LayoutView(activity.Content, metrics.WidthPixels, metrics.HeightPixels);
-			}
+				foreach (View view in HostUser.Shown(activity.Content))
+					view.Draw(new Android.Graphics.Canvas());
+			});
 		}
 
 		static void LayoutView(View view, int width, int height)
