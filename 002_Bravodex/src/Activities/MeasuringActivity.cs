@@ -45,7 +45,7 @@ namespace Bravodex.Activities
         private System.Timers.Timer _ticker;
         private System.Timers.Timer _flashTimer;
 
-        private System.Timers.Timer _keepAliveTimer;
+        private Classes.SensorHandlerLink _link = new Classes.SensorHandlerLink();
 
         private int _barStep;
 
@@ -709,42 +709,13 @@ namespace Bravodex.Activities
 
             noDataCount = 25;
 
-            _sh = new Classes.SensorHandler(Application.Context);
-            _sh.MotionMeasureUpdate += _sh_MotionMeasureUpdate;
-            _sh.BatteryVoltageUpdate += _sh_BatteryVoltageUpdate;
-            _sh.ModuleValid += _sh_ModuleValid;
-            // Also published globally so other parts of the program can reach the current handler.
-            // StopMotionMeasure nulls only the local field.
-            GlobalItems.SH = _sh;
-            _sh.Start(GlobalItems.BravodexMode);
+            // The handler is also published in GlobalItems.SH, and a keep-alive is sent to it
+            // every 14 s while measuring.
+            _sh = _link.Start(_sh_MotionMeasureUpdate, _sh_BatteryVoltageUpdate, _sh_ModuleValid);
 
-            // Every 14 s a keep-alive is sent to the handler while measuring. The timer runs on a
-            // pool thread.
-            _keepAliveTimer = new System.Timers.Timer(14000);
-            _keepAliveTimer.AutoReset = true;
-            _keepAliveTimer.Elapsed += _keepAliveTimer_Elapsed;
-            _keepAliveTimer.Start();
-
-            // BLE ticks run half as fast on the bar, so yellow comes at 6 s and red at 8 s of a
-            // move. The phone values give 3 s and 4 s at the 50 ms tick.
-            if (GlobalItems.S.FlagUseBLE)
-            {
-                mTicksYellow = 120;
-                mTicksRed = 160;
-                mTickMultiplier = 50;
-            }
-            else
-            {
-                mTicksYellow = 60;
-                mTicksRed = 80;
-                mTickMultiplier = 100;
-            }
-        }
-
-        private void _keepAliveTimer_Elapsed(object sender, ElapsedEventArgs e)
-        {
-            if (_sh != null)
-                _sh.RequestKeepAlive();
+            mTicksYellow = _link.TicksYellow;
+            mTicksRed = _link.TicksRed;
+            mTickMultiplier = _link.TickMultiplier;
         }
 
         /// <summary>
@@ -768,20 +739,8 @@ namespace Bravodex.Activities
         {
             GlobalItems.SFX.StopTimerSFX();
 
-            if (_keepAliveTimer != null)
-            {
-                _keepAliveTimer.Stop();
-                _keepAliveTimer.Elapsed -= _keepAliveTimer_Elapsed;
-                _keepAliveTimer = null;
-            }
-            if (_sh != null)
-            {
-                _sh.Stop();
-                _sh.MotionMeasureUpdate -= _sh_MotionMeasureUpdate;
-                _sh.BatteryVoltageUpdate -= _sh_BatteryVoltageUpdate;
-                _sh.SaveDebugDataAndDisposeEngine(Classes.UtilityClass.MeasureDataFileName, this);
-                _sh = null;                
-            }
+            _link.Stop(this);
+            _sh = null;
             if (_ticker != null)
                 _ticker.Stop();
             RunOnUiThread(() =>
