@@ -2201,6 +2201,9 @@ namespace Bravodex {
 			// aapt resource value: 0x7f0d0159
 			public const int NotAvailable = 2131624281;
 			
+			// aapt resource value: 0x7f0e04b1
+			public const int NotCompat_Message = 2131625137;
+			
 			// aapt resource value: 0x7f0d0256
 			public const int novice = 2131624534;
 			
@@ -3583,6 +3586,18 @@ namespace Bravodex {
 			
 			// aapt resource value: 0x7f0d01fa
 			public const int Welcome_Welcome = 2131624442;
+			
+			// aapt resource value: 0x7f0e04b2
+			public const int WelcomeUnits_cm = 2131625138;
+			
+			// aapt resource value: 0x7f0e04b3
+			public const int WelcomeUnits_ft = 2131625139;
+			
+			// aapt resource value: 0x7f0e04b4
+			public const int WelcomeUnits_in = 2131625140;
+			
+			// aapt resource value: 0x7f0e04b5
+			public const int WelcomeUnits_mm = 2131625141;
 			
 			// aapt resource value: 0x7f0d02c0
 			public const int whatsnew1 = 2131624640;

@@ -2905,7 +2905,11 @@ namespace Bravodex
 		public partial class Layout
 		{
 			
+			public const int AboutActivity = 2131361837;
+			
 			public const int AccessoryPromoContactForm = 2131361792;
+			
+			public const int AchievementsActivity = 2131361838;
 			
 			public const int activity_drawmeasurement = 2131361793;
 			
@@ -2921,11 +2925,19 @@ namespace Bravodex
 			
 			public const int activity_preferences_about_2020 = 2131361799;
 			
+			public const int ActivityMeasureUsing = 2131361839;
+			
 			public const int ActivityMenu = 2131361800;
+			
+			public const int ActivityModuleList = 2131361840;
 			
 			public const int ActivityPairBravodexBLE = 2131361801;
 			
 			public const int ActivitySavedMeasurements = 2131361802;
+			
+			public const int ActivityVerifyBravodex = 2131361841;
+			
+			public const int ActivityVideoCal = 2131361842;
 			
 			public const int bravodex_rowcell_lv_savedmeasurement = 2131361803;
 			
@@ -2973,11 +2985,19 @@ namespace Bravodex
 			
 			public const int Menu_SendData = 2131361825;
 			
+			public const int NotCompatActivity = 2131361843;
+			
+			public const int PhoneDimensionsActivity = 2131361844;
+			
+			public const int SavedMeasurementsOptionsActivity = 2131361845;
+			
 			public const int select_mode_help = 2131361826;
 			
 			public const int SensitivityLayout = 2131361827;
 			
 			public const int SettingsLayout = 2131361828;
+			
+			public const int TellFriendActivity = 2131361846;
 			
 			public const int UniversalBravodex = 2131361829;
 			
@@ -2994,6 +3014,8 @@ namespace Bravodex
 			public const int view_resultcell = 2131361835;
 			
 			public const int Wait_Dialog = 2131361836;
+			
+			public const int WelcomeUnitsActivity = 2131361847;
 		}
 		
 		public partial class Raw
