@@ -13,8 +13,6 @@ using Android.Widget;
 using IxMilia.Dxf.Entities;
 using Java.IO;
 using Bravodex.Classes;
-using Bravodex.Derived;
-using Bravodex.Interfaces;
 using Bravodex.Model;
 using Bravodex.Views;
 using SyraVel;

@@ -19,7 +19,6 @@ using Android.Support.V7.App;
 
 using Bravodex.Views;
 using Bravodex.Classes;
-using Bravodex.Adapters;
 
 namespace Bravodex.Activities
 {

@@ -12,7 +12,6 @@ using Android.Widget;
 using Java.Lang;
 using Bravodex.Classes;
 using SyraVel;
-using PhoneAppWebService.Model;
 using System;
 using static Android.Graphics.Paint;
 using static Android.Media.MediaPlayer;
