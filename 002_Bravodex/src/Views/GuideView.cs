@@ -48,6 +48,8 @@ namespace Bravodex.Views
         private void Initialize(Context context)
         {
             _context = context;
+            // Hidden until the owner starts a guide.
+            Visibility = ViewStates.Invisible;
             SetBackgroundColor(new Color(0, 0, 0, 200));
 
             _text = new TextView(context) { Id = Resource.Id.tvCMainText };
