@@ -162,9 +162,14 @@ namespace Bravodex.Classes
             return points;
         }
 
+        /// <summary>
+        /// The flat views give metres, scaled here by the projection's Scale (three times the
+        /// largest offset from the centre); the free 3D view gives points already divided by their
+        /// viewing distance.
+        /// </summary>
         private void MBravodexProj_UpdatedPoints2D(object sender, List<BravodexPoint> points2D)
         {
-            float scale = mBravodexProj.Scale > 0 ? mBravodexProj.Scale : 1f;
+            float scale = (mProjMode == BravodexProjection2D.ProjectionModeEnum.Free3D || mBravodexProj.Scale <= 0) ? 1f : mBravodexProj.Scale;
             lock (Points)
             {
                 Points.Clear();
@@ -339,21 +344,43 @@ namespace Bravodex.Classes
         }
 
         /// <summary>
-        /// Runs on the sensor handler's thread.
+        /// Runs on the sensor handler's thread; the work goes to the UI thread. The engine's finish
+        /// and the loss of movement clear FlagMeasuring and stop the handler here already, so that
+        /// no later update finishes the measurement twice.
         /// </summary>
         private void _sh_MotionMeasureUpdate(object sender, MotionMeasureEventArgs e)
         {
+            if (e.Status == MotionMeasure.Status.EngineUpdate)
+            {
+                if (!FlagMeasuring)
+                    return;
+                if (e.EngineStatus == StatusFlag.MeasurementFinished || e.EngineStatus == StatusFlag.CausalTransitionMoveToStill)
+                {
+                    FlagMeasuring = false;
+                    _sh.Stop();
+                }
+            }
+            _activity.RunOnUiThread(() => HandleUpdate(e));
+        }
+
+        /// <summary>
+        /// Updates that arrive after measuring was stopped (_sh cleared) are dropped.
+        /// </summary>
+        private void HandleUpdate(MotionMeasureEventArgs e)
+        {
+            if (_sh == null)
+                return;
+
             switch (e.Status)
             {
                 case MotionMeasure.Status.EngineUpdate:
-                    if (FlagMeasuring)
-                        HandleEngineUpdate(e);
+                    HandleEngineUpdate(e);
                     break;
                 case MotionMeasure.Status.HoldStill:
                     GlobalItems.SFX.PlaySFX(GlobalItems.SFX.SfxStepPrompt);
                     break;
                 case MotionMeasure.Status.StationaryChange:
-                    if (FlagMeasuring && e.EngineResult.Stationary && (e.EngineStatus == StatusFlag.WaitMoveCompletion || e.EngineStatus == StatusFlag.RecordingMove))
+                    if (e.EngineResult.Stationary && (e.EngineStatus == StatusFlag.WaitMoveCompletion || e.EngineStatus == StatusFlag.RecordingMove))
                         ShowInstruction(Resource.String.MA_L2);
                     break;
                 case MotionMeasure.Status.Searching:
@@ -364,7 +391,8 @@ namespace Bravodex.Classes
                     ShowInstruction(Resource.String.MA_L1);
                     break;
                 case MotionMeasure.Status.Error:
-                    // A lost module link while measuring brings the Bluetooth 5 warning.
+                    // The handler has ended its run. With the module, a lost link brings the
+                    // Bluetooth 5 warning.
                     GlobalItems.SFX.PlaySFX(GlobalItems.SFX.SfxClearCancel);
                     StopMotionMeasure();
                     Error?.Invoke(this, new MeasurementErrorEventArgs() { FlagWarnBluetooth5 = GlobalItems.S.FlagUseBLE });
