@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Android.Host;
+using Bravodex.Activities;
+using Bravodex.Classes;
+using SyraVel;
+using Xunit;
+
+public class StartupTests
+{
+	// Settings saved during one run of the app are there after the next start, which counts
+	// one launch more.
+	[Fact]
+	public void SecondStartFindsTheSettingsTheFirstSaved()
+	{
+		Environment.SetEnvironmentVariable("BRAVODEX_DATA", Path.Combine(Path.GetTempPath(), "bravodex-test-" + Guid.NewGuid().ToString("N")));
+		AppHost.Start(typeof(Bravodex.Resource).Assembly);
+		ScreenHost.Ready();
+		Assert.Equal(1, ScreenHost.S.LaunchCount);
+		Assert.IsNotType<SplashActivity>(AppHost.Front);
+		ScreenHost.S.FlagSounds = false;
+		ScreenHost.S.ModesUsed.MarkMode(BravodexModes.Ruler);
+		ScreenHost.S.Save();
+		var first = ScreenHost.S;
+
+		AppHost.Start(typeof(Bravodex.Resource).Assembly);
+		ScreenHost.Ready();
+
+		Assert.NotSame(first, ScreenHost.S);
+		Assert.Equal(2, ScreenHost.S.LaunchCount);
+		Assert.False(ScreenHost.S.FlagSounds);
+		Assert.True(ScreenHost.S.ModesUsed.Contains(BravodexModes.Ruler));
+		Assert.Equal(first.UserID, ScreenHost.S.UserID);
+	}
+
+	[Theory]
+	[InlineData("ada@example.org", true)]
+	[InlineData("ada@example", false)]
+	[InlineData("ada example@example.org", false)]
+	[InlineData("@example.org", false)]
+	public void IsValidEmail(string email, bool valid)
+	{
+		Assert.Equal(valid, UtilityClass.IsValidEmail(email));
+	}
+
+	[Fact]
+	public void RemoveIllegalsInFilenameKeepsOnlyAllowedCharacters()
+	{
+		Assert.Equal("Room 1 ab.dxf", UtilityClass.RemoveIllegalsInFilename("Room 1 a/b\\:*?\"<>|.dxf"));
+		Assert.Equal("", UtilityClass.RemoveIllegalsInFilename("/:?"));
+	}
+
+	// The achievement is the highest threshold reached; none below the first.
+	[Theory]
+	[InlineData(9.9, null)]
+	[InlineData(10, 10.0)]
+	[InlineData(120, 100.0)]
+	[InlineData(1e6, 10000.0)]
+	public void GetAchievementTakesTheHighestThresholdReached(double distance, double? value)
+	{
+		Assert.Equal(value, Achievement.GetAchievement(distance)?.Value);
+	}
+
+	// Side 0 is the closing side from the last point back to the first; a tap too far off hits
+	// nothing.
+	[Fact]
+	public void MinDistance2DLinesNumbersTheClosingSideZero()
+	{
+		var square = new List<double[]> { new[] { 0.0, 0.0 }, new[] { 1.0, 0.0 }, new[] { 1.0, 1.0 }, new[] { 0.0, 1.0 } };
+		Assert.Equal(0, UtilityClass.MinDistance2DLines(square, new[] { 0.01, 0.5 }, 0.05));
+		Assert.Equal(2, UtilityClass.MinDistance2DLines(square, new[] { 0.99, 0.5 }, 0.05));
+		Assert.Equal(-1, UtilityClass.MinDistance2DLines(square, new[] { 0.5, 0.5 }, 0.05));
+	}
+}
