@@ -34,6 +34,25 @@ public class StartupTests
 		Assert.Equal(first.UserID, ScreenHost.S.UserID);
 	}
 
+	// A share hands the file to another app through a send intent with the FileProvider's
+	// content Uri, as the support mail does.
+	[Fact]
+	public void SharePdfSendsTheFileThroughTheFileProvider()
+	{
+		ScreenHost.Ready();
+		ScreenHost.S.M3DOutputMode = BravodexLib.MyApp.SHARE;
+		string path = Path.Combine(AppHost.DataDirectory, "Room.pdf");
+		File.WriteAllText(path, "%PDF-1.4");
+		AppHost.TakeNotices();
+
+		AppHost.Post(() => UtilityClass.SharePDF(AppHost.Front, path, "Room"));
+		AppHost.RunPending();
+
+		string notice = Assert.Single(AppHost.TakeNotices(), n => n.Contains("android.intent.action.SEND_MULTIPLE"));
+		Assert.Contains("type=application/pdf", notice);
+		Assert.Contains("content://" + AppHost.PackageName + ".fileprovider/" + path.TrimStart('/'), notice);
+	}
+
 	[Theory]
 	[InlineData("ada@example.org", true)]
 	[InlineData("ada@example", false)]
