@@ -45,8 +45,8 @@ namespace Bravodex.Classes
             for (int n = 0; n < count; n++)
             {
                 double t = Timestamp + n * dt;
-                queue.Enqueue(new SensorDataObject { type = SensorType.Accel, data = Read(n * 6, isFloat, size, AccelPerCount), timestamp = t });
-                queue.Enqueue(new SensorDataObject { type = SensorType.Gyro, data = Read(n * 6 + 3, isFloat, size, GyroPerCount), timestamp = t });
+                queue.Enqueue(new SensorDataObject { type = SensorType.Accelerometer, data = Read(n * 6, isFloat, size, AccelPerCount), timestamp = t });
+                queue.Enqueue(new SensorDataObject { type = SensorType.Gyroscope, data = Read(n * 6 + 3, isFloat, size, GyroPerCount), timestamp = t });
             }
         }
 
