@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Android.Host;
 using Bravodex.Activities;
 using Bravodex.Classes;
@@ -32,6 +33,27 @@ public class StartupTests
 		Assert.False(ScreenHost.S.FlagSounds);
 		Assert.True(ScreenHost.S.ModesUsed.Contains(BravodexModes.Ruler));
 		Assert.Equal(first.UserID, ScreenHost.S.UserID);
+	}
+
+	// A screen that finds the settings gone (the process was restarted under it) starts the app
+	// again: the settings are read back and the main screen replaces it.
+	[Fact]
+	public void ScreenWithoutSettingsStartsTheAppAgain()
+	{
+		ScreenHost.Ready();
+		var before = ScreenHost.S;
+		before.FlagFirstTime = false;
+		before.Save();
+		typeof(GlobalItems).GetProperty("S", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		AppHost.Errors.Clear();
+
+		AppHost.Post(() => AppHost.Front.StartActivity(typeof(HowWorksActivity)));
+		AppHost.RunPending();
+
+		Assert.Empty(AppHost.Errors);
+		Assert.NotSame(before, ScreenHost.S);
+		Assert.Equal(before.LaunchCount + 1, ScreenHost.S.LaunchCount);
+		Assert.IsType<MainActivity>(Assert.Single(AppHost.Activities));
 	}
 
 	// A share hands the file to another app through a send intent with the FileProvider's
