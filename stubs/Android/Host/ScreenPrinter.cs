@@ -1,7 +1,7 @@
 // The host's screen: the action bar (title, Up arrow), the front activity's shown views, one a line
-// (id name, type, text and state: checked, disabled, value, hint, image), indented by nesting; then
-// any dialog (title, message, items, view, buttons) and the last snackbar. Views with no id, text or
-// tap handler are left out, their children not.
+// (id name, type, text and state: checked, value, hint, image, tappable, disabled), indented by
+// nesting; then any dialog (title, message, items, view, buttons) and the last snackbar. Views with
+// no id, text or tap handler are left out, their children not.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -74,6 +74,8 @@ namespace Android.Host
 				parts.Add(button.Checked ? "[x]" : "[ ]");
 			if (view is NumberPicker picker)
 				parts.Add("value " + (picker.DisplayedValues != null && picker.Value - picker.MinValue < picker.DisplayedValues.Length ? picker.DisplayedValues[picker.Value - picker.MinValue] : picker.Value.ToString()));
+			if (view.HasClickHandler && !(view is CompoundButton))
+				parts.Add("[tap]");
 			if (!view.Enabled)
 				parts.Add("disabled");
 			return string.Join("  ", parts);
