@@ -1,7 +1,7 @@
 // The host's screen: the action bar (title, Up arrow), the front activity's shown views, one a line
 // (id name, type, text and state: checked, value, hint, image, tappable, disabled), indented by
-// nesting; then any dialog (title, message, items, view, buttons) and the last snackbar. Views with
-// no id, text or tap handler are left out, their children not.
+// nesting; then any dialog (title, message, items, view, buttons) and the last snackbar. A view that
+// shows none of these is left out (its children not), unless it is a group with an id.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -61,7 +61,8 @@ namespace Android.Host
 		{
 			string id = AppResources.Name("Id", view.Id);
 			string text = (view as TextView)?.Text;
-			if (id == null && string.IsNullOrEmpty(text) && !view.HasClickHandler && !(view is EditText))
+			bool shows = !string.IsNullOrEmpty(text) || view.HasClickHandler || view is EditText || view is NumberPicker || (view is ImageView picture && picture.ImageResource != 0);
+			if (!shows && (id == null || !(view is ViewGroup)))
 				return null;
 			List<string> parts = new List<string> { id ?? "-", view.GetType().Name };
 			if (!string.IsNullOrEmpty(text) || view is EditText)
