@@ -181,15 +181,6 @@ namespace Android.Views
 			return handled;
 		}
 
-		internal bool DispatchTouchEvent(MotionEvent e)
-		{
-			if (Touch == null)
-				return false;
-			TouchEventArgs args = new TouchEventArgs(true, e);
-			Touch(this, args);
-			return args.Handled;
-		}
-
 		// Places the view: measures it to the given size and tells it of its new size and bounds.
 		internal void Layout(int width, int height)
 		{
