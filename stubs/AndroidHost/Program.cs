@@ -90,7 +90,7 @@ namespace AndroidHost
 					HostUser.Back();
 					break;
 				case "up":
-					HostUser.Up();
+					problem = HostUser.Up();
 					break;
 				case "intent":
 					string[] parts = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);

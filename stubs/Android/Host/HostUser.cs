@@ -102,9 +102,12 @@ namespace Android.Host
 			AppHost.Front?.OnBackPressed();
 		}
 
-		public static void Up()
+		public static string Up()
 		{
+			if (AppHost.TopDialog != null)
+				return "the Up arrow is behind the dialog";
 			AppHost.Front?.OnOptionsItemSelected(new HostMenuItem(Android.Resource.Id.Home));
+			return null;
 		}
 
 		// A shown view of the top dialog, or else of the front screen, by its id name or its text.
