@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using Android.App;
+using Android.Content;
 using Android.Host;
 using Bravodex.Activities;
 using Bravodex.Classes;
@@ -44,16 +46,44 @@ public class StartupTests
 		var before = ScreenHost.S;
 		before.FlagFirstTime = false;
 		before.Save();
-		typeof(GlobalItems).GetProperty("S", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		AppHost.Errors.Clear();
+		ProcessRestarted();
 
-		AppHost.Post(() => AppHost.Front.StartActivity(typeof(HowWorksActivity)));
+		AppHost.Post(() => Application.Context.StartActivity(typeof(HowWorksActivity)));
 		AppHost.RunPending();
 
 		Assert.Empty(AppHost.Errors);
 		Assert.NotSame(before, ScreenHost.S);
 		Assert.Equal(before.LaunchCount + 1, ScreenHost.S.LaunchCount);
 		Assert.IsType<MainActivity>(Assert.Single(AppHost.Activities));
+	}
+
+	// A request from another app that starts the app cold (no settings yet) runs the start-up in
+	// two stages and then answers the request.
+	[Fact]
+	public void RequestFromAnotherAppOnAColdStartIsAnswered()
+	{
+		ScreenHost.Ready();
+		ProcessRestarted();
+
+		AppHost.Deliver(new Intent("com.Bravodex.Bravodex.DevList"));
+
+		var notices = new List<string>();
+		Assert.True(ScreenHost.WaitFor(() =>
+		{
+			notices.AddRange(AppHost.TakeNotices());
+			return notices.Exists(n => n.StartsWith("result for the calling app: Ok") && n.Contains("DevList=["));
+		}));
+		Assert.Empty(AppHost.Errors);
+		Assert.NotNull(ScreenHost.S);
+	}
+
+	// As after Android ended the app's process: no screens and no shared state.
+	static void ProcessRestarted()
+	{
+		typeof(GlobalItems).GetProperty("S", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		AppHost.Activities.Clear();
+		AppHost.Errors.Clear();
+		AppHost.TakeNotices();
 	}
 
 	// A share hands the file to another app through a send intent with the FileProvider's
