@@ -11,12 +11,14 @@
 //        firmware minor >= 16: 0x85, 5 samples of float32 (m/s2, rad/s)
 //        older firmware:       0x86, 10 samples of int16 (2048 per g, 16.4 per deg/s)
 //   0x06 stop measuring, 0x07 keep alive, 0x08 colour flash: LED (no answer)
+// Each connection is answered on its own (the stand-in takes any number of them).
 // The samples are played in real time, looping, from the file named by MOTION_MODULE_SAMPLES (see
 // Android.Hardware.SampleFile), at 100 Hz. The settings MOTION_MODULE_NAME, _ADDRESS, _SERIAL,
 // _FIRMWARE, _BATTERY (V) and _RSSI (dBm) describe the module; by default it is module 30 of the
 // measuring service's seed (stubs/MeasuringService/seed.json), firmware 2.16, 3.92 V, -58 dBm.
 using System;
 using System.Buffers.Binary;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Text;
@@ -36,9 +38,8 @@ namespace Android.Bluetooth
 
 		internal static readonly MotionModule Instance = new MotionModule();
 
-		readonly object sync = new object();
-		BluetoothGatt link;
-		CancellationTokenSource streaming;
+		/// <summary>The measuring stream of each connection that asked for one.</summary>
+		readonly Dictionary<BluetoothGatt, CancellationTokenSource> streams = new Dictionary<BluetoothGatt, CancellationTokenSource>();
 
 		static string Setting(string name, string fallback)
 		{
@@ -63,29 +64,17 @@ namespace Android.Bluetooth
 
 		internal void Connect(BluetoothGatt gatt)
 		{
-			lock (sync)
-			{
-				StopStreaming();
-				link = gatt;
-			}
 			gatt.Connected();
 		}
 
 		internal void Disconnect(BluetoothGatt gatt)
 		{
-			lock (sync)
-			{
-				if (link == gatt)
-				{
-					StopStreaming();
-					link = null;
-				}
-			}
+			StopStreaming(gatt);
 		}
 
 		internal void Receive(BluetoothGatt gatt, byte[] command)
 		{
-			if (command == null || command.Length == 0 || gatt != link)
+			if (command == null || command.Length == 0)
 			{
 				return;
 			}
@@ -118,29 +107,31 @@ namespace Android.Bluetooth
 					gatt.Notify(temperatures);
 					break;
 				case 0x05:
-					lock (sync)
+					lock (streams)
 					{
-						if (streaming == null)
+						if (!streams.ContainsKey(gatt))
 						{
-							streaming = new CancellationTokenSource();
-							CancellationToken token = streaming.Token;
-							new Thread(() => Stream(gatt, token)) { IsBackground = true, Name = "MotionModule" }.Start();
+							var stream = new CancellationTokenSource();
+							streams[gatt] = stream;
+							new Thread(() => Stream(gatt, stream.Token)) { IsBackground = true, Name = "MotionModule" }.Start();
 						}
 					}
 					break;
 				case 0x06:
-					lock (sync)
-					{
-						StopStreaming();
-					}
+					StopStreaming(gatt);
 					break;
 			}
 		}
 
-		void StopStreaming()
+		void StopStreaming(BluetoothGatt gatt)
 		{
-			streaming?.Cancel();
-			streaming = null;
+			lock (streams)
+			{
+				if (streams.Remove(gatt, out CancellationTokenSource stream))
+				{
+					stream.Cancel();
+				}
+			}
 		}
 
 		void Stream(BluetoothGatt gatt, CancellationToken token)
