@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -20,37 +19,6 @@ public class DrawMeasurementTests
 {
 	static string ExportFolder => Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, "bravodex", UtilityClass.ExportPath);
 
-	static void StartApp()
-	{
-		Environment.SetEnvironmentVariable("BRAVODEX_DATA", Path.Combine(Path.GetTempPath(), "bravodex-test-" + Guid.NewGuid().ToString("N")));
-		AppHost.Start(typeof(Resource).Assembly);
-		for (int i = 0; i < 50 && AppHost.Front is SplashActivity; i++)
-			AppHost.RunPending(100);
-		AppHost.Errors.Clear();
-	}
-
-	static void Open(Type activity)
-	{
-		AppHost.Post(() => AppHost.Front.StartActivity(activity));
-		AppHost.RunPending();
-	}
-
-	// GlobalItems keeps the app's state in internal members.
-	static object Global(string name, object value = null)
-	{
-		const BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-		FieldInfo field = typeof(GlobalItems).GetField(name, flags);
-		PropertyInfo property = typeof(GlobalItems).GetProperty(name, flags);
-		if (value != null)
-		{
-			if (field != null)
-				field.SetValue(null, value);
-			else
-				property.SetValue(null, value);
-		}
-		return field != null ? field.GetValue(null) : property.GetValue(null);
-	}
-
 	// A measurement of 3D points, made through the app's Measurement class.
 	static Measurement PointsMeasurement(BravodexModes mode, string name)
 	{
@@ -64,7 +32,8 @@ public class DrawMeasurementTests
 	[Fact]
 	public void CadExportsWriteThePointsInTheExportUnit()
 	{
-		StartApp();
+		ScreenHost.Ready();
+		UnitLinear unit = GlobalItems.Unit_LinearExport;
 		GlobalItems.Unit_LinearExport = Units.ListLinearUnits.Find(u => u.Id == 3000); // 0.01 ft
 		Measurement m = PointsMeasurement(BravodexModes.POINTS3D, "pts");
 		var activity = (Android.Support.V7.App.AppCompatActivity)AppHost.Front;
@@ -75,6 +44,7 @@ public class DrawMeasurementTests
 		string dxf2D = File.ReadAllText(Path.Combine(ExportFolder, "pts.DXF"));
 		m.ExportCAD(activity, 3, true, m.Name);
 		string[] csv = File.ReadAllLines(Path.Combine(ExportFolder, "pts.CSV"));
+		GlobalItems.Unit_LinearExport = unit;
 
 		// 1 m is 3.28 ft. The lines join the points in order in 3D; the 2D points lie on the XY plane.
 		Assert.Contains("$INSUNITS\r\n 70\r\n2\r\n", dxf);
@@ -91,13 +61,13 @@ public class DrawMeasurementTests
 	[Fact]
 	public void DrawScreenDrawsAndExportsPngAndPdf()
 	{
-		StartApp();
-		Global("BravodexMode", BravodexModes.Traj3D);
-		Global("Measurements", new List<Measurement> { PointsMeasurement(BravodexModes.Traj3D, "drawn") });
+		ScreenHost.Ready();
+		ScreenHost.SetGlobal("BravodexMode", BravodexModes.Traj3D);
+		ScreenHost.SetGlobal("Measurements", new List<Measurement> { PointsMeasurement(BravodexModes.Traj3D, "drawn") });
+		AppHost.Errors.Clear();
 
-		Open(typeof(ActivityDrawMeasurement));
+		var screen = ScreenHost.Open<ActivityDrawMeasurement>();
 
-		var screen = Assert.IsType<ActivityDrawMeasurement>(AppHost.Front);
 		Assert.Empty(AppHost.Errors);
 		SKCanvasView canvas = screen.FindViewById<SKCanvasView>(Resource.Id.skiaview);
 		using (SKBitmap frame = SKBitmap.FromImage(canvas.Snapshot))
@@ -112,18 +82,19 @@ public class DrawMeasurementTests
 			Assert.Equal(SKColors.White, png.GetPixel(10, 10));
 		}
 		Assert.StartsWith("%PDF-", File.ReadAllText(Path.Combine(ExportFolder, "drawn.pdf")));
+		HostUser.Back();
+		AppHost.RunPending();
 	}
 
 	[Fact]
 	public void GuideStepsThroughTheUniversalScreen()
 	{
-		StartApp();
-		Open(typeof(UniversalBravodexActivity));
-		var screen = Assert.IsType<UniversalBravodexActivity>(AppHost.Front);
+		ScreenHost.Ready();
+		AppHost.Errors.Clear();
+		var screen = ScreenHost.Open<UniversalBravodexActivity>();
 
-		Assert.Null(HostUser.Tap("buttonLeft"));
-		Assert.Null(HostUser.Tap("MainHelpRadioButtonGuide"));
-		AppHost.RunPending();
+		ScreenHost.Tap("buttonLeft");
+		ScreenHost.Tap("MainHelpRadioButtonGuide");
 
 		GuideView guide = screen.FindViewById<GuideView>(Resource.Id.overlayGuide);
 		TextView text = screen.FindViewById<TextView>(Resource.Id.tvCMainText);
@@ -131,25 +102,30 @@ public class DrawMeasurementTests
 		while (guide.Visibility == ViewStates.Visible && texts.Count < 30)
 		{
 			texts.Add(text.Text);
-			Assert.Null(HostUser.Tap("bCNext"));
-			AppHost.RunPending();
+			ScreenHost.Tap("bCNext");
 		}
 		Assert.Empty(AppHost.Errors);
 		Assert.Equal(13, texts.Count);
 		Assert.Equal(screen.GetString(Resource.String.guide_video), texts[0]);
+		HostUser.Back();
+		AppHost.RunPending();
 	}
 
 	[Fact]
 	public void SavedMeasurementsListShowsItsRows()
 	{
-		StartApp();
-		var db = (SavedMeasurementsSQLite)Global("SMFDB");
+		ScreenHost.Ready();
+		var db = (SavedMeasurementsSQLite)ScreenHost.Global("SMFDB");
 		foreach (SavedMeasurementFull old in db.ListAll())
 			db.Delete(old.Id);
-		db.Store(new SavedMeasurementFull { Name = "Kitchen", Mode = "Universal", ValueString = "3.21 m", DateTime = DateTime.Now, Data = "" });
-		db.Store(new SavedMeasurementFull { Name = "Hall", Mode = "Universal", ValueString = "1.50 m", DateTime = DateTime.Now, Data = "" });
+		// The list filters on the mode and name kept from its last use; these rows pass the first.
+		ScreenHost.SetGlobal("ModeFilter", BravodexModes.Universal);
+		ScreenHost.SetGlobal("NameFilter", "");
+		db.Store(new SavedMeasurementFull { Name = "Kitchen", Mode = "Universal", ValueString = "3.21 m", DateTime = System.DateTime.Now, Data = "" });
+		db.Store(new SavedMeasurementFull { Name = "Hall", Mode = "Universal", ValueString = "1.50 m", DateTime = System.DateTime.Now, Data = "" });
+		AppHost.Errors.Clear();
 
-		Open(typeof(ActivitySavedMeasurements));
+		ScreenHost.Open<ActivitySavedMeasurements>();
 
 		string screen = ScreenPrinter.Describe();
 		Assert.Empty(AppHost.Errors);
@@ -157,8 +133,11 @@ public class DrawMeasurementTests
 		Assert.Contains("3.21 m", screen);
 		Assert.Contains("Hall", screen);
 		// A tap selects the row, which lets it be opened.
-		Assert.Contains("ButtonOpen  ImageButton  disabled", screen);
-		Assert.Null(HostUser.Tap("Kitchen"));
-		Assert.DoesNotContain("ButtonOpen  ImageButton  disabled", ScreenPrinter.Describe());
+		ImageButton open = AppHost.Front.FindViewById<ImageButton>(Resource.Id.ButtonOpen);
+		Assert.False(open.Enabled);
+		ScreenHost.Tap("Kitchen");
+		Assert.True(open.Enabled);
+		HostUser.Back();
+		AppHost.RunPending();
 	}
 }
