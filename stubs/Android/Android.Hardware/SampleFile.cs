@@ -11,7 +11,7 @@ using System.Runtime.CompilerServices;
 
 namespace Android.Hardware
 {
-	internal static class SampleFile
+	internal static partial class SampleFile
 	{
 		internal const string DefaultName = "motion_samples.csv";
 
