@@ -75,6 +75,9 @@ public class StartupTests
 		}));
 		Assert.Empty(AppHost.Errors);
 		Assert.NotNull(ScreenHost.S);
+		// The request's screen has finished; the other tests need the app on screen.
+		AppHost.Start(typeof(Bravodex.Resource).Assembly);
+		ScreenHost.Ready();
 	}
 
 	// As after Android ended the app's process: no screens and no shared state.
