@@ -92,6 +92,7 @@ namespace Bravodex.Classes
     internal const int SENSITIVITY_HIGH = 0;
     internal const int SENSITIVITY_MEDIUM = 1;
     internal const int SENSITIVITY_LOW = 2;
+
     internal static bool FlagFlashResult = false;
     internal static bool FlagShowCritique = false;
     internal static bool FlagShowAllCritiques = false;
