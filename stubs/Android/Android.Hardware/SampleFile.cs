@@ -7,7 +7,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace Android.Hardware
 {
@@ -21,21 +20,11 @@ namespace Android.Hardware
 			if (string.IsNullOrEmpty(path))
 			{
 				path = Path.Combine(AppContext.BaseDirectory, DefaultName);
-				if (!File.Exists(path))
-				{
-					path = Path.Combine(Path.GetDirectoryName(SourceFile()), DefaultName);
-				}
 			}
 			return File.ReadLines(path)
 				.Where(line => line.Length > 0 && (char.IsDigit(line[0]) || line[0] == '-' || line[0] == '.'))
 				.Select(line => line.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray())
 				.ToArray();
-		}
-
-		/// <summary>This file's path on the machine that built the stand-in, beside which the default sample file lies.</summary>
-		static string SourceFile([CallerFilePath] string path = "")
-		{
-			return path;
 		}
 
 		/// <summary>Time from the first row to the first row of the next pass, when the file loops.</summary>
