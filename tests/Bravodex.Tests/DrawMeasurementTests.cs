@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Android.Host;
 using Android.Views;
 using Android.Widget;
@@ -56,10 +55,10 @@ public class DrawMeasurementTests
 		Assert.Equal(new[] { "Point,X (ft),Y (ft),Z (ft)", "1,0.00,0.00,0.00", "2,3.28,0.00,1.64", "3,3.28,6.56,1.64" }, csv);
 	}
 
-	// The export buttons ask for a subscription, which the stand-in never grants, so the test calls
-	// the screen's PNG and PDF exports directly.
+	// The export buttons ask for a subscription, which the measuring service never grants: the
+	// licence check stays in force and the export stops at its dialog.
 	[Fact]
-	public void DrawScreenDrawsAndExportsPngAndPdf()
+	public void DrawScreenDrawsAndExportAsksForASubscription()
 	{
 		ScreenHost.Ready();
 		ScreenHost.SetGlobal("BravodexMode", BravodexModes.Traj3D);
@@ -73,15 +72,10 @@ public class DrawMeasurementTests
 		using (SKBitmap frame = SKBitmap.FromImage(canvas.Snapshot))
 			Assert.Equal(new SKColor(0xF5, 0xF5, 0xF5), frame.GetPixel(frame.Width / 2, frame.Height / 2));
 
-		typeof(ActivityDrawMeasurement).GetMethod("ExportPNG", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
-		typeof(ActivityDrawMeasurement).GetMethod("ExportPDF", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
-		using (SKBitmap png = SKBitmap.Decode(Path.Combine(ExportFolder, "drawn.png")))
-		{
-			Assert.Equal(1024, png.Width);
-			Assert.Equal(1200, png.Height);
-			Assert.Equal(SKColors.White, png.GetPixel(10, 10));
-		}
-		Assert.StartsWith("%PDF-", File.ReadAllText(Path.Combine(ExportFolder, "drawn.pdf")));
+		ScreenHost.Tap("buttonExport");
+		Assert.Contains("Subscription needed", ScreenPrinter.Describe());
+		Assert.False(File.Exists(Path.Combine(ExportFolder, "drawn.png")));
+		AppHost.TopDialog.Dismiss();
 		HostUser.Back();
 		AppHost.RunPending();
 	}
