@@ -172,10 +172,15 @@ namespace Android.App
 		}
 
 		// The lifecycle steps the host takes, each only from the state before it.
-		internal void PerformCreate()
+		internal void PerformCreate(Bundle savedInstanceState)
 		{
 			LifeState = State.Created;
-			OnCreate(null);
+			OnCreate(savedInstanceState);
+		}
+
+		internal void PerformSaveInstanceState(Bundle outState)
+		{
+			OnSaveInstanceState(outState);
 		}
 
 		internal void PerformStart()

@@ -29,9 +29,11 @@ namespace Android.OS
 			Task.Delay(TimeSpan.FromMilliseconds(Math.Max(0, delayMillis))).ContinueWith(t => Post(action));
 		}
 
-		// Runs one queued message, waiting at most timeoutMillis for one; false when none came.
+		// Runs one queued message, waiting at most timeoutMillis for one; false when none came. The
+		// thread that runs the loop is the loop's thread.
 		internal bool RunOne(int timeoutMillis)
 		{
+			Thread = System.Threading.Thread.CurrentThread;
 			if (!queue.TryTake(out Action action, timeoutMillis))
 				return false;
 			Host.AppHost.Run(action);

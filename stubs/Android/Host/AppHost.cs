@@ -190,7 +190,7 @@ namespace Android.Host
 			activity.Intent = intent;
 			activity.StartedByOtherApp = fromOtherApp;
 			Activities.Add(activity);
-			activity.PerformCreate();
+			activity.PerformCreate(null);
 			if (!activity.IsFinishing)
 			{
 				activity.PerformStart();
@@ -229,18 +229,22 @@ namespace Android.Host
 				Notice("the app has closed");
 		}
 
-		// Destroys an activity and makes it again in its place, with the same intent.
+		// Destroys an activity and makes it again in its place, with the same intent and the state it
+		// saved.
 		internal static void Recreate(Activity activity)
 		{
 			int index = Activities.IndexOf(activity);
 			if (index < 0)
 				return;
 			bool wasFront = activity == Front;
+			Bundle state = new Bundle();
+			activity.PerformPause();
+			activity.PerformSaveInstanceState(state);
 			activity.PerformDestroy();
 			Activity again = (Activity)Activator.CreateInstance(activity.GetType());
 			again.Intent = activity.Intent;
 			Activities[index] = again;
-			again.PerformCreate();
+			again.PerformCreate(state);
 			again.PerformStart();
 			if (wasFront)
 			{
