@@ -1,8 +1,8 @@
-// The host side of the Android stand-in: what Android does for an app on a phone. It loads the app,
-// keeps its activity stack (Launch, Remove, Recreate), runs the UI loop on the thread that started it
-// (RunPending), keeps the shown dialogs, the last snackbar and the notices for the user (toasts,
-// snackbars, intents for other apps, results, errors), and acts as the user (Tap, Hold, Type, Done,
-// Back, Up). stubs/AndroidHost and the app's tests drive it.
+// The host side of the Android stand-in, in place of the Android system of a phone. It loads the
+// app, keeps its activity stack (Launch, Remove, Recreate), runs the UI loop on the calling thread
+// (RunPending), and keeps the shown dialogs, the last snackbar and the notices for the user
+// (toasts, snackbars, intents for other apps, results, errors). stubs/AndroidHost and the app's
+// tests drive it (with HostUser as the user and ScreenPrinter as the screen).
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,6 @@
-// The host's reading of the app's resources: names and ids through the app's Resource class (by
-// reflection), and strings and colours from Resources/values/*.xml and drawables from
-// Resources/drawable*/ beside the app assembly.
+// The host's reading of the app's resources, in place of Android's compiled resources: names and
+// ids through the app's Resource class (by reflection), strings and colours from
+// Resources/values/*.xml and drawables from Resources/drawable*/ beside the app assembly.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,5 @@
-// The host's action bar item: the Up arrow (Android.Resource.Id.Home) that the user can tap.
+// The host's action bar item, in place of Android's menu item: the Up arrow
+// (Android.Resource.Id.Home) that the user can tap.
 using Android.Views;
 
 namespace Android.Host

@@ -1,6 +1,7 @@
-// The host acting as the user on the front screen: taps a view (by its id name or its text), a dialog
-// button or item (by its text) or the snackbar's action, holds a view, types into a view, presses the
-// keyboard's Done key, Back and the Up arrow. Each returns null when done, else why it could not.
+// The host acting as the user, in place of a finger and keyboard on the phone's screen: taps a view
+// (by its id name or its text), a dialog button or item (by its text) or the snackbar's action,
+// holds a view, types into a view, presses the keyboard's Done key, Back and the Up arrow. Each
+// returns null when done, else why it could not.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The host's window manager (Context.WindowService): knows the host's one screen.
+// The host's window manager (Context.WindowService), in place of Android's: knows the one screen.
 using Android.Views;
 
 namespace Android.Host

@@ -1,4 +1,5 @@
-// The host's editor of shared preferences: collects changes and writes them to the file on Commit.
+// The host's editor of shared preferences, in place of Android's: collects changes and writes them
+// to the file on Commit.
 using System.Collections.Generic;
 using Android.Content;
 

@@ -1,5 +1,5 @@
-// The host's shared preferences: one JSON file per name in DataDirectory/shared_prefs, so settings
-// survive a restart of the program.
+// The host's shared preferences, in place of Android's store: one JSON file per name in
+// DataDirectory/shared_prefs, so settings survive a restart of the program.
 using System.Collections.Generic;
 using System.IO;
 using Android.Content;

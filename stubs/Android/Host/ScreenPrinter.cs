@@ -1,7 +1,8 @@
-// The host's screen: the action bar (title, Up arrow), the front activity's shown views, one a line
-// (id name, type, text and state: checked, value, hint, image, tappable, disabled), indented by
-// nesting; then any dialog (title, message, items, view, buttons) and the last snackbar. A view that
-// shows none of these is left out (its children not), unless it is a group with an id.
+// The host's screen, in place of the phone's display, printed as text: the action bar (title, Up
+// arrow), the front activity's shown views, one a line (id name, type, text and state: checked,
+// value, hint, image, tappable, disabled), indented by nesting; then any dialog (title, message,
+// items, view, buttons) and the last snackbar. A view that shows none of these is left out (its
+// children not), unless it is a group with an id.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
