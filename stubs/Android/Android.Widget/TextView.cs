@@ -96,14 +96,14 @@ namespace Android.Widget
 		{
 		}
 
-		// The keyboard's action key (Done, Next) pressed while this view has the focus.
+		// The keyboard's action key (Done, Next) pressed while this view has the focus; false if
+		// nothing listens for it.
 		internal bool OnEditorAction(ImeAction action)
 		{
 			if (EditorAction == null)
 				return false;
-			EditorActionEventArgs e = new EditorActionEventArgs(false, action);
-			EditorAction(this, e);
-			return e.Handled;
+			EditorAction(this, new EditorActionEventArgs(false, action));
+			return true;
 		}
 
 		public partial class EditorActionEventArgs : EventArgs
