@@ -4,8 +4,6 @@ namespace Android.Content.PM
 {
 	public enum ScreenOrientation
 	{
-		Unspecified = -1,
-		Landscape = 0,
 		Portrait = 1,
 		Sensor = 4,
 		UserLandscape = 11,

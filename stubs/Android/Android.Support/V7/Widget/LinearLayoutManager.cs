@@ -6,7 +6,6 @@ namespace Android.Support.V7.Widget
 {
 	public partial class LinearLayoutManager : RecyclerView.LayoutManager
 	{
-		public const int Horizontal = 0;
 		public const int Vertical = 1;
 
 		public LinearLayoutManager(Context context)
