@@ -97,6 +97,12 @@ namespace Android.Host
 			TakeNotices();
 			AppAssembly = app;
 			AppDirectory = Path.GetDirectoryName(app.Location);
+			// Android gives the app a home of its own: the data folder, whose Documents folder is
+			// the app's documents folder (SpecialFolder.MyDocuments).
+			string data = Path.GetFullPath(DataDirectory);
+			System.Environment.SetEnvironmentVariable("BRAVODEX_DATA", data);
+			Directory.CreateDirectory(Path.Combine(data, "Documents"));
+			System.Environment.SetEnvironmentVariable("HOME", data);
 			Looper.MainLooper.Thread = System.Threading.Thread.CurrentThread;
 			Type launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 			Post(() => Launch(new Intent(Application.Context, launcher)));
