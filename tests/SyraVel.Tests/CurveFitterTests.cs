@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using App;
 using Xunit;
 
@@ -34,6 +35,33 @@ public class CurveFitterTests
 		Assert.Equal(4.0, x[1], 6);
 		Assert.Equal(5.0, x[2], 6);
 		Assert.True(res.Mean < 1e-12);
+	}
+
+	// A parameter pushed against its limit stays there while the others go on to their best fit.
+	// WorkingState's initialisers read the missing embedded resources, so its arrays are set here.
+	[Fact]
+	public void FitGoesOnWithTheOthersWhenAParameterReachesItsLimit()
+	{
+		MPFitLib.mp_func line = (p, fvec, dvec, prv) =>
+		{
+			for (int i = 0; i < 5; i++)
+			{
+				fvec[i] = p[0] * i + p[1] - (2 * i + 1);
+			}
+			return 0;
+		};
+		WorkingState slope = (WorkingState)RuntimeHelpers.GetUninitializedObject(typeof(WorkingState));
+		slope.Indices = new[] { 0, 1 };
+		slope.Values = new[] { 0, 1.5 };
+		double[] x = { 0, 0 };
+		SimulationState res = new SimulationState(2);
+
+		int status = CurveFitter.Fit(line, 5, 2, x, new[] { slope, null }, null, null, ref res, null);
+
+		Assert.InRange(status, 1, 4);
+		Assert.Equal(1.5, x[0], 9);
+		Assert.Equal(2.0, x[1], 6);
+		Assert.Equal(2.5, res.Mean, 6);
 	}
 
 	[Fact]

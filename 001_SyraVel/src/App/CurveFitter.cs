@@ -109,6 +109,7 @@ namespace App {
                 // Normal equations: a = J'J, g = J'f.
                 double[,] a = new double[nfree, nfree];
                 double[] g = new double[nfree];
+                bool[] held = new bool[nfree];
                 double fnorm = Math.Sqrt(chi2);
                 double gradCos = 0;
                 for (int k = 0; k < nfree; k++) {
@@ -123,7 +124,10 @@ namespace App {
                     for (int i = 0; i < m; i++) {
                         g[k] += jac[i, k] * fvec[i];
                     }
-                    if (a[k, k] > 0) {
+                    // A parameter at a limit whose descent points past it is held this iteration.
+                    int j = free[k];
+                    held[k] = (x[j] == lower[j] && g[k] > 0) || (x[j] == upper[j] && g[k] < 0);
+                    if (a[k, k] > 0 && !held[k]) {
                         gradCos = Math.Max(gradCos, Math.Abs(g[k]) / (Math.Sqrt(a[k, k]) * fnorm));
                     }
                 }
@@ -138,10 +142,10 @@ namespace App {
                     double[] rhs = new double[nfree];
                     for (int k = 0; k < nfree; k++) {
                         for (int l = 0; l < nfree; l++) {
-                            damped[k, l] = a[k, l];
+                            damped[k, l] = held[k] || held[l] ? 0 : a[k, l];
                         }
-                        damped[k, k] += lambda * (a[k, k] > 0 ? a[k, k] : 1);
-                        rhs[k] = -g[k];
+                        damped[k, k] = (held[k] ? 0 : a[k, k]) + lambda * (a[k, k] > 0 ? a[k, k] : 1);
+                        rhs[k] = held[k] ? 0 : -g[k];
                     }
                     double[] delta = Solve(damped, rhs);
                     double stepNorm = 0;
