@@ -39,9 +39,11 @@ namespace AndroidHost
 				commands.CompleteAdding();
 			}) { IsBackground = true };
 			reader.Start();
+			// The UI loop runs in bounded turns, so a screen that keeps posting does not keep the
+			// next command waiting.
 			while (!commands.IsCompleted)
 			{
-				AppHost.RunPending(50);
+				AppHost.RunPending(50, 250);
 				PrintNotices();
 				if (!Equals(shown, Identity()))
 					Show();
@@ -50,7 +52,7 @@ namespace AndroidHost
 				if (Console.IsInputRedirected)
 					Console.WriteLine("> " + command);
 				bool go = Execute(command.Trim());
-				AppHost.RunPending(300);
+				AppHost.RunPending(300, 2000);
 				PrintNotices();
 				if (!go || AppHost.Front == null)
 					break;
@@ -104,9 +106,7 @@ namespace AndroidHost
 					break;
 				case "wait":
 					int.TryParse(rest, out int millis);
-					DateTime until = DateTime.UtcNow.AddMilliseconds(millis);
-					while (DateTime.UtcNow < until)
-						AppHost.RunPending(Math.Max(1, (int)(until - DateTime.UtcNow).TotalMilliseconds));
+					AppHost.RunPending(millis, millis);
 					break;
 				case "quit":
 				case "exit":

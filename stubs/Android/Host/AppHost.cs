@@ -129,6 +129,22 @@ namespace Android.Host
 			return ran;
 		}
 
+		// Runs the UI loop until no message has come for quietMillis or limitMillis have passed,
+		// whichever comes first, so that it returns in time however often the app posts; true if any
+		// ran. With quietMillis at least limitMillis it runs what comes for limitMillis.
+		public static bool RunPending(int quietMillis, int limitMillis)
+		{
+			bool ran = false;
+			DateTime until = DateTime.UtcNow.AddMilliseconds(limitMillis);
+			while (true)
+			{
+				double left = (until - DateTime.UtcNow).TotalMilliseconds;
+				if (left <= 0 || !Looper.MainLooper.RunOne((int)Math.Ceiling(Math.Min(quietMillis, left))))
+					return ran;
+				ran = true;
+			}
+		}
+
 		// Runs one message of a loop. An exception would end the app on Android; here it is reported
 		// and the loop goes on.
 		internal static void Run(Action action)
