@@ -3,7 +3,7 @@
 // screen (its views with their id names, types, texts and states; any dialog; toasts and other
 // notices) and reads commands from standard input, typed or from a file or pipe, to act as the user:
 //   tap NAME          tap a view by its id name or text, a dialog button or item, a snackbar action
-//   hold NAME         long-tap a view
+//   hold NAME         long-tap a view or a list row
 //   type NAME TEXT    type TEXT into a view (a number picker takes a value)
 //   done NAME         press the keyboard's Done key in a view
 //   back / up         the Back key / the action bar's Up arrow

@@ -88,6 +88,11 @@ namespace Android.Views
 			get { return Click != null || onClickListener != null; }
 		}
 
+		internal bool HasLongClickHandler
+		{
+			get { return LongClick != null || onLongClickListener != null; }
+		}
+
 		public ViewPropertyAnimator Animate()
 		{
 			return animator ?? (animator = new ViewPropertyAnimator(this));

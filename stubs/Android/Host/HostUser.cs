@@ -1,7 +1,7 @@
 // The host acting as the user, in place of a finger and keyboard on the phone's screen: taps a view
 // (by its id name or its text), a dialog button or item (by its text) or the snackbar's action,
-// holds a view, types into a view, presses the keyboard's Done key, Back and the Up arrow. Each
-// returns null when done, else why it could not.
+// holds a view or a list row, types into a view, presses the keyboard's Done key, Back and the Up
+// arrow. Each returns null when done, else why it could not.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,7 +58,11 @@ namespace Android.Host
 			View view = Find(target, out string problem);
 			if (view == null)
 				return problem;
-			return view.PerformLongClick() ? null : target + " does not answer a long tap";
+			// As with a tap, a text of a list row is held through the row that listens.
+			View held = view;
+			while (held != null && !held.HasLongClickHandler)
+				held = held.ParentGroup;
+			return held != null && held.PerformLongClick() ? null : target + " does not answer a long tap";
 		}
 
 		public static string Type(string target, string text)
