@@ -4,13 +4,15 @@
 // notices) and reads commands from standard input, typed or from a file or pipe, to act as the user:
 //   tap NAME          tap a view by its id name or text, a dialog button or item, a snackbar action
 //   hold NAME         long-tap a view or a list row
-//   type NAME TEXT    type TEXT into a view (a number picker takes a value)
+//   type NAME TEXT    type TEXT into a view (a number picker takes a value); NAME may be a text
+//                     box's hint, "-" the only text box of a dialog, "in quotes" with spaces
 //   done NAME         press the keyboard's Done key in a view
 //   back / up         the Back key / the action bar's Up arrow
 //   intent ACTION [KEY=VALUE ...]   an intent from another app
 //   wait MS / show / quit
 using System;
 using System.Collections.Concurrent;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.Content;
 using Android.Host;
@@ -82,8 +84,9 @@ namespace AndroidHost
 					problem = HostUser.Hold(rest);
 					break;
 				case "type":
-					string[] target = rest.Split(' ', 2);
-					problem = HostUser.Type(target[0], target.Length > 1 ? target[1] : "");
+					Match name = Word.Match(rest);
+					int end = name.Index + name.Length;
+					problem = HostUser.Type(Unquote(name.Value), end < rest.Length ? rest.Substring(end + 1) : "");
 					break;
 				case "done":
 					problem = HostUser.Done(rest);
@@ -118,6 +121,15 @@ namespace AndroidHost
 			if (problem != null)
 				Console.WriteLine("! " + problem);
 			return true;
+		}
+
+		// A word of a command: up to a space outside double quotes, so that "e.g. Kitchen wall" or
+		// Device="Bravodex 030" is one word.
+		static readonly Regex Word = new Regex("(?:\"[^\"]*\"|[^\\s\"])+");
+
+		static string Unquote(string word)
+		{
+			return word.Replace("\"", "");
 		}
 
 		static object Identity()

@@ -1,7 +1,7 @@
 // The host acting as the user, in place of a finger and keyboard on the phone's screen: taps a view
 // (by its id name or its text), a dialog button or item (by its text) or the snackbar's action,
-// holds a view or a list row, types into a view, presses the keyboard's Done key, Back and the Up
-// arrow. Each returns null when done, else why it could not.
+// holds a view or a list row, types into a view (a text box also by its hint), presses the
+// keyboard's Done key, Back and the Up arrow. Each returns null when done, else why it could not.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -115,14 +115,19 @@ namespace Android.Host
 			return null;
 		}
 
-		// A shown view of the top dialog, or else of the front screen, by its id name or its text.
+		// A shown view of the top dialog, or else of the front screen, by its id name, its text or its
+		// hint. A text box that a dialog makes in code has no id: "-", as the screen shows it, names
+		// the dialog's only text box.
 		static View Find(string target, out string problem)
 		{
 			problem = null;
 			View root = AppHost.TopDialog is AlertDialog dialog ? dialog.View : AppHost.Front?.Content;
 			List<View> shown = Shown(root).ToList();
+			List<EditText> boxes = shown.OfType<EditText>().ToList();
 			View view = shown.FirstOrDefault(v => Same(AppResources.Name("Id", v.Id), target))
-				?? shown.FirstOrDefault(v => v is TextView t && Same(t.Text, target));
+				?? shown.FirstOrDefault(v => v is TextView t && Same(t.Text, target))
+				?? boxes.FirstOrDefault(e => Same(e.Hint, target))
+				?? (target.Trim() == "-" && AppHost.TopDialog != null && boxes.Count == 1 ? boxes[0] : null);
 			if (view == null)
 				problem = "nothing called " + target + (AppHost.TopDialog != null ? " on the dialog" : " on the screen");
 			return view;
