@@ -8,10 +8,11 @@
 //                     box's hint, "-" the only text box of a dialog, "in quotes" with spaces
 //   done NAME         press the keyboard's Done key in a view
 //   back / up         the Back key / the action bar's Up arrow
-//   intent ACTION [KEY=VALUE ...]   an intent from another app
+//   intent ACTION [KEY=VALUE ...]   an intent from another app (KEY="A VALUE" with spaces)
 //   wait MS / show / quit
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Android.Content;
@@ -98,7 +99,7 @@ namespace AndroidHost
 					problem = HostUser.Up();
 					break;
 				case "intent":
-					string[] parts = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					string[] parts = Word.Matches(rest).Select(m => Unquote(m.Value)).ToArray();
 					Intent intent = new Intent(parts.Length > 0 ? parts[0] : "");
 					foreach (string part in parts[1..])
 					{
