@@ -98,11 +98,14 @@ namespace Android.Host
 			AppAssembly = app;
 			AppDirectory = Path.GetDirectoryName(app.Location);
 			// Android gives the app a home of its own: the data folder, whose Documents folder is
-			// the app's documents folder (SpecialFolder.MyDocuments).
+			// the app's documents folder (SpecialFolder.MyDocuments) and whose .local/share is its
+			// local application data (SpecialFolder.LocalApplicationData).
 			string data = Path.GetFullPath(DataDirectory);
 			System.Environment.SetEnvironmentVariable("BRAVODEX_DATA", data);
 			Directory.CreateDirectory(Path.Combine(data, "Documents"));
+			Directory.CreateDirectory(Path.Combine(data, ".local", "share"));
 			System.Environment.SetEnvironmentVariable("HOME", data);
+			System.Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(data, ".local", "share"));
 			Looper.MainLooper.Thread = System.Threading.Thread.CurrentThread;
 			Type launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 			Post(() => Launch(new Intent(Application.Context, launcher)));
