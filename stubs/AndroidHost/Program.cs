@@ -101,7 +101,7 @@ namespace AndroidHost
 				case "intent":
 					string[] parts = Word.Matches(rest).Select(m => Unquote(m.Value)).ToArray();
 					Intent intent = new Intent(parts.Length > 0 ? parts[0] : "");
-					foreach (string part in parts[1..])
+					foreach (string part in parts.Skip(1))
 					{
 						string[] pair = part.Split('=', 2);
 						intent.PutExtra(pair[0], pair.Length > 1 ? pair[1] : "");
