@@ -123,19 +123,10 @@ namespace Android.Host
 			Looper.MainLooper.Post(action);
 		}
 
-		// Runs the UI loop until no message has come for quietMillis; true if any ran.
-		public static bool RunPending(int quietMillis = 200)
-		{
-			bool ran = false;
-			while (Looper.MainLooper.RunOne(quietMillis))
-				ran = true;
-			return ran;
-		}
-
 		// Runs the UI loop until no message has come for quietMillis or limitMillis have passed,
-		// whichever comes first, so that it returns in time however often the app posts; true if any
-		// ran. With quietMillis at least limitMillis it runs what comes for limitMillis.
-		public static bool RunPending(int quietMillis, int limitMillis)
+		// whichever comes first, so that a bounded run returns in time however often the app posts;
+		// true if any ran. With quietMillis at least limitMillis it runs what comes for limitMillis.
+		public static bool RunPending(int quietMillis = 200, int limitMillis = int.MaxValue)
 		{
 			bool ran = false;
 			DateTime until = DateTime.UtcNow.AddMilliseconds(limitMillis);
