@@ -456,9 +456,8 @@ namespace App {
             List<int> rv = new List<int>();
             rv.Add(lower);
             int lci = lower;
-            // This loop covers secondWaitEnd to secondLocationIndex, not the lower and upper
-            // arguments.
-            for (int i = secondWaitEnd; i <= secondLocationIndex; i += EmbeddedResources.ReadInt(7952)) {
+            // This loop covers the range given by the lower and upper arguments.
+            for (int i = lower + EmbeddedResources.ReadInt(7940); i <= upper; i += EmbeddedResources.ReadInt(7952)) {
                 double alt2 = steps[i - EmbeddedResources.ReadInt(7940)].Timestamp - steps[lci].Timestamp;
                 double alt3 = steps[i].Timestamp - steps[lci].Timestamp;
                 if (engine.Options.flightPointStep - alt2 < alt3 - engine.Options.flightPointStep) {
