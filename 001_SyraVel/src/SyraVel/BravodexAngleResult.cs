@@ -90,6 +90,7 @@ namespace SyraVel
 				//copy key params
 				this.Device2 = mr.Device2;
 				this.IsRefined = mr.IsRefined;
+				this.MovementTime = mr.MovementTime;
 				// OR-ed so a warning from any single session survives into the averaged result.
 				this.FlagWarning = this.FlagWarning || mr.FlagWarning;
 				// Merges warning codes from all sessions without adding duplicates.
