@@ -254,9 +254,9 @@ namespace SyraVel
 		private double[] getAreaBasepoint(BravodexResult mr, bool addDeviceSize=false){
 			double[] area = new double[2];
 			
-			// The count check compares against the root index itself, so a list whose count equals
-			// that index still reaches an index equal to its count.
-			if(mr.GyroTraces.Count >= 3 && mr.PointsOfInterest2.Count >= (int)PointFlag.Root){
+			// The count check requires the list to be longer than the root index, so the root entry
+			// is always present.
+			if(mr.GyroTraces.Count >= 3 && mr.PointsOfInterest2.Count > (int)PointFlag.Root){
 				// The base direction is the trace point at the step recorded by the root point of
 				// interest instead of the first trace point.
 				double[] root = mr.GyroTraces[mr.PointsOfInterest2[(int)PointFlag.Root].StepNumber];
