@@ -52,8 +52,8 @@ namespace SyraVel
 				double vecAngle = (AttitudeMath.DotQuaternion(AttitudeMath.Normalize(powerMean), AttitudeMath.Normalize(compFinFin)));
 				Higher = vecAngle < 90;
 				// Value comes from a norm and so is never negative; the sign is set here from
-				// which way the reading points. SignedValue flips it again when Higher is false,
-				// giving back the magnitude.
+				// which way the reading points. SignedValue returns it as it stands, keeping
+				// that sign.
 				if (!Higher) Value = -Value;
 
 				double[] compSide = AttitudeMath.SubtractVectors(compFinFin, compDiff);
@@ -138,7 +138,7 @@ namespace SyraVel
 
 		public double SignedValue
 		{
-			get { return Higher ? Value : -Value; }
+			get { return Value; }
 		}
 		public bool Higher
 		{
