@@ -120,9 +120,9 @@ namespace SyraVel
                 sum += mhr.Value;
             }
 
-            // The mean and the consistency check run only when there are at least two results; an
+            // The mean and the consistency check run only when there is at least one result; an
             // empty list leaves Value at 0.
-            if(results.Count > 1)
+            if(results.Count > 0)
             {
                 Value = sum / results.Count;
                 //check if values are within 10%.
