@@ -97,6 +97,7 @@ namespace SyraVel
 
             ShapeBF = new ShapeDetail(listShapeBF);
             ShapePV = new ShapeDetail(listShapePV);
+            this.Value = Math.Max(ShapeBF.Perimeter, ShapePV.Perimeter);
             // AverageCirC is added at most once, however many inputs failed the average check.
             if (ShapeBF.AverageBad || ShapePV.AverageBad)
             {
