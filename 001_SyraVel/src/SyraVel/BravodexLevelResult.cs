@@ -220,9 +220,9 @@ namespace SyraVel
                 sumAN += mlr.Angle;
             }
 
-            // With one run or none, HeightDiff, Sideways and Angle stay at the zeros set at start
+            // With no runs, HeightDiff, Sideways and Angle stay at the zeros set at start
             // and no spread check is done.
-            if (heightDiffs.Count > 1)
+            if (heightDiffs.Count > 0)
             {
                 HeightDiff = sumHD / heightDiffs.Count;
                 Sideways = sumSW / sidewayDiffs.Count;
