@@ -87,9 +87,9 @@ namespace SyraVel
                 sumClosed += res.ValueClosed;
             }
             
-            // With one result or none, the values stay at zero from init, and no warning is
+            // With no results, the values stay at zero from init, and no warning is
             // raised.
-            if (listValuesOpen.Count > 1)
+            if (listValuesOpen.Count > 0)
             {
                 //Use the centroid as the average
                 ValueOpen = sumOpen / listValuesOpen.Count;
@@ -332,10 +332,11 @@ namespace SyraVel
                             yaw0 = dyawp;
                         }
 
-                        // The two entries are the cos and sin of half the yaw angle, the
-                        // half-angle form of a rotation about the vertical axis. It is passed to
-                        // QuaternionRelative as it stands.
-                        double[] b = {Math.Cos(yaw0 / 2.0), Math.Sin(yaw0 / 2.0)};
+                        // A quaternion in the same x, y, z, w layout as the identity above, built
+                        // from the cos and sin of half the yaw angle, the half-angle form of a
+                        // rotation about the vertical axis. It is passed to QuaternionRelative as
+                        // it stands.
+                        double[] b = {0.0, 0.0, Math.Sin(yaw0 / 2.0), Math.Cos(yaw0 / 2.0)};
                         qRot = b;
                     }
 
