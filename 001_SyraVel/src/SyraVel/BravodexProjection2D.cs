@@ -248,7 +248,7 @@ namespace SyraVel
             // Dropping the stored shape makes later orbit and elevation changes project these raw
             // points rather than re-read the shape.
             _IrrShape = null;
-            _Points3D.Clear();
+            var points3D = new List<BravodexPoint>();
             foreach (var p in points)
             {
                 var xyz = new double[3];
@@ -256,8 +256,9 @@ namespace SyraVel
                 {
                     xyz[i] = p[i];
                 }
-                _Points3D.Add(new BravodexPoint(xyz, BravodexPoint.BravodexPointTypeEnum.Contour));
+                points3D.Add(new BravodexPoint(xyz, BravodexPoint.BravodexPointTypeEnum.Contour));
             }
+            _Points3D = points3D;
 
             // A single point has no extent to scale or project, so one or zero points clears the
             // view instead.
@@ -276,11 +277,12 @@ namespace SyraVel
         public void UpdatePoints3D(List<BravodexPoint> points)
         {
             _IrrShape = null;
-            _Points3D.Clear();
+            var points3D = new List<BravodexPoint>();
             foreach (var p in points)
             {
-                _Points3D.Add(p);
+                points3D.Add(p);
             }
+            _Points3D = points3D;
             if (_Points3D.Count > 1)
             {
                 _CalcScale();
