@@ -99,9 +99,9 @@ namespace SyraVel
                 }
 
             }
-            // With zero or one usable reading, Value and Perpendicular stay at 0 and no repeat
-            // check is done.
-            if (listV.Count > 1)
+            // With no usable reading, Value and Perpendicular stay at 0; with one, the repeat
+            // check cannot flag anything.
+            if (listV.Count > 0)
             {
                 Value = totV / listV.Count;
                 Perpendicular = totP / listP.Count;
