@@ -29,7 +29,7 @@ namespace SyraVel
         public double[] Components { get; private set; }
 
         private List<BravodexPoint> _pointsOpen = new List<BravodexPoint>();
-        private List<BravodexPoint> _movements;
+        private List<BravodexPoint> _movements = new List<BravodexPoint>();
         private List<BravodexPoint> _pointsClosed = new List<BravodexPoint>();
         private List<double> _stepDisplacementsOpen = new List<double>();
 
@@ -332,7 +332,7 @@ namespace SyraVel
             {
                 double[] minusEnd = _movements[_movements.Count - 1].XYZ;
 
-                for (int i = 1; i < _movements.Count; i++)
+                for (int i = 0; i < _movements.Count; i++)
                 {
                     translation = new double[] { 0.0, 0.0, 0.0 };
 
