@@ -81,11 +81,11 @@ namespace SyraVel
             double convergenceRatio = maxdev / mag;
 
             double convergenceWeigt = 0;
-            if (convergenceRatio == 0)
+            if (convergenceRatio < 0.05)
             {
                 convergenceWeigt = 1;
             }
-            else if (convergenceRatio >= 0.1 || convergenceRatio < 0.05)
+            else if (convergenceRatio >= 0.1)
             {
                 convergenceWeigt = 0;
             }
@@ -123,9 +123,9 @@ namespace SyraVel
                 Double yDelta = (point[1] - IdealY) * (point[1] - IdealY);
                 output[ii] = Math.Abs(Math.Sqrt(xDelta + yDelta) - IdealMag);
 
-                // The index steps by three, so the residual is written only for every third entry
-                // of pointsList.
-                ii += 3;
+                // The index steps by one, so the residual is written for every entry of
+                // pointsList.
+                ii++;
             }
 
             return 0;
