@@ -1468,11 +1468,12 @@ namespace Bravodex.Activities
                     mScale = 1;
                     mScaleCentre = new SKPoint();
                     // The orbit and elevation preview is committed only when the gesture was a
-                    // one-finger drag. After a two-finger pinch the in-progress orbit values still
-                    // come from an earlier drag.
+                    // one-finger drag. The in-progress values are cleared once committed.
                     if (!vmDM.flagGestureTwoFingers)
                     {
                         vmDM.mBravodexProj.UpdateOrbitAndElevation(vmDM.mOrbitInProgress, vmDM.mElevationInProgress, true);
+                        vmDM.mOrbitInProgress = 0;
+                        vmDM.mElevationInProgress = 0;
                     }
                     // redraw
                     skiaCanvas.Invalidate();
@@ -1593,6 +1594,8 @@ namespace Bravodex.Activities
                             closePathEnds = GlobalItems.S.Flag3DPointsClosePathEnds;
                         else if (GlobalItems.BravodexMode == BravodexModes.TrajectoryCart)
                             closePathEnds = GlobalItems.S.Flag3DTrajClosePathEnds;
+                        else if (GlobalItems.BravodexMode == BravodexModes.PolyCam)
+                            closePathEnds = GlobalItems.S.FlagPolygonClosePathEnds;
 
                         List<string> strings = vmDM.mMeasurement.GetSidesText(vmDM.mProjMode == ProjectionModeEnum.PlanView, !closePathEnds, true, false);
 
