@@ -156,7 +156,7 @@ namespace Bravodex.Activities
         }
 
         /// <summary>
-        /// Any load, SSL or HTTP error lands here. It may run more than once for one page, and each
+        /// Any SSL error, and any load or HTTP error of the main page, lands here. It may run more than once for one page, and each
         /// call shows a new dialog.
         /// </summary>
         private void Wvc_Error(object sender, bool e)
@@ -269,8 +269,8 @@ namespace Bravodex.Activities
     }
 
     /// <summary>
-    /// Turns WebViewClient callbacks into events. Load, SSL and HTTP errors all raise the same
-    /// Error event with the value true.
+    /// Turns WebViewClient callbacks into events. SSL errors, and load and HTTP errors of the main
+    /// frame, all raise the same Error event with the value true.
     /// </summary>
     internal class MyWebViewClient : WebViewClient
     {
@@ -287,7 +287,8 @@ namespace Bravodex.Activities
         public override void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
         {
             base.OnReceivedError(view, request, error);
-            Error?.Invoke(view, true);
+            if (request.IsForMainFrame)
+                Error?.Invoke(view, true);
         }
 
         public override void OnReceivedSslError(WebView view, SslErrorHandler handler, Android.Net.Http.SslError error)
@@ -301,7 +302,8 @@ namespace Bravodex.Activities
         public override void OnReceivedHttpError(WebView view, IWebResourceRequest request, WebResourceResponse errorResponse)
         {
             base.OnReceivedHttpError(view, request, errorResponse);
-            Error?.Invoke(view, true);
+            if (request.IsForMainFrame)
+                Error?.Invoke(view, true);
         }
     }
 }

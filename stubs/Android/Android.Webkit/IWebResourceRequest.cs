@@ -4,5 +4,6 @@ namespace Android.Webkit
 {
 	public partial interface IWebResourceRequest
 	{
+		bool IsForMainFrame { get; }
 	}
 }
