@@ -774,7 +774,7 @@ namespace Bravodex.Activities
 
         private void M_B_2_Click(object sender, EventArgs e)
         {
-            // The reset mail is requested on the UI thread. Afterwards the screen switches to
+            // The reset mail is requested on a background task. Afterwards the screen switches to
             // login mode, even when it started from account editing.
             if (_mode == 100 || _mode == 101 || _mode == 102 || _mode == 300)  // normal, or editing allow reset
             {
@@ -784,10 +784,25 @@ namespace Bravodex.Activities
                 {
                     if (UtilityClass.IsValidEmail(m_ET_EMail.Text))
                     {
-                        s.ResetPassword(m_ET_EMail.Text.ToLower());
-                        ShowPopupDialog(Resource.String.Title_Register, Resource.String.App_Error_RegPasswordResetEmail);
-                        _mode = 100;
-                        PrepView();
+                        string email = m_ET_EMail.Text.ToLower();
+                        new Task(() =>
+                        {
+                            try
+                            {
+                                s.ResetPassword(email);
+                            }
+                            catch (Exception ex)
+                            {
+                                BravodexAnalytics.HandleException("ActivityLoginReset", "PwdReset", ex, null);
+                                return;
+                            }
+                            RunOnUiThread(() =>
+                            {
+                                ShowPopupDialog(Resource.String.Title_Register, Resource.String.App_Error_RegPasswordResetEmail);
+                                _mode = 100;
+                                PrepView();
+                            });
+                        }).Start();
                     }
                     else
                     {
