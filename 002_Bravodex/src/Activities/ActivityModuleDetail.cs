@@ -118,10 +118,11 @@ namespace Bravodex.Activities
             if (GlobalItems.SelectedModule == null)
             {
                 // With no module selected, the first module in the list is used.
-                GlobalItems.SelectedModule = GlobalItems.Bravodexs.First();
+                GlobalItems.SelectedModule = GlobalItems.Bravodexs.FirstOrDefault();
                 if (GlobalItems.SelectedModule == null)
                 {
                     this.Finish();
+                    return;
                 }
             }
 
@@ -237,6 +238,11 @@ namespace Bravodex.Activities
         private void MBLE_DeviceFound(object sender, BravodexDeviceInfo e)
         {
             // Launch timer
+            if (m_BleTimer != null)
+            {
+                m_BleTimer.Stop();
+                m_BleTimer.Dispose();
+            }
             m_BleTimer = new System.Timers.Timer();
             // Each 1250 ms tick polls the battery voltage, and polls the firmware version until it
             // is known.
@@ -324,6 +330,7 @@ namespace Bravodex.Activities
             if(m_FlagPasswordChanged && !GlobalItems.SelectedModule.Borrowed)
             {
                 // Save new password
+                GlobalItems.SelectedModule.Password = m_ET_Password.Text;
                 m_FlagPasswordChanged = false;
                 // The upload runs on a background task that is not awaited. The local list is
                 // exported whether or not the server call succeeds.
@@ -360,6 +367,7 @@ namespace Bravodex.Activities
             Android.Support.V7.App.AlertDialog.Builder DlgBuilder = new Android.Support.V7.App.AlertDialog.Builder(this);
             DlgBuilder.SetMessage(this.GetString(Resource.String.str__removemoduleqmsg));
             DlgBuilder.SetPositiveButton(this.GetString(Resource.String.str__quitconfirm), (s, _e) => {
+                System.Threading.Tasks.Task.Run(() => {
                 // An owned module is removed from the account on the server first. It is removed
                 // locally only when the reply status is 1.
                 if (!GlobalItems.SelectedModule.Borrowed)
@@ -380,6 +388,7 @@ namespace Bravodex.Activities
                     GlobalItems.Bravodexs.Remove(GlobalItems.SelectedModule);
                 }
 
+                this.RunOnUiThread(() => {
                 // The list is exported and navigation happens even if the server refused the
                 // removal.
                 GlobalItems.Bravodexs.Export();
@@ -408,6 +417,8 @@ namespace Bravodex.Activities
                 }
 
                 GlobalItems.SFX.PlaySFX(GlobalItems.SFX.SfxClearCancel);
+                });
+                });
             });
             DlgBuilder.SetNegativeButton(this.GetString(Resource.String.str__quitcancel), (s, _e) => { return; });
             DlgBuilder.Create().Show();
@@ -418,6 +429,7 @@ namespace Bravodex.Activities
             // Save new password
             if(m_FlagPasswordChanged)
             {
+                GlobalItems.SelectedModule.Password = m_ET_Password.Text;
                 m_FlagPasswordChanged = false;
                 System.Threading.Tasks.Task SysTask = new System.Threading.Tasks.Task(() => {
                     PhoneAppWebService.PhoneAppWebService webService = new PhoneAppWebService.PhoneAppWebService();
