@@ -76,8 +76,9 @@ namespace Bravodex.Activities
             btnNextArrow.Text = UtilityClass.GetArrowButtonText(GetString(Resource.String.next), false);
             btnNextArrow.SetTypeface(GlobalItems.tfAvenirBook, TypefaceStyle.Normal);
             btnNextArrow.SetTextSize(Android.Util.ComplexUnitType.Sp, 18);
-            // Button setup sits in OnResume, so each resume adds another click handler to the same
-            // buttons.
+            // Button setup sits in OnResume, so each resume removes the click handler before adding
+            // it to the same buttons again.
+            btnNextArrow.Click -= ButNext_Click;
             btnNextArrow.Click += ButNext_Click;
 
             // Next shows only during first-time setup not entered from measuring; Back shows in
@@ -88,6 +89,7 @@ namespace Bravodex.Activities
             btnPreviousArrow.Text = UtilityClass.GetArrowButtonText(GetString(Resource.String.back), true);
             btnPreviousArrow.SetTypeface(GlobalItems.tfAvenirBook, TypefaceStyle.Normal);
             btnPreviousArrow.SetTextSize(Android.Util.ComplexUnitType.Sp, 18);
+            btnPreviousArrow.Click -= ButLeft_Click;
             btnPreviousArrow.Click += ButLeft_Click;
             btnPreviousArrow.Visibility = ((!GlobalItems.S.FlagFirstTime) || GlobalItems.FlagBackToMeasureUsing) ? ViewStates.Visible : ViewStates.Gone;
 
