@@ -345,6 +345,7 @@ namespace Bravodex.Activities
             np.WrapSelectorWheel = (true);
             // FindIndex returns -1 for a mode not in the list, such as NotSelected.
             np.Value = mModes.FindIndex(item => item == ModeFilter);
+            mode = mModes[np.Value];
             np.ValueChanged += (s, ea) =>
             {
                 mode = mModes[ea.NewVal];
