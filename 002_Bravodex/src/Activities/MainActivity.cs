@@ -41,6 +41,7 @@ namespace Bravodex.Activities
         System.Timers.Timer timerImageFade;
         Pictograms[] mPictograms;
         bool flagCreated;
+        bool flagAdHandlersSet;
         const int ReqPermId = 0;
         bool ExpectLosingFocus = false;
         Android.Support.V7.App.AlertDialog ad;
@@ -984,6 +985,9 @@ namespace Bravodex.Activities
             {
                 FrameLayout adlayout = FindViewById<FrameLayout>(Resource.Id.ad_bravodex_one_layout);
                 AnimateView(adlayout, ViewStates.Visible, 1f, 800, 300);
+                if (flagAdHandlersSet)
+                    return FlagAdToShow;
+                flagAdHandlersSet = true;
 
                 ImageButton btnClose = FindViewById<ImageButton>(Resource.Id.btnAdBravodexOneClose);
                 btnClose.Click += (s, e) =>
