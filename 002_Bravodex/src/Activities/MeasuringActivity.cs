@@ -885,7 +885,13 @@ namespace Bravodex.Activities
                             case 4:
                                 _textInstruction.Text = InstructionList[3];
                                 // A new timer is made on each move start. The one it replaces is
-                                // not disposed here, so each move adds one timer.
+                                // stopped, detached and disposed first, so only one timer runs.
+                                if (_ticker != null)
+                                {
+                                    _ticker.Stop();
+                                    _ticker.Elapsed -= _ticker_Elapsed;
+                                    _ticker.Dispose();
+                                }
                                 _ticker = new System.Timers.Timer();
                                 _ticker.AutoReset = true;
                                 _ticker.Interval = 50;
