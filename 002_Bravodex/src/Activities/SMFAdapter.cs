@@ -77,6 +77,7 @@ namespace Bravodex.Activities
             }
             SelectedItems.Clear();
             NotifyDataSetChanged();
+            OnSelectionChanged?.Invoke(this, new SelectionChangedEventArgs { NumItemsSelected = 0 });
         }
 
         public void ItemEdit(SavedMeasurementFull item)
@@ -141,14 +142,15 @@ namespace Bravodex.Activities
                 vh.tvValue.Text = valueString;
                 vh.tvName.Text = SavedMeasurements[position].Name;
                 vh.tvDateTime.Text = SavedMeasurements[position].DateTime.ToString();
-                // Mode is stored as text and parsed ignoring case; a bad value throws, and that
-                // error is logged while the row stays partly bound.
-                vh.tvMode.Text = UtilityClass.GetLocalizedMode((BravodexModes)Enum.Parse(typeof(BravodexModes), SavedMeasurements[position].Mode, true));
 
                 // save data in it for use when clicked:
                 vh.dataItem = SavedMeasurements[position];
                 // Selection is compared by reference against the object at this position.
                 vh.SetSelected(SelectedItems.Contains(SavedMeasurements[position]));
+
+                // Mode is stored as text and parsed ignoring case; a bad value throws, and that
+                // error is logged while the row stays partly bound.
+                vh.tvMode.Text = UtilityClass.GetLocalizedMode((BravodexModes)Enum.Parse(typeof(BravodexModes), SavedMeasurements[position].Mode, true));
             }
             catch (Exception e)
             {
