@@ -79,8 +79,10 @@ namespace Bravodex.Activities
                 var inflater = this.LayoutInflater;
                 View dialoglayout = inflater.Inflate( Resource.Layout.Wait_Dialog, null );
                 builder.SetView( dialoglayout );
+                Timer timer = new Timer();
                 builder.SetNegativeButton( Resource.String.button_reset, ( s, ea ) =>
                 {
+                    timer?.Stop();
                     mBusyDialog.Cancel();
                     mBusyDialog = null;
                     Finish();
@@ -89,7 +91,6 @@ namespace Bravodex.Activities
                 mBusyDialog.Show();
 
                 int timeout = 120; // 30 seconds...
-                Timer timer = new Timer();
                 timer.Interval = 250;
                 // Elapsed runs on a pool thread, so dialog and intent work must go through
                 // RunOnUiThread.
@@ -103,6 +104,11 @@ namespace Bravodex.Activities
                         timer = null;
                         RunOnUiThread( () =>
                        {
+                           if( IsFinishing )
+                           {
+                               return;
+                           }
+
                            if( mBusyDialog != null )
                            {
                                mBusyDialog.Cancel();
