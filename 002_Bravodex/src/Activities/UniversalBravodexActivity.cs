@@ -1766,8 +1766,8 @@ namespace Bravodex.Activities
             // is split into three equal spacers: above the results, between results and video, and
             // at the bottom.
             float itemSize = GlobalItems.WidthDP;   // Displays Width becomes Height
-            itemSize = itemSize - buttonSize;       // Subtract Button Diameter
-            itemSize = itemSize - UtilityClass.ConvertDpToPixels(resultTableHeight, density);  // Subtracting Result Table's Height
+            itemSize = itemSize - GlobalItems.ButtonSize;       // Subtract Button Diameter
+            itemSize = itemSize - resultTableHeight;  // Subtracting Result Table's Height
             itemSize = itemSize - 12;               // 6dp on top & bottom, to space things above results and below the button
             itemSize = itemSize / 3;                // 3 equal spaces - at top, between result and video, and bottom
 
@@ -1778,7 +1778,7 @@ namespace Bravodex.Activities
             itemSize = GlobalItems.WidthDP;       // Displays Width becomes Height
             // Takes 14% of the display height after removing the button size and 20. The rest,
             // less borders, is halved between the average frame and the video frame.
-            itemSize = itemSize - (GlobalItems.HeightDP - buttonSize - 20) * 0.14f;       // Subtract 14% of my display height (I'm assuming the display will want more than 16:9)
+            itemSize = itemSize - (GlobalItems.HeightDP - GlobalItems.ButtonSize - 20) * 0.14f;       // Subtract 14% of my display height (I'm assuming the display will want more than 16:9)
             itemSize = itemSize - 6;                // 3dp on top & bottom - Space between avg and video
             itemSize = itemSize - 16;               // 3dp on each border times 2 borders times 2 frames
             itemSize = itemSize / 2;
