@@ -142,6 +142,7 @@ namespace Bravodex.Classes
     {
       try
       {
+        m_LM.RemoveUpdates(this);
         m_LM.Dispose();
         m_LM = null;
       }
