@@ -359,6 +359,7 @@ namespace Bravodex.Classes
         public void Start(BravodexModes mode = BravodexModes.Manual)
         {
             Mode = mode;
+            StopFlag = false;
 
             if (GlobalItems.S.FlagUseBLE && mode != BravodexModes.Manual)
             {
@@ -497,6 +498,7 @@ namespace Bravodex.Classes
                 _queue.Clear();
                 TimeZero = -1;
 
+                FlagStopEngineThread = false;
                 ThreadPool.QueueUserWorkItem(o => EngineProcessFunction());
 
                 PrepBravodexLib((Mode == BravodexModes.Manual), freqAcc, freqGyr);
