@@ -2124,7 +2124,7 @@ namespace Bravodex.Model
             // These flags and the value are stored as text and parsed back by Import's casts.
             vv["_flagComplete"] = _flagComplete.ToString();
             vv["_flagNoResult"] = _flagNoResult.ToString();
-            vv["_value"] = _value.ToString();
+            vv["_value"] = _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
             vv["MeasurementStatus"] = Status.ToString();
             // Critiques are stored as a JSON string inside the object, not as a nested array.
             vv["CritiqueList"] = JsonConvert.SerializeObject(CritiqueList);
