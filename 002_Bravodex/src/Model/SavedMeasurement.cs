@@ -218,7 +218,7 @@ namespace Bravodex.Model
                                 // mode step below can run.
                                 if (sm.UnitID == -1)
                                 {
-                                    sm.BravodexMode = BravodexModes.Undefined;
+                                    sm.BravodexMode = BravodexModes.None;
                                     sm.UnitID = Units.MatchStringToId(sm.Unit);
                                 }
                                 // Unit id 1000 is rewritten to 1002 on every load, so no loaded
@@ -228,8 +228,8 @@ namespace Bravodex.Model
                                     sm.UnitID = 1002;
                                 }
                                 // Only entries whose mode is still None get a mode derived from
-                                // the integer Mode code; the Undefined set above is a different
-                                // value and is left as it is.
+                                // the integer Mode code; this includes the entries whose mode
+                                // was reset above.
                                 if (sm.BravodexMode == BravodexModes.None)
                                 {
                                     sm.BravodexMode = BravodexEngineOptions.BravodexModeFromCode(sm.Mode);
