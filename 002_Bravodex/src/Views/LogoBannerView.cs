@@ -180,8 +180,8 @@ namespace Bravodex.Views
             heightMeasureSpec = MeasureSpec.MakeMeasureSpec(height, MeasureSpecMode.Exactly);
 
             // This vertical margin centres a button of ButtonSize dp in the 0.14 band. At density
-            // 2 with ButtonSize 40: 140 - 80/2 = 100.
-            int rightLeftMargin = (int)Math.Round((width * 0.14) - (Resources.DisplayMetrics.Density * Classes.GlobalItems.ButtonSize) / 2f);
+            // 2 with ButtonSize 40: (140 - 80)/2 = 30.
+            int rightLeftMargin = (int)Math.Round(((width * 0.14) - (Resources.DisplayMetrics.Density * Classes.GlobalItems.ButtonSize)) / 2f);
 
             // This value is applied as the horizontal inset, the left margin of the left button
             // and the right margin of the right button, whatever its name says.
