@@ -78,9 +78,9 @@ namespace Bravodex.Views
         /// </summary>
         public void SetGreen(bool flashing = false)
         {
-            // Seeds the current flash phase from the flashing argument. This phase decides whether
-            // the first frame after the call shows the green figure bright or dark.
-            _flashState = flashing;
+            // Starts the flash phase in the "on" state, so the first frame after the call shows
+            // the green figure bright.
+            _flashState = true;
 
             _colour = 1;
             _flash = flashing;
