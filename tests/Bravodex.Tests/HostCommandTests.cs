@@ -70,6 +70,25 @@ public class HostCommandTests
 		AppHost.RunPending();
 	}
 
+	// With no mode filter the mode dialog shows the first mode of its wheel; OK unturned filters on
+	// that mode.
+	[Fact]
+	public void ModeFilterTakesTheShownModeWhenConfirmedUnturned()
+	{
+		SavedMeasurementsSQLite db = SavedList();
+		db.Store(new SavedMeasurementFull { Name = "Yard", Mode = "Area", ValueString = "12.00 m²", DateTime = System.DateTime.Now, Data = "" });
+		ScreenHost.SetGlobal("ModeFilter", BravodexModes.NotSelected);
+		var screen = ScreenHost.Open<ActivitySavedMeasurements>();
+
+		ScreenHost.Tap("ButtonFilterMode");
+		ScreenHost.Tap(screen.GetString(Resource.String.bravodex_ok));
+
+		Assert.True(ScreenHost.WaitFor(() => ScreenPrinter.Describe().Contains("tvName  TextView  \"Yard\"")));
+		Assert.DoesNotContain("\"Deck\"", ScreenPrinter.Describe());
+		HostUser.Back();
+		AppHost.RunPending();
+	}
+
 	// Saved measurements Deck and Hall, alone in the store, and the list's filters set to show them.
 	static SavedMeasurementsSQLite SavedList()
 	{

@@ -37,7 +37,8 @@ public class ModuleLinkTests
 	}
 
 	// The detail screen connects to the module and shows its state, battery and firmware; the
-	// firmware decides the module's data format.
+	// firmware decides the module's data format. A password typed there is kept on leaving, and
+	// with no module at all the screen closes.
 	[Fact]
 	public void ModuleDetailShowsConnectionBatteryAndFirmware()
 	{
@@ -53,6 +54,19 @@ public class ModuleLinkTests
 		Assert.Contains("TV_ConnStatus  TextView  \"Connected\"", screen);
 		Assert.Contains("TV_BattVolt  TextView  \"Battery: 3.92 V\"", screen);
 		Assert.True((bool)ScreenHost.Member(module, "UseFloatFormat"));
+
+		Assert.Null(HostUser.Type("ET_Password", "typed2"));
+		HostUser.Back();
+		AppHost.RunPending();
+		Assert.Equal("typed2", ScreenHost.Member(module, "Password"));
+
+		ScreenHost.Modules.Clear();
+		ScreenHost.SetGlobal("SelectedModule", null);
+		AppHost.Errors.Clear();
+		AppHost.Post(() => AppHost.Front.StartActivity(typeof(ActivityModuleDetail)));
+		AppHost.RunPending();
+		Assert.Empty(AppHost.Errors);
+		Assert.IsNotType<ActivityModuleDetail>(AppHost.Front);
 	}
 
 	// Starting a measurement with the module builds the engine first; its missing embedded

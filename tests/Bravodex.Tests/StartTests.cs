@@ -27,4 +27,25 @@ public class StartTests
 		Assert.StartsWith("== " + AppHost.Front.GetType().Name + " ==", screen);
 		Assert.True(screen.Split('\n', StringSplitOptions.RemoveEmptyEntries).Length > 1, screen);
 	}
+
+	// On the first run the phone's sensor screen leads on to the units; back on it, Next opens the
+	// units once again.
+	[Fact]
+	public void PhoneSupportNextOpensTheUnitsOnceAfterAReturn()
+	{
+		ScreenHost.Ready();
+		ScreenHost.S.FlagFirstTime = true;
+		ScreenHost.SetGlobal("FlagBackToMeasureUsing", false);
+		ScreenHost.Open<ActivityPhoneSupport>();
+		ScreenHost.Tap("btn_next");
+		HostUser.Back();
+		AppHost.RunPending();
+
+		ScreenHost.Tap("btn_next");
+
+		Assert.Single(AppHost.Activities, a => a is WelcomeUnitsActivity);
+		HostUser.Back();
+		HostUser.Back();
+		AppHost.RunPending();
+	}
 }
