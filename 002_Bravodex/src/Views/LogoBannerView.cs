@@ -181,15 +181,15 @@ namespace Bravodex.Views
 
             // This vertical margin centres a button of ButtonSize dp in the 0.14 band. At density
             // 2 with ButtonSize 40: (140 - 80)/2 = 30.
-            int rightLeftMargin = (int)Math.Round(((width * 0.14) - (Resources.DisplayMetrics.Density * Classes.GlobalItems.ButtonSize)) / 2f);
+            int topBottomMargin = (int)Math.Round(((width * 0.14) - (Resources.DisplayMetrics.Density * Classes.GlobalItems.ButtonSize)) / 2f);
 
-            // This value is applied as the horizontal inset, the left margin of the left button
-            // and the right margin of the right button, whatever its name says.
-            int topBottomMargin = (int)(Math.Round(width * 0.08));
+            // The horizontal inset: the left margin of the left button and the right margin of the
+            // right button.
+            int rightLeftMargin = (int)(Math.Round(width * 0.08));
 
-            ((ViewGroup.MarginLayoutParams)buttonLeft.LayoutParameters.JavaCast<RelativeLayout.LayoutParams>()).SetMargins(topBottomMargin, rightLeftMargin, 0, rightLeftMargin);
+            buttonLeft.LayoutParameters.JavaCast<RelativeLayout.LayoutParams>().SetMargins(rightLeftMargin, topBottomMargin, 0, topBottomMargin);
 
-            ((ViewGroup.MarginLayoutParams)buttonRight.LayoutParameters.JavaCast<RelativeLayout.LayoutParams>()).SetMargins(0, rightLeftMargin, topBottomMargin, rightLeftMargin);
+            buttonRight.LayoutParameters.JavaCast<RelativeLayout.LayoutParams>().SetMargins(0, topBottomMargin, rightLeftMargin, topBottomMargin);
 
             gifImageView.LayoutParameters.JavaCast<RelativeLayout.LayoutParams>().Width = height * 3;
 
