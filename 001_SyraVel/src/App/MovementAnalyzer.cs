@@ -424,23 +424,23 @@ namespace App {
         List<int> FindFlightPointsByDistance(int lower, int upper) {
             List<int> rv = new List<int>();
             rv.Add(lower);
-            double alt = EmbeddedResources.ReadDouble(7868);
-            double lastAlt = EmbeddedResources.ReadDouble(7876);
+            double travelled = EmbeddedResources.ReadDouble(7868);
+            double lastTravelled = EmbeddedResources.ReadDouble(7876);
             for (int i = lower + EmbeddedResources.ReadInt(7884); i <= upper; i += EmbeddedResources.ReadInt(7936)) {
                 double[] hrzDistVector = AttitudeMath.SubtractVectors(steps[i].Tertiary.Position, steps[i - EmbeddedResources.ReadInt(7888)].Tertiary.Position);
                 double hrzDist = Math.Sqrt(hrzDistVector[EmbeddedResources.ReadInt(7892)] * hrzDistVector[EmbeddedResources.ReadInt(7896)] + hrzDistVector[EmbeddedResources.ReadInt(7900)] * hrzDistVector[EmbeddedResources.ReadInt(7904)] + hrzDistVector[EmbeddedResources.ReadInt(7908)] * hrzDistVector[EmbeddedResources.ReadInt(7912)]);
-                lastAlt = alt;
-                alt += hrzDist;
-                if ((engine.Options.flightPointStep > lastAlt) && (engine.Options.flightPointStep <= alt)) {
-                    if (engine.Options.flightPointStep - lastAlt < alt - engine.Options.flightPointStep) {
+                lastTravelled = travelled;
+                travelled += hrzDist;
+                if ((engine.Options.flightPointStep > lastTravelled) && (engine.Options.flightPointStep <= travelled)) {
+                    if (engine.Options.flightPointStep - lastTravelled < travelled - engine.Options.flightPointStep) {
                         // Of the two samples around the distance step, the nearer one is chosen.
                         // The distance count then restarts from zero.
                         rv.Add(i - EmbeddedResources.ReadInt(7916));
                     } else {
                         rv.Add(i);
                     }
-                    alt = EmbeddedResources.ReadDouble(7920);
-                    lastAlt = EmbeddedResources.ReadDouble(7928);
+                    travelled = EmbeddedResources.ReadDouble(7920);
+                    lastTravelled = EmbeddedResources.ReadDouble(7928);
                 }
             }
             rv.Add(upper);
@@ -455,17 +455,17 @@ namespace App {
         List<int> FindFlightPointsByTime(int lower, int upper) {
             List<int> rv = new List<int>();
             rv.Add(lower);
-            int lci = lower;
+            int lastChosen = lower;
             // This loop covers the range given by the lower and upper arguments.
             for (int i = lower + EmbeddedResources.ReadInt(7940); i <= upper; i += EmbeddedResources.ReadInt(7952)) {
-                double alt2 = steps[i - EmbeddedResources.ReadInt(7940)].Timestamp - steps[lci].Timestamp;
-                double alt3 = steps[i].Timestamp - steps[lci].Timestamp;
-                if (engine.Options.flightPointStep - alt2 < alt3 - engine.Options.flightPointStep) {
-                    if (engine.Options.flightPointStep - alt2 < alt3 - engine.Options.flightPointStep) {
-                        lci = i - EmbeddedResources.ReadInt(7944);
+                double previousElapsed = steps[i - EmbeddedResources.ReadInt(7940)].Timestamp - steps[lastChosen].Timestamp;
+                double elapsed = steps[i].Timestamp - steps[lastChosen].Timestamp;
+                if (engine.Options.flightPointStep - previousElapsed < elapsed - engine.Options.flightPointStep) {
+                    if (engine.Options.flightPointStep - previousElapsed < elapsed - engine.Options.flightPointStep) {
+                        lastChosen = i - EmbeddedResources.ReadInt(7944);
                         rv.Add(i - EmbeddedResources.ReadInt(7948));
                     } else {
-                        lci = i;
+                        lastChosen = i;
                         rv.Add(i);
                     }
                 }
