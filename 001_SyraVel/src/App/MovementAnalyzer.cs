@@ -181,9 +181,9 @@ namespace App {
             // otherwise it is not used. Its length is the shorter of the pause and first-location
             // minimum durations, converted to samples.
             if (!filters[EmbeddedResources.ReadInt(10349)].IsEnabled) {
-                int a = (int)Math.Round(engine.Options.MinDurationPL / samplePeriod);
-                int f = (int)Math.Round(engine.Options.MinDurationFL / samplePeriod);
-                smoothingWindow = Math.Min(f, a);
+                int nDurationPL = (int)Math.Round(engine.Options.MinDurationPL / samplePeriod);
+                int nDurationFL = (int)Math.Round(engine.Options.MinDurationFL / samplePeriod);
+                smoothingWindow = Math.Min(nDurationFL, nDurationPL);
             }
             // The accepted sample-interval band is the nominal period widened by the device's dt
             // tolerance on each side. AddSample uses the upper bound to decide between direct
@@ -278,39 +278,39 @@ namespace App {
             initialDiscontinuityFound = EmbeddedResources.ReadInt(7230) != 0;
             noiseOffsets = new double[EmbeddedResources.ReadInt(7234)];
             nextPeriod = EmbeddedResources.ReadDouble(7238);
-            int a = EmbeddedResources.ReadInt(7246);
+            int indx = EmbeddedResources.ReadInt(7246);
             // The filters and the queue are rebuilt from scratch, so every stored sample is
             // replayed through the new stages. The same priming, smoothing and delayed static
             // marking as in AppendStep keep the queue consistent with fresh intake.
-            foreach (SignalState g in steps) {
+            foreach (SignalState step in steps) {
                 // The per-step loop here must mirror AppendStep. A change to one without the other
                 // would make replayed and live data disagree.
-                g.Reflect();
-                g.IsEnabled = initialDiscontinuityFound;
-                g.Status = CurrentStatus;
-                double[] h;
-                if (a == 0) {
+                step.Reflect();
+                step.IsEnabled = initialDiscontinuityFound;
+                step.Status = CurrentStatus;
+                double[] average;
+                if (indx == 0) {
                     // First element primes the filter stages.
                     for (int j = EmbeddedResources.ReadInt(7250); j < filters[EmbeddedResources.ReadInt(7258)].Delay; j += EmbeddedResources.ReadInt(7254)) {
-                        g.ApplyStages(filters);
+                        step.ApplyStages(filters);
                     }
                 }
                 else {
-                    g.ApplyStages(filters);
+                    step.ApplyStages(filters);
                 }
-                h = new double[EmbeddedResources.ReadInt(7262)];
+                average = new double[EmbeddedResources.ReadInt(7262)];
                 if (!filters[EmbeddedResources.ReadInt(7266)].IsEnabled) {
-                    for (int k = Math.Min(smoothingWindow, a - EmbeddedResources.ReadInt(7270)), l = EmbeddedResources.ReadInt(7274); l < k; l += EmbeddedResources.ReadInt(7294)) {
+                    for (int k = Math.Min(smoothingWindow, indx - EmbeddedResources.ReadInt(7270)), l = EmbeddedResources.ReadInt(7274); l < k; l += EmbeddedResources.ReadInt(7294)) {
                         for (int m = EmbeddedResources.ReadInt(7278); m < EmbeddedResources.ReadInt(7290); m += EmbeddedResources.ReadInt(7286)) {
-                            h[m] += steps[a - EmbeddedResources.ReadInt(7282) - k + l].Outputs[m] / k;
+                            average[m] += steps[indx - EmbeddedResources.ReadInt(7282) - k + l].Outputs[m] / k;
                         }
                     }
                 }
-                bool i = g.CheckTolerance(staticThreshold, h);
-                if (a - filters[EmbeddedResources.ReadInt(7298)].Delay >= EmbeddedResources.ReadInt(7302)) {
-                    steps[a - filters[EmbeddedResources.ReadInt(7306)].Delay].IsValidX = i;
+                bool isStatic = step.CheckTolerance(staticThreshold, average);
+                if (indx - filters[EmbeddedResources.ReadInt(7298)].Delay >= EmbeddedResources.ReadInt(7302)) {
+                    steps[indx - filters[EmbeddedResources.ReadInt(7306)].Delay].IsValidX = isStatic;
                 }
-                a += EmbeddedResources.ReadInt(7310);
+                indx += EmbeddedResources.ReadInt(7310);
             }
         }
 

@@ -84,29 +84,29 @@ namespace SyraVel
                 // Each limit scales with its own averaged edge but is raised to a fixed value when
                 // the scaled value falls below a floor, so short edges are not flagged for small
                 // absolute noise.
-                double limitTemp = average[0x0] * EmbeddedResources.ReadDouble(61415);
-                if (limitTemp < EmbeddedResources.ReadDouble(61423)) limitTemp = EmbeddedResources.ReadDouble(61431);
+                double limitLength = average[0x0] * EmbeddedResources.ReadDouble(61415);
+                if (limitLength < EmbeddedResources.ReadDouble(61423)) limitLength = EmbeddedResources.ReadDouble(61431);
 
-                double limitLength = average[0x1] * EmbeddedResources.ReadDouble(61443);
-                if (limitLength < EmbeddedResources.ReadDouble(61451)) limitLength = EmbeddedResources.ReadDouble(61459);
+                double limitWidth = average[0x1] * EmbeddedResources.ReadDouble(61443);
+                if (limitWidth < EmbeddedResources.ReadDouble(61451)) limitWidth = EmbeddedResources.ReadDouble(61459);
 
-                double limitWidth = average[0x2] * EmbeddedResources.ReadDouble(61471);
-                if (limitWidth < EmbeddedResources.ReadDouble(61479)) limitWidth = EmbeddedResources.ReadDouble(61487);
+                double limitHeight = average[0x2] * EmbeddedResources.ReadDouble(61471);
+                if (limitHeight < EmbeddedResources.ReadDouble(61479)) limitHeight = EmbeddedResources.ReadDouble(61487);
 
 
                 foreach (var v in allMeasurement)
                 {
-                    double t = Math.Abs(v[0x0] - average[0x0]);
-                    double l = Math.Abs(v[0x1] - average[0x1]);
+                    double dLength = Math.Abs(v[0x0] - average[0x0]);
+                    double dWidth = Math.Abs(v[0x1] - average[0x1]);
 
-                    double w = Math.Abs(v[0x2] - average[0x2]);
+                    double dHeight = Math.Abs(v[0x2] - average[0x2]);
 
 
 
                     // A measurement is flagged when any one of its three edges strays from the
                     // average by more than that edge's limit; all measurements are kept and still
                     // count toward the average.
-                    if (t > limitTemp || l > limitLength || w > limitWidth)
+                    if (dLength > limitLength || dWidth > limitWidth || dHeight > limitHeight)
                     {
                         FlagWarning = (true);
                         if (!Warnings.Contains(BravodexWarnings.BAD_CONSISTENCY))

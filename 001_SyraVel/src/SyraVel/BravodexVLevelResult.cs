@@ -102,8 +102,8 @@ namespace SyraVel
             List<double> Vdistances = new List<double>();
             List<double> Hdistances = new List<double>();
 
-            double tmp = EmbeddedResources.ReadDouble(59011);
-            double tmp1 = EmbeddedResources.ReadDouble(59019);
+            double vDistanceSum = EmbeddedResources.ReadDouble(59011);
+            double hDistanceSum = EmbeddedResources.ReadDouble(59019);
             foreach (BravodexResult mr in listMR)
             {
 				// Device2 and IsRefined are overwritten on every pass, so the combined result
@@ -127,9 +127,9 @@ namespace SyraVel
                 // and only its two distances are kept for averaging.
                 BravodexVLevelResult res = new BravodexVLevelResult(mr);
                 Vdistances.Add(res.VDistance);
-                tmp = tmp + res.VDistance;
+                vDistanceSum = vDistanceSum + res.VDistance;
                 Hdistances.Add(res.HDistance);
-                tmp1 = tmp1 + res.HDistance;
+                hDistanceSum = hDistanceSum + res.HDistance;
             }
             // With an empty list nothing is averaged and the result keeps the zero values set by
             // initParameters.
@@ -139,8 +139,8 @@ namespace SyraVel
                 {
                     // The running sums start from stored values rather than zero and are divided
                     // by the count, giving the mean of the runs when those start values are zero.
-                    double correctedVDistance = tmp / Vdistances.Count;
-                    double correctedHDistance = tmp1 / Hdistances.Count;
+                    double correctedVDistance = vDistanceSum / Vdistances.Count;
+                    double correctedHDistance = hDistanceSum / Hdistances.Count;
                     VDistance = correctedVDistance;
                     HDistance = correctedHDistance;
                     // Value is recomputed from the averaged distances, not averaged itself;
@@ -149,24 +149,22 @@ namespace SyraVel
 
                     // Set warning for to far away tracker points
                     // 1% of the value but atleast the minimum limit
-                    double Hax = correctedVDistance * 0.01;
-                    if (Hax < EmbeddedResources.ReadDouble(59043))
+                    double vTolerance = correctedVDistance * 0.01;
+                    if (vTolerance < EmbeddedResources.ReadDouble(59043))
                     {
-                        Hax = EmbeddedResources.ReadDouble(59051);
+                        vTolerance = EmbeddedResources.ReadDouble(59051);
                     }
 
                     // The horizontal tolerance is built the same way from the averaged HDistance.
-                    double Vax = correctedHDistance * 0.01;
-                    if (Vax < EmbeddedResources.ReadDouble(59067))
+                    double hTolerance = correctedHDistance * 0.01;
+                    if (hTolerance < EmbeddedResources.ReadDouble(59067))
                     {
-                        Vax = EmbeddedResources.ReadDouble(59075);
+                        hTolerance = EmbeddedResources.ReadDouble(59075);
                     }
 
                     foreach(double d in Hdistances)
                     {
-                        // Horizontal distances are checked against Vax, which was derived from the
-                        // averaged HDistance.
-                        if (Math.Abs(correctedHDistance - d) > Vax)
+                        if (Math.Abs(correctedHDistance - d) > hTolerance)
                         {
                             FlagWarning = true;
                             // Any single run outside its tolerance sets the flag; the anomaly
@@ -179,9 +177,7 @@ namespace SyraVel
                     }
                     foreach (double d in Vdistances)
                     {
-                        // Vertical distances are checked against Hax, which was derived from the
-                        // averaged VDistance.
-                        if (Math.Abs(correctedVDistance - d) > Hax)
+                        if (Math.Abs(correctedVDistance - d) > vTolerance)
                         {
                             FlagWarning = true;
                             if (!Warnings.Contains(BravodexWarnings.TrackerpointAnomaly))
