@@ -40,8 +40,7 @@ namespace PhoneAppWebService {
                 request.Method = "POST";
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11;
                 using (var streamWriter = new StreamWriter(request.GetRequestStream())) {
-                    string json = jsonObject;
-                    streamWriter.Write(json);
+                    streamWriter.Write(jsonObject);
                     streamWriter.Flush();
                     streamWriter.Close();
                 }

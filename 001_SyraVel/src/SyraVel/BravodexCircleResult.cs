@@ -129,19 +129,19 @@ namespace SyraVel {
             mr.MaxStepTime = (double)jin["MaxStepTime"];
             mr.NumSteps = (int)jin["NumSteps"];
             mr.FlagWarning = (bool)jin["FlagWarning"];
-            mr.Warnings = (List<BravodexWarnings>)JsonConvert.DeserializeObject<List<BravodexWarnings>>(jin["Warnings"].ToString());
+            mr.Warnings = JsonConvert.DeserializeObject<List<BravodexWarnings>>(jin["Warnings"].ToString());
             mr.Orientation = (int)jin["Orientation"];
             mr.SmoothCheck = (int)jin["SmoothCheck"];
-            mr.TimesFL = (double[])JsonConvert.DeserializeObject<double[]>(jin["TimesFL"].ToString());
-            mr.TimesPL = (double[])JsonConvert.DeserializeObject<double[]>(jin["TimesPL"].ToString());
-            mr.InterpCnt = (int[])JsonConvert.DeserializeObject<int[]>(jin["InterpCnt"].ToString());
+            mr.TimesFL = JsonConvert.DeserializeObject<double[]>(jin["TimesFL"].ToString());
+            mr.TimesPL = JsonConvert.DeserializeObject<double[]>(jin["TimesPL"].ToString());
+            mr.InterpCnt = JsonConvert.DeserializeObject<int[]>(jin["InterpCnt"].ToString());
             // The "SkippedFrames" key carries IsRefined; Export writes the same pairing, so the
             // names must change together on both sides.
             mr.IsRefined = (bool)jin["SkippedFrames"];
             // If the point list cannot be deserialized directly, it is rebuilt through
             // FillPointsFromJson from the same raw JSON text.
             try {
-                mr.Points2 = (List<BravodexPoint>)JsonConvert.DeserializeObject<List<BravodexPoint>>(jin["MeasuredPointList"].ToString());
+                mr.Points2 = JsonConvert.DeserializeObject<List<BravodexPoint>>(jin["MeasuredPointList"].ToString());
             }
             catch (Exception) {
                 BravodexResult.FillPointsFromJson(mr.Points2, jin["MeasuredPointList"].ToString());
@@ -150,20 +150,20 @@ namespace SyraVel {
             // Stored key names differ from property names (PointCloudList holds AccelTraces,
             // XAccelList holds GyroTraces, QuatList holds MagTraces); keep these in step with
             // Export or saved files stop round-tripping.
-            mr.AccelTraces = (List<double[]>)JsonConvert.DeserializeObject<List<double[]>>(jin["PointCloudList"].ToString());
-            mr.GyroTraces = (List<double[]>)JsonConvert.DeserializeObject<List<double[]>>(jin["XAccelList"].ToString());
-            mr.MagTraces = (List<double[]>)JsonConvert.DeserializeObject<List<double[]>>(jin["QuatList"].ToString());
-            mr.Baseline = (double[])JsonConvert.DeserializeObject<double[]>(jin["IntraSpacing"].ToString());
-            mr.Envelope = (double[])JsonConvert.DeserializeObject<double[]>(jin["InterSpacing"].ToString());
-            mr.PointsOfInterest2 = (List<PointOfInterest>)JsonConvert.DeserializeObject<List<PointOfInterest>>(jin["AoiList"].ToString());
-            mr.Device2 = (DeviceModel)JsonConvert.DeserializeObject<DeviceModel>(jin["ModelInfo"].ToString());
+            mr.AccelTraces = JsonConvert.DeserializeObject<List<double[]>>(jin["PointCloudList"].ToString());
+            mr.GyroTraces = JsonConvert.DeserializeObject<List<double[]>>(jin["XAccelList"].ToString());
+            mr.MagTraces = JsonConvert.DeserializeObject<List<double[]>>(jin["QuatList"].ToString());
+            mr.Baseline = JsonConvert.DeserializeObject<double[]>(jin["IntraSpacing"].ToString());
+            mr.Envelope = JsonConvert.DeserializeObject<double[]>(jin["InterSpacing"].ToString());
+            mr.PointsOfInterest2 = JsonConvert.DeserializeObject<List<PointOfInterest>>(jin["AoiList"].ToString());
+            mr.Device2 = JsonConvert.DeserializeObject<DeviceModel>(jin["ModelInfo"].ToString());
             // Duration is stored under "TitleMeasurement"; Export uses the same key.
             mr.Duration = (double)jin["TitleMeasurement"];
-            mr.Components = (double[])JsonConvert.DeserializeObject<double[]>(jin["Components"].ToString());
+            mr.Components = JsonConvert.DeserializeObject<double[]>(jin["Components"].ToString());
 
             // SolutionInfo is restored as stored rather than recomputed, so an imported result
             // needs no trace data to report its values.
-            mr.SolutionInfo = (CircleInfo)JsonConvert.DeserializeObject<CircleInfo>(jin["SolutionInfo"].ToString());   // note one more field in this output object
+            mr.SolutionInfo = JsonConvert.DeserializeObject<CircleInfo>(jin["SolutionInfo"].ToString());   // note one more field in this output object
 
             return mr;
         }
@@ -212,10 +212,10 @@ namespace SyraVel {
         /// such as on unrealistic size, speed or (in)ability to measure properly.
         /// </summary>
         public bool IsSilly() {
-            const double minLength = 420.0f;                               //420mm arc length is unreasonable for our use
+            const double maxLength = 420.0f;                               //420mm arc length is unreasonable for our use
             // Value is the arc length, so anything longer than 420 is flagged before the speed is
             // looked at.
-            if (Value > minLength) return true;
+            if (Value > maxLength) return true;
             // A MovementTime of zero gives infinity for a nonzero arc and NaN for a zero arc; both
             // end up flagged by the check below.
             double speed = Value / MovementTime;

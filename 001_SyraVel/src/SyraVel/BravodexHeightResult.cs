@@ -185,7 +185,7 @@ namespace SyraVel
             //create an empty object
             var jsonObj = new BravodexHeightResult();
 
-            //Parse the jason object nad compare UUIDs and version
+            //Parse the JSON object and compare UUIDs and version
             JObject jobj = BravodexResult.DecryptToJObject(json, uuid);
 
             //Get all the data

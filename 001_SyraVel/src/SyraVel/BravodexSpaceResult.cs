@@ -261,9 +261,7 @@ namespace SyraVel
                 { "components", JsonConvert.SerializeObject(Components)},
             }, uuid);
             
-			String res = jo.ToString();
-
-            return res;
+            return jo.ToString();
 
 		}
 

@@ -1578,12 +1578,12 @@ namespace Bravodex.Activities
                     paint.TextAlign = SKTextAlign.Center;
 
                     // Page 1
-                    int longSide = 1024;
-                    int shortSide = 1200;
-                    using (SKCanvas canvas = document.BeginPage(longSide, shortSide))
+                    int pageWidth = 1024;
+                    int pageHeight = 1200;
+                    using (SKCanvas canvas = document.BeginPage(pageWidth, pageHeight))
                     {
 
-                        SkiaCanvas_Draw_NormCanvas(canvas, new SKSize(longSide, shortSide), longSide, false, true, true);
+                        SkiaCanvas_Draw_NormCanvas(canvas, new SKSize(pageWidth, pageHeight), pageWidth, false, true, true);
                     }
 
                     // Legs (PDF only)
@@ -1604,9 +1604,9 @@ namespace Bravodex.Activities
                         int idxZero = 0;
                         while (idxZero < strings.Count)
                         {
-                            using (SKCanvas canvas = document.BeginPage(longSide, shortSide))
+                            using (SKCanvas canvas = document.BeginPage(pageWidth, pageHeight))
                             {
-                                idxZero = SkiaCanvas_DrawSideLengths(canvas, longSide, shortSide, longSide, strings, idxZero);
+                                idxZero = SkiaCanvas_DrawSideLengths(canvas, pageWidth, pageHeight, pageWidth, strings, idxZero);
                             }
                         }
                     }
@@ -2449,9 +2449,9 @@ namespace Bravodex.Activities
 
                     try
                     {
-                        // A module that is not found leaves module null. The cast throws and the
-                        // catch falls back to moduleid 0.
-                        moduleid = (int)module.ModuleID;
+                        // A module that is not found leaves module null. Reading its id throws and
+                        // the catch falls back to moduleid 0.
+                        moduleid = module.ModuleID;
                     }
                     catch (Exception)
                     {

@@ -641,10 +641,10 @@ namespace Bravodex.Activities
                 GlobalItems.S.FlagObjectOnly = false;
                 foreach (ModeMenuItem item in _menuItems)
                 {
-                    bool hide2216Image = false;
+                    bool bravodexIconHidden = false;
                     if (item.AllowPhone())
                     {
-                        hide2216Image = true;
+                        bravodexIconHidden = true;
                         item.SetBravodexIconHidden(true);
                     }
 
@@ -653,7 +653,7 @@ namespace Bravodex.Activities
                         if (item.Mode != SyraVel.BravodexModes.Ruler)
                             item.EnableOverlay();
                     }
-                    else if (!hide2216Image)
+                    else if (!bravodexIconHidden)
                     {
                         if (GlobalItems.S.FlagUseBLE)
                             item.DisableOverlay();

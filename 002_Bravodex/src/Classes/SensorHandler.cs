@@ -65,8 +65,7 @@ namespace Bravodex.Classes
 
         public CalibrationParameterModel DoCalibrationCalc()
         {
-            var data = Engine.CalibrationCalculation();
-            return data;
+            return Engine.CalibrationCalculation();
         }
 
         public void SaveDebugDataAndDisposeEngine(string filename, Context appContext)

@@ -111,7 +111,7 @@ namespace Bravodex.Classes
             string mask = "{0:0}";
 
             // Metres to inches: 1 m gives 39.37 in, which splits into 3 feet and 3.37 inches.
-            value = value * 39.370079f;
+            value = value * Units.ConvertToInch;
             int iFeet = ((int)value) / 12;
             // Integer division and the remainder both truncate toward zero, so a negative value
             // gives negative feet and a negative remainder.
@@ -182,7 +182,7 @@ namespace Bravodex.Classes
 
             // Metres to inches with no split into feet, so 1 m shows as 39 plus the fraction of
             // 0.37.
-            value = value * 39.370079f;
+            value = value * Units.ConvertToInch;
             int iInches = ((int)value);
             double fFraction = value - iInches;
 

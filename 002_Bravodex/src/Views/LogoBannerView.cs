@@ -93,21 +93,21 @@ namespace Bravodex.Views
         public void SetButtonleftBack()
         {
             buttonLeft.ContentDescription = Context.GetString(Resource.String.desc_featurestest_back);
-            ((ImageView)buttonLeft).SetImageDrawable(Context.GetDrawable(Resource.Drawable.top_back));
+            buttonLeft.SetImageDrawable(Context.GetDrawable(Resource.Drawable.top_back));
             buttonLeft.Visibility = ViewStates.Visible;
         }
 
         public void SetButtonLeftCancel()
         {
             buttonLeft.ContentDescription = Context.GetString(Resource.String.desc_featurestest_cancel);
-            ((ImageView)buttonLeft).SetImageDrawable(Context.GetDrawable(Resource.Drawable.top_cancel));
+            buttonLeft.SetImageDrawable(Context.GetDrawable(Resource.Drawable.top_cancel));
             buttonLeft.Visibility = ViewStates.Visible;
         }
 
         public void SetButtonLeftHelp()
         {
             buttonLeft.ContentDescription = Context.GetString(Resource.String.desc_featurestest_help);
-            ((ImageView)buttonLeft).SetImageDrawable(Context.GetDrawable(Resource.Drawable.top_help));
+            buttonLeft.SetImageDrawable(Context.GetDrawable(Resource.Drawable.top_help));
             buttonLeft.Visibility = ViewStates.Visible;
         }
 
@@ -119,7 +119,7 @@ namespace Bravodex.Views
         public void SetButtonRightSettings()
         {
             buttonRight.ContentDescription = Context.GetString(Resource.String.desc_user_settings);
-            ((ImageView)buttonRight).SetImageDrawable(Context.GetDrawable(Resource.Drawable.top_profile));
+            buttonRight.SetImageDrawable(Context.GetDrawable(Resource.Drawable.top_profile));
             buttonRight.Visibility = ViewStates.Visible;
         }
 
