@@ -67,6 +67,8 @@ public class ModuleLinkTests
 		AppHost.RunPending();
 		Assert.Empty(AppHost.Errors);
 		Assert.IsNotType<ActivityModuleDetail>(AppHost.Front);
+		ScreenHost.Modules.Add(module);
+		ScreenHost.SetGlobal("SelectedModule", module);
 	}
 
 	// Starting a measurement with the module builds the engine first; its missing embedded
