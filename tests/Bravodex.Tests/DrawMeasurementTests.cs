@@ -108,28 +108,20 @@ public class DrawMeasurementTests
 	[Fact]
 	public void SavedMeasurementsListShowsItsRows()
 	{
-		ScreenHost.Ready();
-		var db = (SavedMeasurementsSQLite)ScreenHost.Global("SMFDB");
-		foreach (SavedMeasurementFull old in db.ListAll())
-			db.Delete(old.Id);
-		// The list filters on the mode and name kept from its last use; these rows pass the first.
-		ScreenHost.SetGlobal("ModeFilter", BravodexModes.Universal);
-		ScreenHost.SetGlobal("NameFilter", "");
-		db.Store(new SavedMeasurementFull { Name = "Kitchen", Mode = "Universal", ValueString = "3.21 m", DateTime = System.DateTime.Now, Data = "" });
-		db.Store(new SavedMeasurementFull { Name = "Hall", Mode = "Universal", ValueString = "1.50 m", DateTime = System.DateTime.Now, Data = "" });
+		ScreenHost.SavedList();
 		AppHost.Errors.Clear();
 
 		ScreenHost.Open<ActivitySavedMeasurements>();
 
 		string screen = ScreenPrinter.Describe();
 		Assert.Empty(AppHost.Errors);
-		Assert.Contains("Kitchen", screen);
+		Assert.Contains("Deck", screen);
 		Assert.Contains("3.21 m", screen);
 		Assert.Contains("Hall", screen);
 		// A tap selects the row, which lets it be opened.
 		ImageButton open = AppHost.Front.FindViewById<ImageButton>(Resource.Id.ButtonOpen);
 		Assert.False(open.Enabled);
-		ScreenHost.Tap("Kitchen");
+		ScreenHost.Tap("Deck");
 		Assert.True(open.Enabled);
 		HostUser.Back();
 		AppHost.RunPending();

@@ -17,12 +17,7 @@ public class HostCommandTests
 	[Fact]
 	public async Task BoundedRunReturnsOnTheBusyModuleDetail()
 	{
-		ScreenHost.Ready();
-		object module = ScreenHost.NewModule("Bravodex 030", "BDX1-000030", "C8:4F:1A:30:00:30");
-		ScreenHost.Modules.Clear();
-		ScreenHost.Modules.Add(module);
-		ScreenHost.SetGlobal("SelectedModule", module);
-		ScreenHost.Open<ActivityModuleDetail>();
+		ScreenHost.OpenModuleDetail();
 
 		Stopwatch clock = Stopwatch.StartNew();
 		Task run = Task.Run(() => AppHost.RunPending(4000, 4000));
@@ -38,7 +33,7 @@ public class HostCommandTests
 	[Fact]
 	public void HoldOnARowRenamesItsMeasurement()
 	{
-		SavedMeasurementsSQLite db = SavedList();
+		SavedMeasurementsSQLite db = ScreenHost.SavedList();
 		var screen = ScreenHost.Open<ActivitySavedMeasurements>();
 
 		Assert.Null(HostUser.Hold("Deck"));
@@ -56,7 +51,7 @@ public class HostCommandTests
 	[Fact]
 	public void TypedNameFilterNarrowsTheList()
 	{
-		SavedList();
+		ScreenHost.SavedList();
 		var screen = ScreenHost.Open<ActivitySavedMeasurements>();
 
 		ScreenHost.Tap("ButtonFilterName");
@@ -75,7 +70,7 @@ public class HostCommandTests
 	[Fact]
 	public void ModeFilterTakesTheShownModeWhenConfirmedUnturned()
 	{
-		SavedMeasurementsSQLite db = SavedList();
+		SavedMeasurementsSQLite db = ScreenHost.SavedList();
 		db.Store(new SavedMeasurementFull { Name = "Yard", Mode = "Area", ValueString = "12.00 m²", DateTime = System.DateTime.Now, Data = "" });
 		ScreenHost.SetGlobal("ModeFilter", BravodexModes.NotSelected);
 		var screen = ScreenHost.Open<ActivitySavedMeasurements>();
@@ -87,19 +82,5 @@ public class HostCommandTests
 		Assert.DoesNotContain("\"Deck\"", ScreenPrinter.Describe());
 		HostUser.Back();
 		AppHost.RunPending();
-	}
-
-	// Saved measurements Deck and Hall, alone in the store, and the list's filters set to show them.
-	static SavedMeasurementsSQLite SavedList()
-	{
-		ScreenHost.Ready();
-		var db = (SavedMeasurementsSQLite)ScreenHost.Global("SMFDB");
-		foreach (SavedMeasurementFull old in db.ListAll())
-			db.Delete(old.Id);
-		ScreenHost.SetGlobal("ModeFilter", BravodexModes.Universal);
-		ScreenHost.SetGlobal("NameFilter", "");
-		db.Store(new SavedMeasurementFull { Name = "Deck", Mode = "Universal", ValueString = "3.21 m", DateTime = System.DateTime.Now, Data = "" });
-		db.Store(new SavedMeasurementFull { Name = "Hall", Mode = "Universal", ValueString = "1.50 m", DateTime = System.DateTime.Now, Data = "" });
-		return db;
 	}
 }

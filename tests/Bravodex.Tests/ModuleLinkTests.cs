@@ -42,12 +42,7 @@ public class ModuleLinkTests
 	[Fact]
 	public void ModuleDetailShowsConnectionBatteryAndFirmware()
 	{
-		ScreenHost.Ready();
-		object module = ScreenHost.NewModule("Bravodex 030", "BDX1-000030", "C8:4F:1A:30:00:30");
-		ScreenHost.Modules.Clear();
-		ScreenHost.Modules.Add(module);
-		ScreenHost.SetGlobal("SelectedModule", module);
-		ScreenHost.Open<ActivityModuleDetail>();
+		object module = ScreenHost.OpenModuleDetail();
 
 		Assert.True(ScreenHost.WaitFor(() => ScreenPrinter.Describe().Contains("\"Firmware: 2.16\"")));
 		string screen = ScreenPrinter.Describe();

@@ -65,6 +65,33 @@ static class ScreenHost
 		return module;
 	}
 
+	// Module 30 of the stand-in, alone in the user's list and selected, with its detail screen open.
+	public static object OpenModuleDetail()
+	{
+		Ready();
+		object module = NewModule("Bravodex 030", "BDX1-000030", "C8:4F:1A:30:00:30");
+		Modules.Clear();
+		Modules.Add(module);
+		SetGlobal("SelectedModule", module);
+		Open<ActivityModuleDetail>();
+		return module;
+	}
+
+	// Saved measurements Deck and Hall, alone in the store, and the list's filters set to show them
+	// (the list filters on the mode and name kept from its last use).
+	public static SavedMeasurementsSQLite SavedList()
+	{
+		Ready();
+		var db = (SavedMeasurementsSQLite)Global("SMFDB");
+		foreach (SavedMeasurementFull old in db.ListAll())
+			db.Delete(old.Id);
+		SetGlobal("ModeFilter", SyraVel.BravodexModes.Universal);
+		SetGlobal("NameFilter", "");
+		db.Store(new SavedMeasurementFull { Name = "Deck", Mode = "Universal", ValueString = "3.21 m", DateTime = DateTime.Now, Data = "" });
+		db.Store(new SavedMeasurementFull { Name = "Hall", Mode = "Universal", ValueString = "1.50 m", DateTime = DateTime.Now, Data = "" });
+		return db;
+	}
+
 	public static object Member(object item, string name)
 	{
 		return item.GetType().GetProperty(name).GetValue(item);
