@@ -156,8 +156,8 @@ namespace Bravodex.Activities
         }
 
         /// <summary>
-        /// Any SSL error, and any load or HTTP error of the main page, lands here. It may run more than once for one page, and each
-        /// call shows a new dialog.
+        /// Any SSL error, and any load or HTTP error of the main page, lands here. It may run more
+        /// than once for one page, and each call shows a new dialog.
         /// </summary>
         private void Wvc_Error(object sender, bool e)
         {
