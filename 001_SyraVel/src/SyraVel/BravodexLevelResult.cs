@@ -158,10 +158,9 @@ namespace SyraVel
                 var s = AttitudeMath.ProjectOnto(lastQ, BF2);
                 Sideways = AttitudeMath.Norm(s);
 
-                // Here the dot is taken against the projection s, not against lastQ as for height.
-                // It feeds both the angle in degrees and the sign of Sideways, so a dot of 0 gives
-                // 90 degrees and a positive offset.
-                dot = AttitudeMath.DotQuaternion(AttitudeMath.Normalize(BF2), AttitudeMath.Normalize(s));
+                // As for height, the dot is taken against lastQ. It feeds both the angle in degrees
+                // and the sign of Sideways, so a dot of 0 gives 90 degrees and a positive offset.
+                dot = AttitudeMath.DotQuaternion(AttitudeMath.Normalize(BF2), AttitudeMath.Normalize(lastQ));
                 // Acos returns NaN when the dot drifts past 1 or -1 through rounding, and that NaN
                 // is stored as the angle.
                 Angle = System.Math.Acos(dot) * 180 / System.Math.PI;
