@@ -45,8 +45,8 @@ namespace SyraVel
             // tolerance and PerimeterToDate to spread the gap. Every step indexes the first and
             // last point, so at least one point is required.
             calcPerimeter();
-            closeShape();
             checkIntersect();
+            closeShape();
             calcArea();
 
             // Filtering happens only after all lengths, areas and crossings are computed, so those
