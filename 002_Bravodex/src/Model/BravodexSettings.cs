@@ -437,10 +437,10 @@ namespace Bravodex.Model
             _flagTutSave2 = FlagTutSave2;
             _flagTutAvgClear = FlagTutAvgClear;
             _flagDrawMeasurementOverlayGuide = FlagDrawMeasurementOverlayGuide;
-            _flagUpdateTutFlagsAtSave = true;
 
             // This is called without flagClearModes, so TutorialsCompleted is kept.
             ResetTutorialFlags();
+            _flagUpdateTutFlagsAtSave = true;
         }
 
         public void UpdateTutFlags()
