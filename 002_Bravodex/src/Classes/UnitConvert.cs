@@ -196,7 +196,7 @@ namespace Bravodex.Classes
             if (power > 1 & unitFraction)
             {
                 unitFraction = false;
-                if (unitLabel.Contains("ft"))
+                if (unit.StartsWith("ft"))
                 {
                     if (GlobalItems.S.FlagHighPrecisionUnits)
                     {
