@@ -257,47 +257,48 @@ namespace Bravodex.Activities
             _videoView.Start();
         }
 
-        // Called from the scanner, not the UI thread. Devices are matched by name, so a device
-        // reporting an already listed name updates that row (including its MAC) instead of adding
-        // a new one.
+        // Called from the scanner; the list is read and changed on the UI thread, where the adapter
+        // reads it. Devices are matched by name, so a device reporting an already listed name
+        // updates that row (including its MAC) instead of adding a new one.
         private void MBLE_DeviceFound(object sender, BravodexDeviceInfo e)
         {
-            bool bFoundDevice = false;
-            for (int i = 0; i < devices.Count; i++)
+            RunOnUiThread(() =>
             {
-                var mdi = devices[i];
-                if (mdi.DeviceName.CompareTo(e.DeviceName) == 0)
+                bool bFoundDevice = false;
+                for (int i = 0; i < devices.Count; i++)
                 {
-                    mdi.DeviceMAC = e.DeviceMAC;
-                    // Only rows whose signal level actually changed are queued; the timer pushes
-                    // them to the list in batches.
-                    if (mdi.UpdateSignalLevel(e.RSSI))
+                    var mdi = devices[i];
+                    if (mdi.DeviceName.CompareTo(e.DeviceName) == 0)
                     {
-                        mListUpdates.Add(i);
+                        mdi.DeviceMAC = e.DeviceMAC;
+                        // Only rows whose signal level actually changed are queued; the timer
+                        // pushes them to the list in batches.
+                        if (mdi.UpdateSignalLevel(e.RSSI))
+                        {
+                            mListUpdates.Add(i);
+                        }
+
+                        bFoundDevice = true;
+                        break;
                     }
-
-                    bFoundDevice = true;
-                    break;
                 }
-            }
 
-            // Unnamed advertisements are ignored so every row has a name to match and show.
-            if (!bFoundDevice && !String.IsNullOrEmpty(e.DeviceName))
-            {
-                e.UpdateSignalLevel(e.RSSI);
-                devices.Add(e);
-                // The position is captured now because the list may grow again before the UI
-                // thread runs the notification.
-                int insertedPosition = devices.Count - 1;
-                RunOnUiThread(() =>
+                // Unnamed advertisements are ignored so every row has a name to match and show.
+                if (!bFoundDevice && !String.IsNullOrEmpty(e.DeviceName))
                 {
-                    adapter.NotifyItemInserted(insertedPosition);
-                });
+                    e.UpdateSignalLevel(e.RSSI);
+                    devices.Add(e);
+                    int insertedPosition = devices.Count - 1;
+                    RunOnUiThread(() =>
+                    {
+                        adapter.NotifyItemInserted(insertedPosition);
+                    });
 
-            }
+                }
 
-            // Any result pushes the forced rescan back by the full countdown.
-            bleCountDown = BLE_COUNTDOWN;
+                // Any result pushes the forced rescan back by the full countdown.
+                bleCountDown = BLE_COUNTDOWN;
+            });
         }
 
         private void MBLE_Scanning(object sender, bool e)
