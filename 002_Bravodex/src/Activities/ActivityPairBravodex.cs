@@ -288,12 +288,7 @@ namespace Bravodex.Activities
                 {
                     e.UpdateSignalLevel(e.RSSI);
                     devices.Add(e);
-                    int insertedPosition = devices.Count - 1;
-                    RunOnUiThread(() =>
-                    {
-                        adapter.NotifyItemInserted(insertedPosition);
-                    });
-
+                    adapter.NotifyItemInserted(devices.Count - 1);
                 }
 
                 // Any result pushes the forced rescan back by the full countdown.
